@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using System.Text.RegularExpressions;
 using System.Xml;
 using DataAccess.Dao.Base;
-using Extensions.Xml;
 
 namespace DataAccess.Dao.FileIo
 {

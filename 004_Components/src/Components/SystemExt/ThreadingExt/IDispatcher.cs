@@ -1,0 +1,16 @@
+using System;
+using System.Windows.Threading;
+
+namespace Components.SystemExt.ThreadingExt
+{
+    /// <summary>
+    /// Runs code on the UI thread; DispatcherWrapper adapts the WPF Dispatcher to it.
+    /// </summary>
+    public interface IDispatcher
+    {
+        void Invoke(Action item);
+        void DoEventsOnUi();
+        bool CheckAccess();
+        Dispatcher CurrentDispatcher { get; }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace Components.ViewModel.Common.Services
+{
+    /// <summary>
+    /// A status text that ends when it is disposed.
+    /// </summary>
+    public interface IDisposableStatusMessage : IDisposable
+    {
+        string Message { get; }
+        bool AutoHideMessage { get; }
+        bool IsDisposed { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DataAccess.Entity.Project.Shaft
+{
+    /// <summary>
+    /// Shaft data read from a ShaftXml file.
+    /// </summary>
+    public class ShaftDataEntity
+    {
+    }
+}
