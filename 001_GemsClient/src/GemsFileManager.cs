@@ -1,10 +1,11 @@
 using Minio;
 using Minio.DataModel;
+using Minio.DataModel.Args;
+using Minio.DataModel.Select;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
-using System.Reactive.Linq;
 using System.Threading.Tasks;
 
 namespace Gems.Client
@@ -34,7 +35,7 @@ namespace Gems.Client
         /// <summary>
         /// Each call builds a fresh client, so no client is shared between operations.
         /// </summary>
-        protected MinioClient CreateClient()
+        protected IMinioClient CreateClient()
         {
             var url = _url.Item1;
             var ak = _url.Item2;
@@ -45,9 +46,7 @@ namespace Gems.Client
                       .WithCredentials(ak, sk);
             if (useSSl)
                 minioClient = minioClient.WithSSL(true).WithHttpClient(GetHttpClient(), false);
-            minioClient = minioClient.Build();
-
-            return minioClient;
+            return minioClient.Build();
         }
 
         public static HttpClient GetHttpClient()
@@ -145,7 +144,7 @@ namespace Gems.Client
 
         public byte[] Download(string bucketName, string objectName)
         {
-            MinioClient client = CreateClient();
+            IMinioClient client = CreateClient();
             bucketName = Root + bucketName;
             // Converting a bool gives 0 or 1, so this sets only the initial capacity. The stream
             // still grows as data is copied in.
@@ -167,7 +166,7 @@ namespace Gems.Client
         }
         public void Download(string bucketName, string objectName, Action<Stream> callback)
         {
-            MinioClient client = CreateClient();
+            IMinioClient client = CreateClient();
             bucketName = Root + bucketName;
             var getObjectArgs = new GetObjectArgs()
                 .WithBucket(bucketName)
@@ -181,7 +180,7 @@ namespace Gems.Client
         }
         public void Download(string bucketName, string objectName, string targetPath)
         {
-            MinioClient client = CreateClient();
+            IMinioClient client = CreateClient();
             bucketName = Root + bucketName;
             var getObjectArgs = new GetObjectArgs()
                 .WithBucket(bucketName)
@@ -197,7 +196,7 @@ namespace Gems.Client
         public bool Download(string bucketName, string objectName, MemoryStream memoryStream)
         {
 
-            MinioClient client = CreateClient();
+            IMinioClient client = CreateClient();
             bucketName = Root + bucketName;
             var getObjectArgs = new GetObjectArgs()
                 .WithBucket(bucketName)
@@ -216,7 +215,7 @@ namespace Gems.Client
 
         public bool BucketExists(string bucketName)
         {
-            MinioClient client = CreateClient();
+            IMinioClient client = CreateClient();
             bucketName = Root + bucketName;
             var bucketExistsArgs = new BucketExistsArgs()
                 .WithBucket(bucketName);
@@ -228,7 +227,7 @@ namespace Gems.Client
         /// <summary>
         /// Every exception counts as "not found", including network and auth failures.
         /// </summary>
-        static async Task<bool> ObjectExistsAsync(MinioClient client,string bucketName, string objectName)
+        static async Task<bool> ObjectExistsAsync(IMinioClient client,string bucketName, string objectName)
         {
             try
             {
@@ -245,7 +244,7 @@ namespace Gems.Client
         }
         public bool ObjectExists(string bucketName, string objectName)
         {
-            MinioClient client = CreateClient();
+            IMinioClient client = CreateClient();
             bucketName = Root + bucketName;
             return Task.Run(async () =>
             {
@@ -255,7 +254,7 @@ namespace Gems.Client
 
         public async Task<List<string>> ListObjectNamesAsync(string bucketName)
         {
-            MinioClient client = CreateClient();
+            IMinioClient client = CreateClient();
             List<string> list = new List<string>();
             try
             {
@@ -263,13 +262,8 @@ namespace Gems.Client
                 var listObjectArgs = new ListObjectsArgs()
                     .WithBucket(bucketName);
 
-                // The subscription collects keys, and awaiting the same observable waits for it to
-                // finish. If the source is cold, this starts a second listing.
-                IObservable<Item> observable = client.ListObjectsAsync(listObjectArgs);
-                IDisposable subscription = observable.Subscribe(
-                    item => list.Add(MakeUnsafe(item.Key)));
-                await observable;
-                subscription.Dispose();
+                await foreach (Item item in client.ListObjectsEnumAsync(listObjectArgs))
+                    list.Add(MakeUnsafe(item.Key));
             }
             catch { }
             return list;
@@ -277,7 +271,7 @@ namespace Gems.Client
 
         public List<string> ListObjectNames(string bucketName)
         {
-            MinioClient client = CreateClient();
+            IMinioClient client = CreateClient();
             List<string> list = new List<string>();
             try
             {
@@ -285,11 +279,8 @@ namespace Gems.Client
                 var listObjectArgs = new ListObjectsArgs()
                     .WithBucket(bucketName);
 
-                IObservable<Item> observable = client.ListObjectsAsync(listObjectArgs);
-                IDisposable subscription = observable.Subscribe(
-                    item => list.Add(MakeUnsafe(item.Key)));
-                observable.Wait();
-                subscription.Dispose();
+                foreach (Item item in client.ListObjectsEnumAsync(listObjectArgs).ToBlockingEnumerable())
+                    list.Add(MakeUnsafe(item.Key));
             }
             catch { }
             return list;
@@ -297,15 +288,13 @@ namespace Gems.Client
 
         public string ListBucket(string bucketName)
         {
-            MinioClient client = CreateClient();
+            IMinioClient client = CreateClient();
             string list = string.Empty;
             bucketName = Root + bucketName;
             var listObjectArgs = new ListObjectsArgs()
                 .WithBucket(bucketName);
-            var observable = client.ListObjectsAsync(listObjectArgs);
-            // Nothing waits for the subscription here, so the list may still be empty or
-            // incomplete when the string is built.
-            var subscription = observable.Subscribe(item => list += MakeUnsafe(item.Key) + ",");
+            foreach (Item item in client.ListObjectsEnumAsync(listObjectArgs).ToBlockingEnumerable())
+                list += MakeUnsafe(item.Key) + ",";
 
             var lastSeparator = list.LastIndexOf(',');
             // Removes the trailing comma, e.g. "a,b," gives "a,b".
@@ -313,7 +302,7 @@ namespace Gems.Client
         }
         public void RemoveBucket(string bucketName)
         {
-            MinioClient client = CreateClient();
+            IMinioClient client = CreateClient();
             bucketName = Root + bucketName;
             var removeBucketArgs = new RemoveBucketArgs()
                 .WithBucket(bucketName);
@@ -325,7 +314,7 @@ namespace Gems.Client
 
         public void Remove(string bucketName, string objectName)
         {
-            MinioClient client = CreateClient();
+            IMinioClient client = CreateClient();
             bucketName = Root + bucketName;
             var removeObjectArgs = new RemoveObjectArgs()
                 .WithBucket(bucketName)
@@ -338,7 +327,7 @@ namespace Gems.Client
 
         public void Upload(string sourcePath, string bucketName, string objectName)
         {
-            MinioClient client = CreateClient();
+            IMinioClient client = CreateClient();
             bucketName = Root + bucketName;     
             var putObjectArgs = new PutObjectArgs()
                         .WithBucket(bucketName)
@@ -355,7 +344,7 @@ namespace Gems.Client
             // Rewinds the stream so the upload sends every byte, matching the length passed with
             // it.
             memoryStream.Position = 0;
-            MinioClient client = CreateClient();
+            IMinioClient client = CreateClient();
             bucketName = Root + bucketName;       
             var putObjectArgs = new PutObjectArgs()
                         .WithBucket(bucketName)

@@ -2579,7 +2579,7 @@ namespace Gems.Enterprise.gProduction.Client
 
             var client = new JsonServiceClient(_serviceUrl);
 
-            client.Post(new RefreshWebApp { AssetID = assetID, AppID = appID, Verb = verb, Parameters = parameters });
+            client.Post(new Gems.Enterprise.gProduction.DTO.RefreshWebApp { AssetID = assetID, AppID = appID, Verb = verb, Parameters = parameters });
         }
 
         public void UnRegisterWebApp(string appID)
@@ -2792,7 +2792,7 @@ namespace Gems.Enterprise.gProduction.Client
 
             var propertyNames = new List<string> { nameof(UserTask.Status), nameof(UserTask.CompleteDate), nameof(UserTask.Comments) };
 
-            var request = new gProductionAddUserTask { UserTask = new UserTask { ID = ID, Context = context, Status = UserTaskStatus.Canceled, CompleteDate = DateTime.UtcNow, Comments = comments },
+            var request = new gProductionAddUserTask { UserTask = new UserTask { ID = ID, Context = context, Status = UserTaskStatus.Cancelled, CompleteDate = DateTime.UtcNow, Comments = comments },
                 PropertyNames = propertyNames };
 
             client.Post(request);

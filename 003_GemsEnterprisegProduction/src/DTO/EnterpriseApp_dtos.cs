@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Gems.Client;
 using ServiceStack;
 
@@ -14,7 +15,7 @@ namespace Gems.Enterprise.gProduction.DTO
     }
 
     [Route("/enterprise/gproduction/get-app-metadata", "GET")]
-    class gProductionGetEnterpriseAppMetadata : GetAppMetadata
+    class gProductionGetEnterpriseAppMetadata : GetAppMetadata, IReturn<AppMetadata>
     {
      
     }
@@ -30,7 +31,7 @@ namespace Gems.Enterprise.gProduction.DTO
     /// The plural route selects many entries, where get-app-metadata returns one.
     /// </summary>
     [Route("/enterprise/gproduction/select-app-metadatas", "GET")]
-    class gProductionSelectEnterpriseAppMetadatas : SelectAppMetadatas
+    class gProductionSelectEnterpriseAppMetadatas : SelectAppMetadatas, IReturn<List<AppMetadata>>
     {
 
     }

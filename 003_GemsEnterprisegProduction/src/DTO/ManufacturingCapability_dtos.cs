@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Gems.Client;
 using ServiceStack;
 
@@ -19,13 +20,13 @@ namespace Gems.Enterprise.gProduction.DTO
     }
 
     [Route("/enterprise/gproduction/get-asset-pairings", "GET")]
-    class gProductionGetAssetPairings : GetAssetPairings
+    class gProductionGetAssetPairings : GetAssetPairings, IReturn<List<AssetSessionPairing>>
     {
 
     }
 
     [Route("/enterprise/gproduction/get-paired-devices", "GET")]
-    class gProductionGetPairedDevices : GetPairedDevices
+    class gProductionGetPairedDevices : GetPairedDevices, IReturn<List<PairedDevice>>
     {
 
     }
@@ -34,7 +35,7 @@ namespace Gems.Enterprise.gProduction.DTO
     /// Edge routes start, keep and end a pairing from the device side.
     /// </summary>
     [Route("/edge/gproduction/try-pair-asset", "POST")]
-    class gProductionTryPairToAsset : TryPairToAsset
+    class gProductionTryPairToAsset : TryPairToAsset, IReturn<AssetPairingResult>
     {
 
     }
@@ -49,7 +50,7 @@ namespace Gems.Enterprise.gProduction.DTO
     /// Sent over and over while a pairing is held; the timing rules live in the base contract.
     /// </summary>
     [Route("/edge/gproduction/pulse-pair-asset", "POST")]
-    class gProductionPulseAssetPairing : PulseAssetPairing
+    class gProductionPulseAssetPairing : PulseAssetPairing, IReturn<bool>
     {
     
     }

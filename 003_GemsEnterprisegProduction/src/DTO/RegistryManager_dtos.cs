@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Gems.Client;
 using ServiceStack;
 
@@ -13,13 +14,13 @@ namespace Gems.Enterprise.gProduction.DTO
     }
 
     [Route("/enterprise/gproduction/select-clientobject-entries", "GET")]
-    class gProductionSelectClientObjectEntries : SelectClientObjectEntries
+    class gProductionSelectClientObjectEntries : SelectClientObjectEntries, IReturn<List<ClientObjectRegistryEntry>>
     {
 
     }
 
     [Route("/enterprise/gproduction/get-clientobject-entry", "GET")]
-    class gProductionGetClientObjectEntry : GetClientObjectEntry
+    class gProductionGetClientObjectEntry : GetClientObjectEntry, IReturn<ClientObjectRegistryEntry>
     {
 
     }
@@ -40,7 +41,7 @@ namespace Gems.Enterprise.gProduction.DTO
     }
 
     [Route("/enterprise/gproduction/get-translations-byclass", "GET")]
-    class gProductionGetTranslationsByClass : GetTranslationsByClass
+    class gProductionGetTranslationsByClass : GetTranslationsByClass, IReturn<ClientObjectTranslations>
     {
 
     }
@@ -49,7 +50,7 @@ namespace Gems.Enterprise.gProduction.DTO
     /// Looks translations up by a pattern, where get-translations-byclass looks them up by class.
     /// </summary>
     [Route("/enterprise/gproduction/get-translations-bypattern", "GET")]
-    class gProductionGetTranslationsByPattern : GetTranslationsByPattern
+    class gProductionGetTranslationsByPattern : GetTranslationsByPattern, IReturn<Dictionary<string, RegistryItemTranslation>>
     {
 
     }
@@ -63,7 +64,7 @@ namespace Gems.Enterprise.gProduction.DTO
     /// Returns the registry as a tree rather than a flat list of entries.
     /// </summary>
     [Route("/enterprise/gproduction/get-clientobject-tree", "GET")]
-    class gProductionGetClientObjectRegistryTree : GetClientObjectRegistryTree
+    class gProductionGetClientObjectRegistryTree : GetClientObjectRegistryTree, IReturn<ClientObjectRegistryTreeNode>
     {
 
     }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Gems.Client;
 using ServiceStack;
 
@@ -14,13 +15,13 @@ namespace Gems.Enterprise.gProduction.DTO
     }
 
     [Route("/enterprise/gproduction/select-data-transfers", "GET")]
-    class gProductionSelectEnterpriseTransferSchemes : SelectTransferSchemes
+    class gProductionSelectEnterpriseTransferSchemes : SelectTransferSchemes, IReturn<List<DataTransferScheme>>
     {
 
     }
 
     [Route("/enterprise/gproduction/get-data-transfer", "GET")]
-    class gProductionGetEnterpriseTransferScheme : GetTransferScheme
+    class gProductionGetEnterpriseTransferScheme : GetTransferScheme, IReturn<DataTransferScheme>
     {
 
     }
@@ -42,7 +43,7 @@ namespace Gems.Enterprise.gProduction.DTO
     /// A sweep is a GET, so its arguments travel in the query string.
     /// </summary>
     [Route("/enterprise/gproduction/sweep-data-transfer", "GET")]
-    class gProductionSweepEnterpriseTransferScheme : SweepTransferScheme
+    class gProductionSweepEnterpriseTransferScheme : SweepTransferScheme, IReturn<string>
     {
     }
 }

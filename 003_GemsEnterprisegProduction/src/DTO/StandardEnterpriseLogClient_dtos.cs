@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ServiceStack;
 using Gems.Client.Enterprise;
 using Gems.Client;
@@ -8,7 +9,7 @@ namespace Gems.Enterprise.gProduction.DTO
     /// Both log requests reuse the shared contracts and add no fields.
     /// </summary>
     [Route("/enterprise/gproduction/get-server-logs", "GET")]
-    class gProductionGetServerLogs : GetServerLogs
+    class gProductionGetServerLogs : GetServerLogs, IReturn<List<ServerLog>>
     {
      
     }
@@ -17,7 +18,7 @@ namespace Gems.Enterprise.gProduction.DTO
     /// Asks for entries, where get-server-logs asks for the logs.
     /// </summary>
     [Route("/enterprise/gproduction/get-server-log-entries", "GET")]
-    class gProductionGetServerLogEntries : GetServerLogEntries
+    class gProductionGetServerLogEntries : GetServerLogEntries, IReturn<List<ServerLogEntry>>
     {
 
     }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ServiceStack;
 using Gems.Client.Enterprise;
 using Gems.Client;
@@ -9,19 +10,19 @@ namespace Gems.Enterprise.gProduction.DTO
     /// service's prefix.
     /// </summary>
     [Route("/enterprise/gproduction/create-queue-entry", "POST")]
-    class gProductionCreateQueueEntry : CreateQueueEntry
+    class gProductionCreateQueueEntry : CreateQueueEntry, IReturn<string>
     {
      
     }
 
     [Route("/enterprise/gproduction/get-queue-entries", "GET")]
-    class gProductionGetQueueEntries : GetQueueEntries
+    class gProductionGetQueueEntries : GetQueueEntries, IReturn<List<QueueEntry>>
     {
      
     }
 
     [Route("/enterprise/gproduction/get-queue-entry", "GET")]
-    class gProductionGetQueueEntry : GetQueueEntry
+    class gProductionGetQueueEntry : GetQueueEntry, IReturn<QueueEntry>
     {
      
     }
@@ -42,13 +43,13 @@ namespace Gems.Enterprise.gProduction.DTO
     }
 
     [Route("/enterprise/gproduction/select-task-generators", "GET")]
-    class gProductionSelectUserTaskGenerators : SelectUserTaskGenerators
+    class gProductionSelectUserTaskGenerators : SelectUserTaskGenerators, IReturn<List<UserTaskGenerator>>
     {
      
     }
 
     [Route("/enterprise/gproduction/get-task-generator", "GET")]
-    class gProductionGetUserTaskGenerator : GetUserTaskGenerator
+    class gProductionGetUserTaskGenerator : GetUserTaskGenerator, IReturn<UserTaskGenerator>
     {
 
     }
@@ -80,7 +81,7 @@ namespace Gems.Enterprise.gProduction.DTO
     /// User tasks are queried, while queue entries are fetched by get-queue-entries.
     /// </summary>
     [Route("/enterprise/gproduction/query-user-tasks", "GET")]
-    class gProductionQueryUserTasks : QueryUserTasks
+    class gProductionQueryUserTasks : QueryUserTasks, IReturn<List<UserTask>>
     {
     }
 }
