@@ -159,10 +159,10 @@ namespace BusinessLogic.Common.Globalization {
 		private string _WeAreSorryAnUnexpectedErrorOccurred;
 		private string _MessageRunningCatiaInstanceFoundButNoConnection;
         /// <summary>
-        /// Also typed object. Load does overwrite these two, unlike the object fields at the top.
+        /// Load overwrites these two, unlike the object fields at the top.
         /// </summary>
-        private object _MessageConnectionToCatiaSuccessful;
-        private object _MessageConnectionToCatiaFailed;
+        private string _MessageConnectionToCatiaSuccessful;
+        private string _MessageConnectionToCatiaFailed;
 		/// <summary>
 		/// The geometry names below are set only in the constructor, never by Load. Helper geometry
 		/// therefore gets the same names in every language, so code that finds these elements by
@@ -497,8 +497,6 @@ namespace BusinessLogic.Common.Globalization {
 			TooltipOptionCreateGearInANewPart = group.TooltipOptionCreateGearInANewPart;
 			WeAreSorryAnUnexpectedErrorOccurred = group.WeAreSorryAnUnexpectedErrorOccurred;
 			MessageRunningCatiaInstanceFoundButNoConnection = group.MessageRunningCatiaInstanceFoundButNoConnection;
-            // These two are object-typed properties. They take the group values as they are,
-            // without conversion.
             MessageConnectionToCatiaSuccessful = group.MessageConnectionToCatiaSuccessful;
             MessageConnectionToCatiaFailed = group.MessageConnectionToCatiaFailed;
 		}
@@ -1181,12 +1179,12 @@ namespace BusinessLogic.Common.Globalization {
 			set { _MessageRunningCatiaInstanceFoundButNoConnection = value; }
 		}
 
-		public object MessageConnectionToCatiaSuccessful {
+		public string MessageConnectionToCatiaSuccessful {
 			get { return _MessageConnectionToCatiaSuccessful; }
 			set { _MessageConnectionToCatiaSuccessful = value; }
 		}
 
-		public object MessageConnectionToCatiaFailed {
+		public string MessageConnectionToCatiaFailed {
 			get { return _MessageConnectionToCatiaFailed; }
 			set { _MessageConnectionToCatiaFailed = value; }
 		}

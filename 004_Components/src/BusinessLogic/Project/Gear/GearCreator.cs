@@ -338,7 +338,7 @@ namespace BusinessLogic.Project.Gear
         {
             try
             {
-                if (ConstructionMode == ConstructionModeEnum.Positiv)
+                if (ConstructionMode == ConstructionModeEnum.NewPart)
                 {
                     CreateCylinderForPositiveGear();
                 }
@@ -731,7 +731,7 @@ namespace BusinessLogic.Project.Gear
 
         private void CreateMergeWithShaft()
         {
-            // NegativeBody keeps the tooth body as a separate negative. Positiv and AppendOnShaft
+            // NegativeBody keeps the tooth body as a separate negative. NewPart and AppendOnShaft
             // both go through CreateNegativeGear.
             if (ConstructionMode != ConstructionModeEnum.NegativeBody)
             {

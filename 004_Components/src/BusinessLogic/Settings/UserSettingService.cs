@@ -1,0 +1,33 @@
+using BusinessLogic.Common.Application;
+using DataAccess.Entity.Configuration;
+
+namespace BusinessLogic.Settings
+{
+    /// <summary>
+    /// Holds the settings of the calculation program's INI that the project start reads
+    /// (ProjectService.InitializeProject); empty until then.
+    /// </summary>
+    public class UserSettingService
+    {
+        private readonly IApplicationContext _appContext;
+        private KissIniEntity _KissIni;
+
+        public UserSettingService(IApplicationContext appContext)
+        {
+            _appContext = appContext;
+            _KissIni = new KissIniEntity();
+        }
+
+        public KissIniEntity KissIni
+        {
+            get
+            {
+                return _KissIni;
+            }
+            set
+            {
+                _KissIni = value;
+            }
+        }
+    }
+}
