@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Threading;
 
 namespace Components.SystemExt.ThreadingExt
 {
@@ -11,6 +10,5 @@ namespace Components.SystemExt.ThreadingExt
         void Invoke(Action item);
         void DoEventsOnUi();
         bool CheckAccess();
-        Dispatcher CurrentDispatcher { get; }
     }
 }

@@ -1,0 +1,126 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Components.ApplicationTemplate;
+using DataAccess.Entity.Configuration;
+using DataAccess.Entity.Project.Gear.Tooth;
+using DataAccess.Factory;
+using Xunit;
+
+namespace Components.Tests
+{
+    /// <summary>
+    /// The data jobs through the DAOs, built by the DaoFactory as the program does.
+    /// </summary>
+    public class DataJobTests : IDisposable
+    {
+        private static readonly string DataDirectory = Path.Combine(AppContext.BaseDirectory, "data");
+        private readonly IDaoFactory _factory = new DaoFactory();
+        private readonly string _tempDirectory = Path.Combine(Path.GetTempPath(), "ComponentsTests_" + Guid.NewGuid().ToString("N"));
+
+        public DataJobTests()
+        {
+            // The text format is read and written in the current culture.
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            Directory.CreateDirectory(_tempDirectory);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_tempDirectory, true);
+        }
+
+        [Fact]
+        public void KissIniIsRead()
+        {
+            var ini = _factory.KissIniDao.GetKissIniContent(Path.Combine(DataDirectory, "kiss.ini"));
+
+            Assert.Equal(1, ini.LanguageSelection);
+            Assert.Equal(0, ini.DebugMode);
+            Assert.Equal(@"C:\Temp\ZalviZa", ini.DebugPath);
+            Assert.EndsWith("ZalviZa.pdf", ini.HelpFullFileName);
+            Assert.Throws<FileNotFoundException>(() => _factory.KissIniDao.GetKissIniContent(Path.Combine(_tempDirectory, "missing.ini")));
+        }
+
+        [Fact]
+        public void ToothDataIsLoadedFromTextFile()
+        {
+            var tooth = _factory.ToothDataDao.Load(Path.Combine(DataDirectory, "SpurGear"));
+
+            Assert.Equal(GearTypeEnum.Cylindrical, tooth.GearType);
+            Assert.Equal(44, tooth.Dk);
+            Assert.Equal(44, tooth.D);
+            Assert.Equal(20, tooth.Z);
+            Assert.Equal(2, tooth.M);
+            Assert.False(tooth.IsInner || tooth.IsLeft || tooth.IsWorm);
+            Assert.Equal(new[] { typeof(Circle2DEntity), typeof(Line2DEntity), typeof(Spline2DEntity), typeof(Circle2DEntity), typeof(Spline2DEntity), typeof(Line2DEntity) },
+                tooth.ColZahnFormDaten.Select(x => x.GetType()));
+            var spline = (Spline2DEntity)tooth.ColZahnFormDaten[2];
+            Assert.Equal(3, spline.NodeVectors.Count);
+            Assert.Equal(3.1337, spline.EndVector.StartPoint.H);
+        }
+
+        [Fact]
+        public void ToothDataIsLoadedFromGearXmlAndSavedInBothFormats()
+        {
+            var tooth = _factory.ToothDataDao.Load(Path.Combine(DataDirectory, "SpurGear.GearXml"));
+            Assert.Equal(@"C:\Calculation\SpurGear.Z12", tooth.CalculationFile);
+            Assert.Equal(6, tooth.ColZahnFormDaten.Count);
+
+            foreach (var fileName in new[] { "Saved", "Saved.GearXml" })
+            {
+                string fullFileName = Path.Combine(_tempDirectory, fileName);
+                _factory.ToothDataDao.Save(fullFileName, tooth);
+                var loaded = _factory.ToothDataDao.Load(fullFileName);
+
+                Assert.Equal(tooth.Z, loaded.Z);
+                Assert.Equal(tooth.Dk, loaded.Dk);
+                Assert.Equal(tooth.ColZahnFormDaten.Select(x => x.GetType()), loaded.ColZahnFormDaten.Select(x => x.GetType()));
+                var circle = (Circle2DEntity)loaded.ColZahnFormDaten[0];
+                Assert.Equal(-1.1129, circle.StartPoint.H);
+                Assert.Equal(17.4646, circle.EndPoint.V);
+            }
+        }
+
+        [Fact]
+        public void TextFormatRules()
+        {
+            string fullFileName = Path.Combine(_tempDirectory, "Ring");
+            File.WriteAllLines(fullFileName, new[] { "z=-32", "IstLinks=false", "Achse=Falsch", "Point=1.5;2" });
+
+            var tooth = _factory.ToothDataDao.Load(fullFileName);
+
+            Assert.Equal(32, tooth.Z);
+            Assert.True(tooth.IsInner);
+            Assert.True(tooth.IsLeft);
+            Assert.False(tooth.IsWorm);
+            Assert.Equal(1.5, Assert.IsType<Point2DEntity>(Assert.Single(tooth.ColZahnFormDaten)).H);
+
+            File.WriteAllLines(fullFileName, new[] { "SplineNode=1;2;3;4" });
+            Assert.Throws<ArgumentException>(() => _factory.ToothDataDao.Load(fullFileName));
+            Assert.Throws<ArgumentException>(() => _factory.ToothDataDao.Load(Path.Combine(DataDirectory, "kiss.ini")));
+        }
+
+        [Fact]
+        public void LanguageGivesGermanAndEnglishTexts()
+        {
+            var language = _factory.LanguageDao.GetLanguage();
+
+            Assert.Equal("00", language.Groups[0].GroupName);
+            Assert.Equal("_Abbrechen", language.Groups[0].ButtonCancel);
+            Assert.Equal("_Cancel", language.Groups[1].ButtonCancel);
+        }
+
+        [Fact]
+        public void UserSettingsAreSavedInTheDataDirectoryAndReadBack()
+        {
+            string settingsFile = Path.Combine(ApplicationNameSettings.ApplicationDataDirectoryFullName, "LocalSettings", "LocalSetting.xml");
+
+            _factory.UserSettingDao.Save(new UserSettingEntity());
+
+            Assert.True(File.Exists(settingsFile));
+            Assert.NotNull(_factory.UserSettingDao.GetActiveUserSettings());
+        }
+    }
+}
