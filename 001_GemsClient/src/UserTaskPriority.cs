@@ -6,11 +6,13 @@ namespace Gems.Client
    public enum UserTaskPriority
    {
       /// <summary>
-      /// Values rise from 0 to 3 with urgency, so numeric comparison orders priorities.
+      /// Low to Critical rise from 0 to 3 with urgency, so numeric comparison orders them;
+      /// Informational stands at the end so that the numbers in use keep their values.
       /// </summary>
       Low,
       Normal,
       High,
-      Critical
+      Critical,
+      Informational
    }
 }

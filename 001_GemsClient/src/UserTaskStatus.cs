@@ -13,6 +13,7 @@ namespace Gems.Client
       Started,
       Cancelled,
       Completed,
-      Closed
+      Closed,
+      Pending
    }
 }

@@ -1,9 +1,5 @@
 using CommandLine;
-using Gems.Data;
-using Gems.Data.AppData;
 using Gems.Enterprise.gProduction.Client;
-using Gems.Enterprise.gProduction.CLI.Tools;
-using Gems.IO.Gtol;
 using NJsonSchema;
 using NJsonSchema.CodeGeneration.TypeScript;
 using Newtonsoft.Json;
@@ -336,64 +332,6 @@ namespace Gems.Enterprise.gProduction.CLI
 
         [Option("url", Required = true, HelpText = "Url of Gems Enterprise Server")]
         public string Url { get; set; }
-    }
-
-    /// <summary>
-    /// Provides for the issuing of file resource related commands. Object schema verbs are used to test input files or
-    /// generate output files for use with enterprise. Object or resource verbs actual interact with an instance of enterprise
-    /// as well.
-    /// </summary>
-    interface IOptionSets
-    {
-        // ------------------------------ Url ------------------------------
-
-        string Url { get; set; }
-          
-        // -------------------- object type -------------------------
-
-        [Option("asset", Required = true, HelpText = "Specify to use asset object", SetName = "Asset")]
-        bool Asset { get; set; }
-
-        /// <summary>
-        /// Every object type has its own SetName, so a verb built on this interface accepts exactly
-        /// one type switch per call.
-        /// </summary>
-        [Option("batch", Required = true, HelpText = "Specify to use batch object", SetName = "Batch")]
-        bool Batch { get; set; }
-
-        [Option("component", Required = true, HelpText = "Specify to use component object", SetName = "Component")]
-        bool Component { get; set; }
-
-        [Option("correction", Required = true, HelpText = "Specify to use correction object", SetName = "Correction")]
-        bool Correction { get; set; }
-
-        [Option("job", Required = true, HelpText = "Specify to use job object", SetName = "Job")]
-        bool Job { get; set; }
-
-        [Option("measurement", Required = true, HelpText = "Specify to use measurement object", SetName = "Measurement")]
-        bool Measurement { get; set; }
-
-        [Option("nominal", Required = true, HelpText = "Specify to use nominal object", SetName = "Nominal")]
-        bool Nominal { get; set; }
-
-        [Option("order", Required = true, HelpText = "Specify to use order object", SetName = "Order")]
-        bool Order { get; set; }
-
-        [Option("workpiece", Required = true, HelpText = "Specify to use workpiece object", SetName = "Workpiece")]
-        bool Workpiece { get; set; }
-
-        [Option("feature", Required = true, HelpText = "Specify to use feature object", SetName = "Feature")]
-        bool Feature { get; set; }
-
-        [Option("part", Required = true, HelpText = "Specify to use part object", SetName = "Part")]
-        bool Part { get; set; }
-
-        [Option("process", Required = true, HelpText = "Specify to use process object", SetName = "Process")]
-        bool Process { get; set; }
-
-        [Option("operation", Required = true, HelpText = "Specify to use operation object", SetName = "Operation")]
-        bool Operation { get; set; }
-
     }
 
     /// <summary>
@@ -787,7 +725,7 @@ namespace Gems.Enterprise.gProduction.CLI
         [Option("datatransfer", Required = true, HelpText = "Specify to dump data transfer scheme object sample or schema", SetName = "DataTransfer")]
         public bool DataTransfer { get; set; }
 
-        [Option("clientobjectregistry", Required = true, HelpText = "Indicates a client object registry will be specified", SetName = "DataTransfer")]
+        [Option("clientobjectregistry", Required = true, HelpText = "Indicates a client object registry will be specified", SetName = "ClientObject")]
         public bool ClientObjectRegistry { get; set; }
 
 
@@ -848,11 +786,7 @@ namespace Gems.Enterprise.gProduction.CLI
         public bool Operation { get; set; }
 
 
-        /// <summary>
-        /// Unlike its neighbours, this is not marked Required, so its set can be chosen without the
-        /// switch actually being present.
-        /// </summary>
-        [Option("appmetadata", Required = false, HelpText = "Indicates an appmetadata object will be specified.", SetName = "AppMetadata")]
+        [Option("appmetadata", Required = true, HelpText = "Indicates an appmetadata object will be specified.", SetName = "AppMetadata")]
         public bool AppMetadata { get; set; }
 
         [Option("usertaskgen", Required = true, HelpText = "Indicates a user task generator object will be specified", SetName = "UserTaskGen")]
@@ -944,9 +878,9 @@ namespace Gems.Enterprise.gProduction.CLI
         public bool Operation { get; set; }
 
         /// <summary>
-        /// This is optional and in its own set, so it cannot be combined with json.
+        /// This is in its own set, so it cannot be combined with json.
         /// </summary>
-        [Option("custom", Required = false, HelpText = "Indicates an custom enterprise objects will be specified.", SetName = "Custom")]
+        [Option("custom", Required = true, HelpText = "Indicates an custom enterprise objects will be specified.", SetName = "Custom")]
         public bool Custom { get; set; }
 
         /// <summary>

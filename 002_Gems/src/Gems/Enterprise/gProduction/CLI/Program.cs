@@ -44,7 +44,7 @@ namespace Gems.Enterprise.gProduction.CLI
                                       // it through the default errors handler keeps the library's
                                       // normal handling of the parse result.
                                       return HelpText.DefaultParsingErrorsHandler(result, h); 
-                                  }, 80)
+                                  }, 80).ToString()
             .Split(new string[]{"\r\n"}, StringSplitOptions.RemoveEmptyEntries);
 
 
