@@ -468,6 +468,9 @@ namespace MECMOD
   [ComImport, Guid("6ECEC8A4-6A86-11D1-A280-0000F87546FD"), InterfaceType(ComInterfaceType.InterfaceIsDual)]
   public interface GeometricElements : INFITF.Collection
   {
+    [DispId(0x60040004)]
+    int Count { [DispId(0x60040004)] get; }
+
     /// <summary>
     /// The index is a VARIANT passed by reference, so an integer position or a name must be boxed
     /// into an object first.

@@ -161,6 +161,11 @@ namespace MECMOD
         INFITF.CATBaseDispatch GetItem([In, MarshalAs(UnmanagedType.BStr)] ref string IDName);
         [DispId(0x60060000)]
         Part Part { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60060000)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        /// <summary>
+        /// The product of the part document; it carries the part's description.
+        /// </summary>
+        [DispId(0x60040010)]
+        ProductStructureTypeLib.Product Product { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60040010)] [return: MarshalAs(UnmanagedType.Interface)] get; }
     }
 
     [Guid("6ED8AC55-6B19-11D1-A280-0000F87546FD"), ComImport, TypeIdentifier]

@@ -48,6 +48,14 @@ namespace PARTITF
         /// The given body is subtracted from the current body; it must be a different body than the
         /// one in work.
         /// </summary>
+        /// <summary>
+        /// Creates an empty loft in the current body; its sections are added through the hybrid
+        /// shape that Loft.HybridShape returns.
+        /// </summary>
+        [DispId(1611006004 /*0x60000174*/)]
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        Loft AddNewLoft();
         [DispId(1611005998 /*0x6000016e*/)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         [return: MarshalAs(UnmanagedType.Interface)]

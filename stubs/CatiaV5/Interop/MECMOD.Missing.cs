@@ -12,6 +12,11 @@ namespace MECMOD
     [ComImport, Guid("A5309A68-8E77-4A9A-B5EF-28A288C00191"), InterfaceType(ComInterfaceType.InterfaceIsDual)]
     public interface HybridShape : INFITF.AnyObject
     {
+        [DispId(0x60040002)]
+        [return: MarshalAs(UnmanagedType.BStr)]
+        string get_Name();
+        [DispId(0x60040002)]
+        void set_Name([In, MarshalAs(UnmanagedType.BStr)] ref string oNameBSTR);
     }
 
     [ComImport, Guid("9CB26A30-0F06-4576-B9F5-82E3F6124E68"), InterfaceType(ComInterfaceType.InterfaceIsDual)]
