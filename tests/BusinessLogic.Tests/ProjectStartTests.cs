@@ -3,7 +3,6 @@ using BusinessLogic.Common.Globalization;
 using BusinessLogic.Project.Empty;
 using BusinessLogic.Project.Gear;
 using BusinessLogic.Project.Shaft;
-using DataAccess.Entity.Project.Gear.Tooth;
 using Xunit;
 
 namespace BusinessLogic.Tests
@@ -27,26 +26,24 @@ namespace BusinessLogic.Tests
         [Fact]
         public void GearAndKissIniParameters_GiveGearProjectInTheIniLanguage()
         {
-            var directory = Directory.CreateTempSubdirectory().FullName;
-            var toothFile = Path.Combine(directory, "spur.GearXml");
             // The parser accepts an INI path only with a backslash in it; here it is in the file name.
-            var iniFile = Path.Combine(directory, @"kiss\KISS.ini");
-            File.WriteAllText(iniFile, "[SETUP]\r\nDISPLAYLANGUAGE=0\r\n");
-            var context = new TestApplicationContext("ZalviZa.exe", "-gear", toothFile, "-kissini", iniFile);
-            context.ApplicationServices.DaoFactory.ToothDataDao.Save(toothFile, new ToothDataEntity { Z = 23, B = 12.5 });
+            var iniFile = Path.Combine(Directory.CreateTempSubdirectory().FullName, @"kiss\kiss.ini");
+            File.Copy(SampleData.File("kiss.ini"), iniFile);
+            var context = new TestApplicationContext("ZalviZa.exe", "-gear", SampleData.File("SpurGear.GearXml"), "-kissini", iniFile);
+            context.ApplicationServices.Language.Load(0);
 
             context.ApplicationServices.ProjectService.InitializeProject();
 
             var gear = Assert.IsType<GearProjectItem>(context.ApplicationServices.ProjectService.CurrentProject);
-            Assert.Equal(23, gear.Tooth.Z);
-            Assert.Equal(0, context.ApplicationServices.UserSettingsService.KissIni.LanguageSelection);
-            Assert.Equal("Welle konnte nicht erstellt werden.", context.ApplicationServices.Language.ShaftCouldNotBeCreated);
+            Assert.Equal(20, gear.Tooth.Z);
+            Assert.Equal(1, context.ApplicationServices.UserSettingsService.KissIni.LanguageSelection);
+            Assert.Equal("Shaft could not be created.", context.ApplicationServices.Language.ShaftCouldNotBeCreated);
         }
 
         [Fact]
         public void ShaftParameter_GivesShaftProject_AndNoDataFileTheEmptyProject()
         {
-            var shaftContext = new TestApplicationContext("ZalviZa.exe", "-shaft", SampleData.ShaftFile);
+            var shaftContext = new TestApplicationContext("ZalviZa.exe", "-shaft", SampleData.File("ShaftTest1.ShaftXml"));
             shaftContext.ApplicationServices.ProjectService.InitializeProject();
             var shaft = Assert.IsType<ShaftProjectItem>(shaftContext.ApplicationServices.ProjectService.CurrentProject);
             Assert.NotEmpty(shaft.ShaftData.Outline);

@@ -8,6 +8,6 @@ namespace BusinessLogic.Tests
     /// </summary>
     public static class SampleData
     {
-        public static string ShaftFile => Path.Combine(AppContext.BaseDirectory, "data", "ShaftTest1.ShaftXml");
+        public static string File(string name) => Path.Combine(AppContext.BaseDirectory, "data", name);
     }
 }
