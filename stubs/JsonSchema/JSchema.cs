@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using NJsonSchema;
+using NJsonSchema.Validation;
 using NSchema = NJsonSchema.JsonSchema;
 using NJsonSchema.NewtonsoftJson.Generation;
 
@@ -40,10 +41,18 @@ namespace Newtonsoft.Json.Schema
         /// </summary>
         public static bool IsValid(this JToken source, JSchema schema, out IList<string> errorMessages)
         {
-            errorMessages = schema.Schema.Validate(source)
+            errorMessages = Flatten(schema.Schema.Validate(source))
                 .Select(e => e.Kind + ": " + e.Path + (e.HasLineInfo ? " (line " + e.LineNumber + ", position " + e.LinePosition + ")" : ""))
                 .ToList();
             return errorMessages.Count == 0;
+        }
+
+        // An error about a nested value is told by the errors inside it.
+        private static IEnumerable<ValidationError> Flatten(IEnumerable<ValidationError> errors)
+        {
+            return errors.SelectMany(e => e is ChildSchemaValidationError child && child.Errors.Count > 0
+                ? Flatten(child.Errors.Values.SelectMany(v => v))
+                : new[] { e });
         }
     }
 }
@@ -54,7 +63,14 @@ namespace Newtonsoft.Json.Schema.Generation
     {
         public JSchema Generate(Type type)
         {
-            return new JSchema(NSchema.FromType(type, new NewtonsoftJsonSchemaGeneratorSettings()));
+            // Like the generator it stands in for: inherited properties in the type's own schema,
+            // and properties beyond those declared allowed.
+            var settings = new NewtonsoftJsonSchemaGeneratorSettings
+            {
+                FlattenInheritanceHierarchy = true,
+                AlwaysAllowAdditionalObjectProperties = true
+            };
+            return new JSchema(NSchema.FromType(type, settings));
         }
     }
 }

@@ -958,8 +958,8 @@ namespace Gems.Enterprise.gProduction.CLI
                 // get path for file
                 string path = Path.GetDirectoryName(opts.filename);
                 // An input of "C:\data\x.json" gives "C:\data\errors.txt". A bare "x.json" gives
-                // "errors.txt" in the working directory. The separator is a hard-coded backslash.
-                path = path == null || path == string.Empty ? string.Empty : path + "\\";
+                // "errors.txt" in the working directory.
+                path = path == null || path == string.Empty ? string.Empty : path + Path.DirectorySeparatorChar;
                 string errors = path + "errors.txt";
                 // The old errors file is deleted first, so a file left behind cannot be mistaken
                 // for the result of this run. File.Delete does not throw when the file is missing.
