@@ -1,0 +1,20 @@
+// Stand-in for the Gems Enterprise gProduction server, which can't be had: a small replacement that
+// keeps its data in memory and answers the routes the request DTOs declare (see GemsRoutes.cs).
+// Start: dotnet GemsServer.dll --urls http://127.0.0.1:PORT --S3:Endpoint=http://127.0.0.1:S3PORT
+// (the S3 store, e.g. moto_server, where the client keeps production files; S3:AccessKey,
+// S3:SecretKey and S3:BucketPrefix are optional). Each area registers its routes in its own file.
+using Gems.Server;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.Logging;
+
+var builder = WebApplication.CreateBuilder(args);
+builder.Logging.AddFilter("Microsoft.AspNetCore", LogLevel.Warning);
+var app = builder.Build();
+
+ProductionObjects.Register(app.Configuration);
+ObjectTrees.Register();
+Registries.Register();
+UserTasks.Register();
+GemsRoutes.Map(app);
+
+app.Run();
