@@ -6,7 +6,7 @@
 // Wire format: the request's [Route(path, verb)] gives path and verb; {Name} placeholders in the
 // path are filled from the request's properties (case-insensitive). GET/DELETE send the remaining
 // non-null properties as a query string (strings as they are, enums by name, numbers invariant,
-// DateTime as ISO 8601 "o", anything else as JSON); POST/PUT send the whole request as a JSON body.
+// DateTime as ISO 8601 "o", anything else as JSON); POST sends the whole request as a JSON body.
 // An answer to an IReturn<string> request is the raw body; other answers are JSON. A status other
 // than 2xx throws WebServiceException whose Message is the server's message: ResponseStatus.Message
 // of a JSON error body, else the body text, else the reason phrase.
@@ -74,9 +74,6 @@ namespace ServiceStack
 
         public TResponse Post<TResponse>(IReturn<TResponse> request) => Send<TResponse>("POST", request);
         public void Post(object request) => Send<object>("POST", request);
-
-        public TResponse Put<TResponse>(IReturn<TResponse> request) => Send<TResponse>("PUT", request);
-        public void Put(object request) => Send<object>("PUT", request);
 
         public TResponse Delete<TResponse>(IReturn<TResponse> request) => Send<TResponse>("DELETE", request);
         public void Delete(object request) => Send<object>("DELETE", request);
