@@ -19,7 +19,6 @@ using DataAccess.Entity.Project.Gear;
 using BusinessLogic.Project.Gear;
 using BusinessLogic.Common.Globalization;
 using Microsoft.Win32.SafeHandles;
-using Components.SystemExt.Extensions;
 
 namespace MainProgram.MainWindow.Components.Gear
 {
