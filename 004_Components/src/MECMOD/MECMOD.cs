@@ -9,7 +9,7 @@ namespace MECMOD
     /// COM interface type matched to the CATIA type library by this GUID; members declare only the
     /// dispatch IDs used here, so each DispId must match the library exactly.
     /// </summary>
-    [Guid("E567225A-E83D-11D2-9265-006094B9A462"), TypeIdentifier, ComImport]
+    [Guid("E567225A-E83D-11D2-9265-006094B9A462"), ComImport]
     public interface HybridBodies : INFITF.Collection
     {
         /// <summary>
@@ -31,7 +31,7 @@ namespace MECMOD
         HybridBody Item([In, MarshalAs(UnmanagedType.Struct)] ref object iIndex);
     }
 
-    [Guid("49EC1846-E827-11D2-9265-006094B9A462"), TypeIdentifier, ComImport]
+    [Guid("49EC1846-E827-11D2-9265-006094B9A462"), ComImport]
     public interface HybridBody : INFITF.AnyObject
     {
         /// <summary>
@@ -53,7 +53,7 @@ namespace MECMOD
         void AppendHybridShape([In, MarshalAs(UnmanagedType.Interface)] HybridShape iHybridShape);
     }
 
-    [Guid("89734E01-834A-0000-0280-020C70000000"), TypeIdentifier, ComImport]
+    [Guid("89734E01-834A-0000-0280-020C70000000"), ComImport]
     public interface HybridShapes : INFITF.Collection
     {
         /// <summary>
@@ -64,7 +64,7 @@ namespace MECMOD
         INFITF.CATBaseDispatch GetItem([In, MarshalAs(UnmanagedType.BStr)] ref string IDName);
     }
 
-    [Guid("A014ABDE-6B19-11D1-A280-0000F87546FD"), TypeIdentifier, ComImport]
+    [Guid("A014ABDE-6B19-11D1-A280-0000F87546FD"), ComImport]
     public interface Line2D : Curve2D
     {
         [MethodImpl(MethodImplOptions.InternalCall), SpecialName, DispId(0x60040002)]
@@ -90,7 +90,7 @@ namespace MECMOD
         Point2D EndPoint { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60070002)] [return: MarshalAs(UnmanagedType.Interface)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60070002)] [param: In, MarshalAs(UnmanagedType.Interface)] set; }
     }
 
-    [Guid("336FCB1B-6A84-11D1-A280-0000F87546FD"), TypeIdentifier, ComImport]
+    [Guid("336FCB1B-6A84-11D1-A280-0000F87546FD"), ComImport]
     public interface OriginElements : INFITF.AnyObject
     {
         /// <summary>
@@ -101,7 +101,7 @@ namespace MECMOD
         INFITF.AnyObject PlaneYZ { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60050001)] [return: MarshalAs(UnmanagedType.Interface)] get; }
     }
 
-    [Guid("D402D912-39A4-11D1-A26C-0000F87546FD"), TypeIdentifier, ComImport]
+    [Guid("D402D912-39A4-11D1-A26C-0000F87546FD"), ComImport]
     public interface Part : INFITF.AnyObject
     {
         [MethodImpl(MethodImplOptions.InternalCall), SpecialName, DispId(0x60040002)]
@@ -153,7 +153,7 @@ namespace MECMOD
         INFITF.Reference CreateReferenceFromBRepName([In, MarshalAs(UnmanagedType.BStr)] ref string iLabel, [In, MarshalAs(UnmanagedType.Interface)] INFITF.AnyObject iObjectContext);
     }
 
-    [Guid("818C8B33-806B-0000-0280-030D3B000000"), TypeIdentifier, ComImport]
+    [Guid("818C8B33-806B-0000-0280-030D3B000000"), ComImport]
     public interface PartDocument : INFITF.Document
     {
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60040004)]
@@ -168,7 +168,7 @@ namespace MECMOD
         ProductStructureTypeLib.Product Product { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60040010)] [return: MarshalAs(UnmanagedType.Interface)] get; }
     }
 
-    [Guid("6ED8AC55-6B19-11D1-A280-0000F87546FD"), ComImport, TypeIdentifier]
+    [Guid("6ED8AC55-6B19-11D1-A280-0000F87546FD"), ComImport]
     public interface Point2D : Geometry2D
     {
         [MethodImpl(MethodImplOptions.InternalCall), SpecialName, DispId(0x60040002)]
@@ -186,7 +186,7 @@ namespace MECMOD
         void GetCoordinates([In, Out] Array oPoint);
     }
 
-    [Guid("2F7D87A9-3FF6-11D1-A26C-0000F87546FD"), TypeIdentifier, ComImport]
+    [Guid("2F7D87A9-3FF6-11D1-A26C-0000F87546FD"), ComImport]
     public interface Shape : INFITF.AnyObject
     {
         [MethodImpl(MethodImplOptions.InternalCall), SpecialName, DispId(0x60040002)]
@@ -196,7 +196,7 @@ namespace MECMOD
         void set_Name([In, MarshalAs(UnmanagedType.BStr)] ref string oNameBSTR);
     }
 
-    [Guid("4865577D-3FF7-11D1-A26C-0000F87546FD"), TypeIdentifier, ComImport]
+    [Guid("4865577D-3FF7-11D1-A26C-0000F87546FD"), ComImport]
     public interface Shapes : INFITF.Collection
     {
         [DispId(0x60040004)]
@@ -207,7 +207,7 @@ namespace MECMOD
         Shape Item([In, MarshalAs(UnmanagedType.Struct)] ref object iIndex);
     }
 
-    [Guid("EE3021B2-3B09-11D1-A26C-0000F87546FD"), TypeIdentifier, ComImport]
+    [Guid("EE3021B2-3B09-11D1-A26C-0000F87546FD"), ComImport]
     public interface Sketch : INFITF.AnyObject
     {
         [MethodImpl(MethodImplOptions.InternalCall), SpecialName, DispId(0x60040002)]
@@ -242,7 +242,7 @@ namespace MECMOD
         void CloseEdition();
     }
 
-    [Guid("680371C6-3B2B-11D1-A26C-0000F87546FD"), ComImport, TypeIdentifier]
+    [Guid("680371C6-3B2B-11D1-A26C-0000F87546FD"), ComImport]
     public interface Sketches : INFITF.Collection
     {
         /// <summary>

@@ -13,7 +13,6 @@ namespace PARTITF
     /// </summary>
     [ComImport]
     [Guid("5F2E8A03-669C-11D1-A27F-0000F87546FD")]
-    [TypeIdentifier]
     public interface CircPattern : Pattern
     {
         /// <summary>

@@ -12,7 +12,6 @@ namespace PARTITF
     /// </summary>
     [ComImport]
     [Guid("28A29A87-64F9-11D1-A27F-0000F87546FD")]
-    [TypeIdentifier]
     public interface Groove : Revolution
     {
         /// <summary>

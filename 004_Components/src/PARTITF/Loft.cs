@@ -12,7 +12,6 @@ namespace PARTITF
     /// </summary>
     [ComImport]
     [Guid("9FF121FC-B579-11D4-A3BD-00D0B7AC5E73")]
-    [TypeIdentifier]
     public interface Loft : MECMOD.Shape
     {
         /// <summary>

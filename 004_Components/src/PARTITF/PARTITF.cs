@@ -4,7 +4,7 @@ namespace PARTITF
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
 
-    [Guid("629953B8-6745-11D1-A27F-0000F87546FD"), ComImport, TypeIdentifier]
+    [Guid("629953B8-6745-11D1-A27F-0000F87546FD"), ComImport]
     public interface AngularRepartition : Repartition
     {
         /// <summary>
@@ -17,10 +17,8 @@ namespace PARTITF
     }
 
     /// <summary>
-    /// Binds this enum to the type library entry by library GUID and full name, so it can be used
-    /// without referencing the interop assembly.
+    /// The circular pattern modes of the type library.
     /// </summary>
-    [TypeIdentifier("d8431606-e4b5-11d1-a5d3-00a0c95752ed", "PARTITF.CatCircularPatternParameters")]
     public enum CatCircularPatternParameters
     {
         /// <summary>

@@ -13,7 +13,6 @@ namespace PARTITF
     /// </summary>
     [ComImport]
     [Guid("FD82D46B-5C10-11D1-A275-0000F87546FD")]
-    [TypeIdentifier]
     public interface Rib : Sweep
     {
         /// <summary>

@@ -12,7 +12,6 @@ namespace PARTITF
     /// </summary>
     [ComImport]
     [Guid("80EBCAD7-85B6-0000-0280-030BA6000000")]
-    [TypeIdentifier]
     public interface Remove : BooleanShape
     {
         /// <summary>

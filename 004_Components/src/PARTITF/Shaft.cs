@@ -12,7 +12,6 @@ namespace PARTITF
     /// </summary>
     [ComImport]
     [Guid("EBF80473-64F8-11D1-A27F-0000F87546FD")]
-    [TypeIdentifier]
     public interface Shaft : Revolution
     {
         /// <summary>

@@ -13,7 +13,6 @@ namespace PARTITF
     /// </summary>
     [ComImport]
     [Guid("81463C0E-BBCA-0000-0280-030BA6000000")]
-    [TypeIdentifier]
     public interface ShapeFactory : MECMOD.Factory
     {
         /// <summary>

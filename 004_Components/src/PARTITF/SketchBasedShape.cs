@@ -12,7 +12,6 @@ namespace PARTITF
     /// </summary>
     [ComImport]
     [Guid("EFF6B576-55F6-11D1-A272-0000F87546FD")]
-    [TypeIdentifier]
     public interface SketchBasedShape : MECMOD.Shape
     {
         /// <summary>

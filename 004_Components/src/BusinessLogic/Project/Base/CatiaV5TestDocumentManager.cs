@@ -21,7 +21,7 @@ namespace BusinessLogic.Project.Base
             {
                 // Reset so a successful call leaves no stale error text.
                 LastConnectionError = "";
-                _catia = (INFITF.Application)System.Runtime.InteropServices.Marshal.GetActiveObject("CATIA.Application");
+                _catia = (INFITF.Application)CatiaV5.RunningObjects.GetActiveObject("CATIA.Application");
                 if ((_catia != null))
                 {
                     functionReturnValue = true;
