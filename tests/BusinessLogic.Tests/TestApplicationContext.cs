@@ -5,6 +5,10 @@ using BusinessLogic.Settings;
 using Components.SystemExt.ThreadingExt;
 using Components.ViewModel.Common.Services;
 using DataAccess.Factory;
+using Xunit;
+
+// The CAD stand-in is registered process-wide (CatiaV5.RunningObjects), so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace BusinessLogic.Tests
 {
