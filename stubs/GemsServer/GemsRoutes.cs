@@ -108,7 +108,10 @@ namespace Gems.Server
                 string answer;
                 lock (Gate)
                 {
-                    answer = handler(request)?.ToJsonString(Json.WriteOptions);
+                    var node = handler(request);
+                    // An IReturn<string> answer is the raw text, as the client reads it.
+                    answer = typeof(ServiceStack.IReturn<string>).IsAssignableFrom(dtoType) && node is JsonValue text ? Json.Text(text)
+                        : node?.ToJsonString(Json.WriteOptions);
                 }
                 return answer == null ? Results.NoContent() : Results.Text(answer, "application/json");
             }

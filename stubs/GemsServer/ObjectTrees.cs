@@ -1,7 +1,8 @@
 // Stand-in for the Gems Enterprise gProduction server (part of the replacement server under stubs/).
 // The object trees of get-job/-workpiece/-feature/-process-object-tree, built from the stored
 // objects' links: WorkpieceObject.JobID, FeatureObject.WorkpieceID, ProcessObject.FeatureID and,
-// when IncludeNominals is set, NominalObject.ParentType/ParentID.
+// when IncludeNominals is set, NominalObject.ParentType/ParentID. Translations.Fill adds the stored
+// type and subtype translations to the nodes.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -13,10 +14,10 @@ namespace Gems.Server
     {
         public static void Register()
         {
-            GemsRoutes.Add("get-job-object-tree", request => JobNode(Root("jobobject", request.Text("JobID")), request.Flag("IncludeNominals")));
-            GemsRoutes.Add("get-workpiece-object-tree", request => WorkpieceNode(Root("workpieceobject", request.Text("WorkpieceID")), request.Flag("IncludeNominals")));
-            GemsRoutes.Add("get-feature-object-tree", request => FeatureNode(Root("featureobject", request.Text("FeatureID")), request.Flag("IncludeNominals")));
-            GemsRoutes.Add("get-process-object-tree", request => ProcessNode(Root("processobject", request.Text("ProcessID")), request.Flag("IncludeNominals")));
+            GemsRoutes.Add("get-job-object-tree", request => Translations.Fill(JobNode(Root("jobobject", request.Text("JobID")), request.Flag("IncludeNominals")), request.Text("LanguageID")));
+            GemsRoutes.Add("get-workpiece-object-tree", request => Translations.Fill(WorkpieceNode(Root("workpieceobject", request.Text("WorkpieceID")), request.Flag("IncludeNominals")), request.Text("LanguageID")));
+            GemsRoutes.Add("get-feature-object-tree", request => Translations.Fill(FeatureNode(Root("featureobject", request.Text("FeatureID")), request.Flag("IncludeNominals")), request.Text("LanguageID")));
+            GemsRoutes.Add("get-process-object-tree", request => Translations.Fill(ProcessNode(Root("processobject", request.Text("ProcessID")), request.Flag("IncludeNominals")), request.Text("LanguageID")));
         }
 
         private static JsonObject Root(string collection, string id) =>

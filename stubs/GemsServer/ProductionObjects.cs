@@ -117,7 +117,7 @@ namespace Gems.Server
         /// The S3 store: endpoint, access key, secret key and bucket prefix (never null: the client
         /// trims it).
         /// </summary>
-        private static JsonNode FileManagerUrl(IConfiguration settings)
+        public static JsonNode FileManagerUrl(IConfiguration settings)
         {
             var endpoint = settings["S3:Endpoint"];
             if (string.IsNullOrWhiteSpace(endpoint))

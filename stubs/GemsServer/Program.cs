@@ -15,6 +15,10 @@ ProductionObjects.Register(app.Configuration);
 ObjectTrees.Register();
 Registries.Register();
 UserTasks.Register();
+ServerLogs.Register(app);
+UploadQueues.Register(app.Configuration);
+Translations.Register();
+CustomObjects.Register();
 GemsRoutes.Map(app);
 
 app.Run();

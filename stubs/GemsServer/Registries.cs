@@ -59,6 +59,11 @@ namespace Gems.Server
 
         private JsonNode Select(GemsRequest request)
         {
+            if (request.Flag("ChildSelect"))
+            {
+                // The child entries: those whose ParentGroupID is the GroupID asked for (as in the tree).
+                return Json.Array(Records.Values.Where(r => Json.Text(r["ParentGroupID"]) == request.Text("GroupID")).Select(Json.Copy));
+            }
             var given = Enumerable.Range(0, _requestKeys.Length).Where(i => !string.IsNullOrEmpty(request.Text(_requestKeys[i]))).ToList();
             return Json.Array(Records.Values
                 .Where(r => given.All(i => Json.Text(r[_recordKeys[i]]) == request.Text(_requestKeys[i])))
@@ -82,7 +87,7 @@ namespace Gems.Server
             GemsRoutes.Add("get-clientobject-tree", request =>
             {
                 var maxLevels = (int)(request.Body["MaxLevels"]?.GetValue<double>() ?? 0);
-                return TreeNode(ClientObjects.Find(request), 1, maxLevels, new HashSet<JsonObject>());
+                return Translations.Fill(TreeNode(ClientObjects.Find(request), 1, maxLevels, new HashSet<JsonObject>()), request.Text("LanguageID"));
             });
         }
 

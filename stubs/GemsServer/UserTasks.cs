@@ -33,6 +33,7 @@ namespace Gems.Server
             }
             var key = GemsStore.Key(sent, "Context", "ID");
             Records.TryGetValue(key, out var stored);
+            UserTaskTransitions.Check(stored, sent, request.List("PropertyNames"));
             Records[key] = GemsStore.Merge(stored, sent, request.List("PropertyNames"), "Context", "ID");
             return null;
         }

@@ -610,7 +610,7 @@ namespace Gems.Enterprise.gProduction.Client
 
                     using (var memStream = new MemoryStream())
                     {
-                        using (var archive = new ZipArchive(memStream, ZipArchiveMode.Create, false))
+                        using (var archive = new ZipArchive(memStream, ZipArchiveMode.Create, true))
                         {
                             using (var stream = archive.CreateEntry("package-header").Open())
                             {
@@ -1146,7 +1146,8 @@ namespace Gems.Enterprise.gProduction.Client
             var request = new gProductionDeleteEnterpriseObject
                 {
                     ClassName = className,
-                    ID = customObject.ID
+                    ID = customObject.ID,
+                    AppDataToDelete = appDataToDelete
                 };
 
             client.Delete(request);
