@@ -266,10 +266,10 @@ namespace BusinessLogic.Project.Gear
 
             var sketch = CreateSketchOnPlaneYZ(body);
             var factory = sketch.OpenEdition();
+            var lines = CreateOutline(factory, outline);
             var axis = factory.CreateLine(0, 0, length, 0);
             axis.Construction = true;
             sketch.CenterLine = axis;
-            var lines = CreateOutline(factory, outline);
             sketch.CloseEdition();
 
             var shaft = ShapeFactory.AddNewShaft(sketch);
