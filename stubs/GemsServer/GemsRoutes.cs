@@ -98,6 +98,16 @@ namespace Gems.Server
                     app.MapMethods(route.Path, verbs, async (HttpContext context) => await (await Handle(context, name, dtoType, handler, logger)).ExecuteAsync(context));
                 }
             }
+
+            // A request type without a [Route] (the device side of the pairing) answers at
+            // ServiceStack's predefined route /json/reply/{TypeName} when a handler has its name.
+            foreach (var type in DtoAssemblies.SelectMany(a => a.GetTypes()).Where(t => !t.IsDefined(typeof(ServiceStack.RouteAttribute), false)))
+            {
+                if (Handlers.TryGetValue(type.Name, out var handler))
+                {
+                    app.MapMethods("/json/reply/" + type.Name, new[] { "GET", "POST" }, async (HttpContext context) => await (await Handle(context, type.Name, type, handler, logger)).ExecuteAsync(context));
+                }
+            }
         }
 
         private static async Task<IResult> Handle(HttpContext context, string name, Type dtoType, GemsHandler handler, ILogger logger)

@@ -23,6 +23,14 @@ namespace Gems.Server
         /// </summary>
         public static Type RecordType(string collection) => GemsRoutes.DtoType("Gems.Enterprise.gProduction.Client." + collection);
 
+        /// <summary>
+        /// Raised after an add (collection, the sent object, PropertyNames, whether it updated a stored
+        /// object) and after a delete that removed the object (collection, ID).
+        /// </summary>
+        public static event Action<string, JsonObject, System.Collections.Generic.List<string>, bool> ObjectAdded;
+
+        public static event Action<string, string> ObjectDeleted;
+
         public static void Register(IConfiguration settings)
         {
             foreach (var collection in Collections)
@@ -49,6 +57,7 @@ namespace Gems.Server
             var records = GemsStore.Collection(collection);
             records.TryGetValue(id, out var stored);
             records[id] = GemsStore.Merge(stored, sent, request.List("PropertyNames"), "ID");
+            ObjectAdded?.Invoke(collection, sent, request.List("PropertyNames"), stored != null);
             return null;
         }
 
@@ -58,6 +67,10 @@ namespace Gems.Server
             if (!GemsStore.Delete(GemsStore.Collection(collection), id ?? string.Empty, request.List("AppDataToDelete")))
             {
                 throw GemsException.NotFound("no " + collection + " with ID '" + id + "'");
+            }
+            if (request.List("AppDataToDelete") == null)
+            {
+                ObjectDeleted?.Invoke(collection, id);
             }
             return null;
         }

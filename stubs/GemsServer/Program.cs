@@ -5,10 +5,12 @@
 // S3:SecretKey and S3:BucketPrefix are optional). Each area registers its routes in its own file.
 using Gems.Server;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 
 var builder = WebApplication.CreateBuilder(args);
 builder.Logging.AddFilter("Microsoft.AspNetCore", LogLevel.Warning);
+builder.Services.AddSignalR();
 var app = builder.Build();
 
 ProductionObjects.Register(app.Configuration);
@@ -19,6 +21,9 @@ ServerLogs.Register(app);
 UploadQueues.Register(app.Configuration);
 Translations.Register();
 CustomObjects.Register();
+WebApps.Register();
+Pairing.Register(app.Configuration);
 GemsRoutes.Map(app);
+Hubs.Map(app);
 
 app.Run();
