@@ -321,7 +321,7 @@ namespace MainProgram.MainWindow
             {
                 // Passes the path to the shell, so documents open with their associated program as
                 // well as executables.
-                Process.Start(message.FilePath);
+                Process.Start(new ProcessStartInfo(message.FilePath) { UseShellExecute = true });
                 message.IsProcessStarted = true;
             }
             catch (Exception exception)

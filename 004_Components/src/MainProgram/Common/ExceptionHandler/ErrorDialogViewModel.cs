@@ -161,7 +161,7 @@ namespace MainProgram.Common.ExceptionHandler
             // Failures such as a missing folder are swallowed so the dialog stays usable.
             try
             {
-                Process.Start(LoggingHelper.GetLogFileTodayDirectory());
+                Process.Start(new ProcessStartInfo(LoggingHelper.GetLogFileTodayDirectory()) { UseShellExecute = true });
             }
             catch (Exception)
             {

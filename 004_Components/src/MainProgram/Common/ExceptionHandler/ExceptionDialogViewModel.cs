@@ -109,7 +109,7 @@ namespace MainProgram.Common.ExceptionHandler
             try
             {
                 // Failures such as a missing folder are swallowed so the dialog stays usable.
-                Process.Start(LoggingHelper.GetLogFileTodayDirectory());
+                Process.Start(new ProcessStartInfo(LoggingHelper.GetLogFileTodayDirectory()) { UseShellExecute = true });
             }
             catch (Exception)
             {

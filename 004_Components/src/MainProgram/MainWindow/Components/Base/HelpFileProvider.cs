@@ -40,7 +40,7 @@ namespace MainProgram.MainWindow.Components.Base
 
             // The fallback path is opened without an existence check, so a missing file makes
             // Process.Start throw to the caller.
-            Process.Start(helpFile);
+            Process.Start(new ProcessStartInfo(helpFile) { UseShellExecute = true });
         }
     }
 }
