@@ -88,6 +88,7 @@ namespace BusinessLogic.Tests
         [Theory]
         [InlineData("", 0, false)]
         [InlineData("z=-20\npz=300\n", 300, true)]
+        [InlineData("pz=300\nAchse=Wahr\n", 300, false)]
         public void CylindricalGear_NewPart_RemovesPatternOfSlotsFromTheBlank(string changes, double pitch, bool isInner)
         {
             var creator = Creator(ConstructionModeEnum.NewPart, changes);
@@ -101,6 +102,8 @@ namespace BusinessLogic.Tests
             Assert.Equal(isInner ? 22 : 5, blank.SketchStandIn.Elements.OfType<StandInLine2D>().First().Start.V);
             var gearBody = Body("Gear");
             Assert.Equal(16, gearBody.SketchList.Single().Elements.Count);
+            // a worm is sketched in its axial plane, a gear in its transverse plane
+            Assert.Equal(changes.Contains("Achse"), ((StandInReference)gearBody.SketchList.Single().Support).Target is StandInHybridShapePlane2Lines);
             var slot = Shape<StandInRib>("Gear");
             Assert.Same(gearBody.SketchList.Single(), slot.Profile);
             if (pitch == 0)
