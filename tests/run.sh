@@ -13,6 +13,7 @@ stop() {
     wait 2>/dev/null || true
 }
 trap stop EXIT
+trap 'exit 1' INT TERM HUP
 
 free_port() {
     python3 -c 'import socket; s = socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1])'
