@@ -16,7 +16,7 @@ namespace BusinessLogic.Tests
     /// which each test registers as the running CAD system.
     /// </summary>
     [Collection(CadCollection)]
-    public class GearCreationTests
+    public class GearCreationTests : IDisposable
     {
         public const string CadCollection = "CAD stand-in";
 
@@ -27,6 +27,11 @@ namespace BusinessLogic.Tests
         public GearCreationTests()
         {
             RunningObjects.Register(RunningObjects.CatiaProgId, _cad);
+        }
+
+        public void Dispose()
+        {
+            RunningObjects.Register(RunningObjects.CatiaProgId, new StandInApplication());
         }
 
         private const string Bevel = "GearTyp=2\nz=20\nb=10\nm=40\ndam=42\ndelta=0.7853981634\ny1=0\ny2=30\ndfe=38\ndfi=30\n";
