@@ -2,7 +2,8 @@
 // keeps its data in memory and answers the routes the request DTOs declare (see GemsRoutes.cs).
 // Start: dotnet GemsServer.dll --urls http://127.0.0.1:PORT --S3:Endpoint=http://127.0.0.1:S3PORT
 // (the S3 store, e.g. moto_server, where the client keeps production files; S3:AccessKey,
-// S3:SecretKey and S3:BucketPrefix are optional). Each area registers its routes in its own file.
+// S3:SecretKey and S3:BucketPrefix are optional; so are Customer:Number and Customer:Name, which the
+// client keys its upload packages with). Each area registers its routes in its own file.
 using Gems.Server;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;

@@ -1,5 +1,5 @@
 // Stand-in for the Gems Enterprise gProduction server (part of the replacement server under stubs/).
-// The server log: every request to the /enterprise and /edge routes becomes a ServerLogEntry line in the ServerLog
+// The server log: every request but the SignalR hubs' traffic becomes a ServerLogEntry line in the ServerLog
 // series of its UTC day (ID "yyyy-MM-dd"). A failed request is a Warning (4xx) or an Exception
 // (5xx); reads (GET) are verbose lines. get-server-logs answers the series that overlap FromDate to
 // ToDate, get-server-log-entries the lines of one series (the verbose ones only when asked).
@@ -24,7 +24,7 @@ namespace Gems.Server
             app.Use(async (context, next) =>
             {
                 await next();
-                if (context.Request.Path.StartsWithSegments("/enterprise") || context.Request.Path.StartsWithSegments("/edge"))
+                if (!context.Request.Path.StartsWithSegments("/gems-enterprise-gproduction") && !context.Request.Path.StartsWithSegments("/gems-edge-gproduction"))
                 {
                     Record(context.Request, context.Response.StatusCode);
                 }
