@@ -272,6 +272,17 @@ namespace Gems.Events.Tests
             Assert.DoesNotContain(admin.GetAssetSessionPairings(), p => p.AssetID == assetID);
             Assert.False(DevicePulse());
             Assert.Contains("is not paired", Assert.ThrowsAny<Exception>(() => admin.ForceAssetSessionUnpairing(assetID)).Message);
+
+            // The edge connection that UnPair closed stays closed (the client's retry waits up to 4 s):
+            // paired again, the client hears a device message once.
+            Thread.Sleep(Wait);
+            var again = 0;
+            Assert.True(second.TryPair(assetID, "ann", "inspection", "token-a"));
+            Connected(second, "edge_connection").OnReceiveDeviceMessage += (id, verb, parameters) => Interlocked.Increment(ref again);
+            Device("TryPairDevice", new { Device = new { DeviceID = deviceID, AssetID = assetID } });
+            Device("SendAssetMessage", new { AssetID = assetID, DeviceID = deviceID, Verb = "reading" });
+            Thread.Sleep(1000);
+            Assert.Equal(1, again);
         }
     }
 }

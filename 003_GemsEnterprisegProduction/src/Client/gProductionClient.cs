@@ -49,6 +49,8 @@ namespace Gems.Enterprise.gProduction.Client
 
             edge_connection.Closed += async (error) =>
             {
+                // A stop by UnPair closes without an error: that connection stays closed.
+                if (error == null) return;
                 await System.Threading.Tasks.Task.Delay(new Random().Next(0, 5) * 1000);
                 await edge_connection.StartAsync();
             };
