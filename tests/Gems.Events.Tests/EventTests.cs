@@ -247,6 +247,18 @@ namespace Gems.Events.Tests
             Assert.False(Pulse("token-a", "made-up"));
 
             Assert.Contains("is not paired to asset", Assert.ThrowsAny<Exception>(() => asset.SendDeviceMessage(Id("gauge"), "measure", null)).Message);
+
+            // Sessions that the server no longer holds: the client's next pulse (every ScanInterval) drops its pairing.
+            foreach (var serverToken in serverTokens.ToList())
+            {
+                Http.PostAsJsonAsync(Url + "/edge/gproduction/unpair-asset", new { AssetID = assetID, ClientToken = "token-a", ServerToken = serverToken }).Result.EnsureSuccessStatusCode();
+            }
+            var deadline = DateTime.UtcNow.AddSeconds(8);
+            while (Record.Exception(() => asset.GetPairedDevices()) == null)
+            {
+                Assert.True(DateTime.UtcNow < deadline, "no pulse dropped the pairing");
+                Thread.Sleep(200);
+            }
         }
 
         [Fact]
