@@ -110,7 +110,7 @@ namespace MainProgram.MainWindow.Components.Shaft
                 {
                     var directoryPath = _appContext.ApplicationServices.DaoFactory.DataDirectoryDao.GetLocalSettingsDirectory();
                     string filePath = Path.Combine(directoryPath, "ShaftExport_" + DateTime.Now.ToString(global::Components.ApplicationTemplate.ApplicationFormatSettings.DateTimeFileNameFormat) + ".ShaftXml");
-                    _appContext.ApplicationServices.DaoFactory.FileDao.WriteEntityIntoFile(filePath, Shaft);
+                    _appContext.ApplicationServices.DaoFactory.FileDao.WriteEntityIntoFile(filePath, Shaft.ShaftData);
                 }
             }
             catch (Exception ex)
