@@ -260,25 +260,12 @@ namespace BusinessLogic.Project.Gear
 
         private Line2D[] CreateMainBody(string partName, double length, double[] outline, bool negative)
         {
-            _part.set_Name(ref partName);
-            var body = _part.MainBody;
-            _part.InWorkObject = body;
-
-            var sketch = CreateSketchOnPlaneYZ(body);
-            var factory = sketch.OpenEdition();
-            var lines = CreateOutline(factory, outline);
-            var axis = factory.CreateLine(0, 0, length, 0);
-            axis.Construction = true;
-            sketch.CenterLine = axis;
-            sketch.CloseEdition();
-
-            var shaft = ShapeFactory.AddNewShaft(sketch);
-            shaft.set_Name(ref partName);
-            _part.Update();
-
-            _shaft = shaft;
-            _shaftSketch = sketch;
-            _axisLine = axis;
+            Line2D[] lines = null;
+            var body = RevolveMainBody(partName, factory =>
+            {
+                lines = CreateOutline(factory, outline);
+                return factory.CreateLine(0, 0, length, 0);
+            });
 
             if (negative)
             {
@@ -553,13 +540,26 @@ namespace BusinessLogic.Project.Gear
                 throw new GearCreatorException(_language.MessageFailedToCreateBody);
             }
 
+            RevolveMainBody(partName, factory =>
+            {
+                DrawProfile(factory, outline);
+                return factory.CreateLine(SketchMinX, 0, SketchMaxX, 0);
+            });
+        }
+
+        /// <summary>
+        /// Names the part and revolves a sketch on the YZ plane of its main body into a shaft;
+        /// drawOutline draws the outline and returns the centre line to revolve about.
+        /// </summary>
+        private Body RevolveMainBody(string partName, Func<Factory2D, Line2D> drawOutline)
+        {
             _part.set_Name(ref partName);
             var body = _part.MainBody;
             _part.InWorkObject = body;
+
             var sketch = CreateSketchOnPlaneYZ(body);
             var factory = sketch.OpenEdition();
-            DrawProfile(factory, outline);
-            var axis = factory.CreateLine(SketchMinX, 0, SketchMaxX, 0);
+            var axis = drawOutline(factory);
             axis.Construction = true;
             sketch.CenterLine = axis;
             sketch.CloseEdition();
@@ -567,9 +567,11 @@ namespace BusinessLogic.Project.Gear
             var shaft = ShapeFactory.AddNewShaft(sketch);
             shaft.set_Name(ref partName);
             _part.Update();
+
             _shaft = shaft;
             _shaftSketch = sketch;
             _axisLine = axis;
+            return body;
         }
 
         private double Track(Point2DEntity point)
