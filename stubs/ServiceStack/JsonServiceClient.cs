@@ -14,7 +14,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Net;
 using System.Net.Http;
 using System.Reflection;
 using System.Text;
@@ -45,19 +44,10 @@ namespace ServiceStack
 
     public class WebServiceException : Exception
     {
-        public WebServiceException(string message, HttpStatusCode statusCode, string responseBody)
-            : base(message)
-        {
-            StatusCode = (int)statusCode;
-            ResponseBody = responseBody;
-        }
-
-        public int StatusCode { get; }
-        public string ResponseBody { get; }
-        public string ErrorMessage => Message;
+        public WebServiceException(string message) : base(message) { }
     }
 
-    public class JsonServiceClient : IDisposable
+    public class JsonServiceClient
     {
         private readonly HttpClient _http = new HttpClient();
 
@@ -66,7 +56,7 @@ namespace ServiceStack
             BaseUri = (baseUrl ?? "").TrimEnd('/');
         }
 
-        public string BaseUri { get; }
+        private string BaseUri { get; }
 
         // A request that is not IReturn<T> (IReturnVoid or unmarked) is sent and its answer dropped.
         public TResponse Get<TResponse>(IReturn<TResponse> request) => Send<TResponse>("GET", request);
@@ -123,7 +113,7 @@ namespace ServiceStack
             using var response = _http.Send(message);
             var body = response.Content.ReadAsStringAsync().GetAwaiter().GetResult();
             if (!response.IsSuccessStatusCode)
-                throw new WebServiceException(ErrorMessageOf(body, response.ReasonPhrase), response.StatusCode, body);
+                throw new WebServiceException(ErrorMessageOf(body, response.ReasonPhrase));
             if (typeof(TResponse) == typeof(object))
                 return default;
             if (typeof(TResponse) == typeof(string))
@@ -166,7 +156,5 @@ namespace ServiceStack
             }
             return reason;
         }
-
-        public void Dispose() => _http.Dispose();
     }
 }

@@ -3,7 +3,6 @@ using Gems.Enterprise.gProduction.Client;
 using NJsonSchema;
 using NJsonSchema.CodeGeneration.TypeScript;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Schema.Generation;
 using ServiceStack;
 using ServiceStack.Text;
 using System;
