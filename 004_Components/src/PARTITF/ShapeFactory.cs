@@ -44,10 +44,6 @@ namespace PARTITF
         [return: MarshalAs(UnmanagedType.Interface)]
         CircPattern AddNewCircPattern([In] [MarshalAs(UnmanagedType.Interface)] AnyObject iShapeToCopy, [In] int iNbOfCopiesInRadialDir, [In] int iNbOfCopiesInAngularDir, [In] double iStepInRadialDir, [In] double iStepInAngularDir, [In] int iShapeToCopyPositionAlongRadialDir, [In] int iShapeToCopyPositionAlongAngularDir, [In] [MarshalAs(UnmanagedType.Interface)] Reference iRotationCenter, [In] [MarshalAs(UnmanagedType.Interface)] Reference iRotationAxis, [In] bool iIsReversedRotationAxis, [In] double iRotationAngle, [In] bool iIsRadiusAligned);
         /// <summary>
-        /// The given body is subtracted from the current body; it must be a different body than the
-        /// one in work.
-        /// </summary>
-        /// <summary>
         /// Creates an empty loft in the current body; its sections are added through the hybrid
         /// shape that Loft.HybridShape returns.
         /// </summary>
@@ -55,6 +51,10 @@ namespace PARTITF
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         [return: MarshalAs(UnmanagedType.Interface)]
         Loft AddNewLoft();
+        /// <summary>
+        /// The given body is subtracted from the current body; it must be a different body than the
+        /// one in work.
+        /// </summary>
         [DispId(1611005998 /*0x6000016e*/)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         [return: MarshalAs(UnmanagedType.Interface)]

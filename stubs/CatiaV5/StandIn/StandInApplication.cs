@@ -137,7 +137,6 @@ namespace CatiaV5
             _document = document;
         }
 
-        public string LastPrompt { get; private set; }
         public VisPropertySet VisProperties => this;
 
         public void Add(AnyObject iObject)
@@ -172,7 +171,6 @@ namespace CatiaV5
         /// </summary>
         public string SelectElement2(Array iFilterType, ref string iMessage, bool iObjectSelectionBeforeCommandUsePossibility)
         {
-            LastPrompt = iMessage;
             var filter = iFilterType.Cast<object>().Select(x => x.ToString()).ToList();
             var candidates = _document.PartStandIn.FindSelectable(filter);
             var pick = _document.Application.UserPicks.Count > 0 ? _document.Application.UserPicks.Dequeue() : 1;

@@ -34,7 +34,6 @@ namespace CatiaV5
 
         public StandInShapeFactory ShapeFactoryStandIn { get; }
         public StandInHybridShapeFactory HybridShapeFactoryStandIn { get; }
-        public int UpdateCount { get; private set; }
 
         public Body MainBody { get; set; }
         public AnyObject InWorkObject { get; set; }
@@ -149,7 +148,7 @@ namespace CatiaV5
         }
 
         /// <summary>
-        /// Checks that no sketch is left open and every feature's inputs are in the part.
+        /// Checks that no sketch is left open.
         /// </summary>
         public void Update()
         {
@@ -158,8 +157,6 @@ namespace CatiaV5
             {
                 throw new COMException("Sketch " + open.Name + " is still in edition.");
             }
-
-            UpdateCount++;
         }
 
         public StandInObject Find(string name)
