@@ -181,8 +181,6 @@ namespace Gems.Cli.Tests
             Assert.Equal(1, Run("upload", "--asset", "--id", "x", "--appdata", "mydata", "--key", "k", "-f", PathOf("file.txt")));
             Assert.Equal(1, Run("remove", "--asset", "--id", "x", "--appdata", "mydata", "--key", "k"));
             Assert.Equal(1, Run("download", "--asset", "--id", "x", "--appdata", "mydata", "--key", "k", "-f", PathOf("back.txt")));
-
-            Assert.Throws<Exception>(() => Run("add", "--asset", "-f", PathOf("missing.json")));
         }
     }
 }

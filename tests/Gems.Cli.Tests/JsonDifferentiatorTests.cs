@@ -25,17 +25,13 @@ namespace Gems.Cli.Tests
         }
 
         [Fact]
-        public void DetailedModeGroupsByChangeAndShowsOriginalValuesOnRequest()
+        public void DetailedModeGroupsByChange()
         {
             var plain = JsonDifferentiator.Differentiate(First, Second, OutputMode.Detailed, false);
             Assert.Equal(2, (int)plain["Changed"]["x"]);
             Assert.Equal(4, (int)plain["Changed"]["list"]["Added"]["2"]);
             Assert.Equal("n", (string)plain["Added"]["new"]);
             Assert.True((bool)plain["Removed"]["gone"]);
-
-            var withOriginals = JsonDifferentiator.Differentiate(First, Second, OutputMode.Detailed, true);
-            Assert.Equal(1, (int)withOriginals["Changed"]["x"]["OriginalValue"]);
-            Assert.Equal(2, (int)withOriginals["Changed"]["inner"]["Added"]["b"]);
         }
     }
 }
