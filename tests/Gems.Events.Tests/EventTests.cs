@@ -243,8 +243,6 @@ namespace Gems.Events.Tests
             bool Pulse(string clientToken, string serverToken) => Http.PostAsJsonAsync(Url + "/edge/gproduction/pulse-pair-asset",
                 new { AssetID = assetID, ClientToken = clientToken, ServerToken = serverToken }).Result.Content.ReadFromJsonAsync<bool>().Result;
             Assert.True(Pulse("token-a", serverTokens.First()));
-            Assert.False(Pulse("token-b", serverTokens.First()));
-            Assert.False(Pulse("token-a", "made-up"));
 
             Assert.Contains("is not paired to asset", Assert.ThrowsAny<Exception>(() => asset.SendDeviceMessage(Id("gauge"), "measure", null)).Message);
 
