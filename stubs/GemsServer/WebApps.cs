@@ -1,8 +1,8 @@
 // Stand-in for the Gems Enterprise gProduction server (part of the replacement server under stubs/).
 // Web apps by ID (register-webapp stores one, unregister-webapp removes it, get-webapps answers all)
 // and display settings by ID, the asset's (set-webapp-display stores them, get-webapp-display answers
-// those of AssetID; an unknown one is an error). Each change is told on the enterprise hub:
-// WebAppRegistered, WebAppUnregistered, WebAppDisplaySettingsChanged.
+// those of AssetID, or empty ones before any are set, as the client's test mode does). Each change is
+// told on the enterprise hub: WebAppRegistered, WebAppUnregistered, WebAppDisplaySettingsChanged.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -44,7 +44,7 @@ namespace Gems.Server
             {
                 var assetID = request.Text("AssetID") ?? string.Empty;
                 return DisplaySettings.TryGetValue(assetID, out var settings) ? Json.Copy(settings)
-                    : throw GemsException.NotFound("no web app display settings for asset '" + assetID + "'");
+                    : new JsonObject { ["ID"] = request.Text("AssetID") };
             });
             GemsRoutes.Add("set-webapp-display", request =>
             {
