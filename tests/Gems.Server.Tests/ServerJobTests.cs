@@ -120,7 +120,13 @@ namespace Gems.Server.Tests
             Assert.Equal("drawing.txt", (string)resource["OriginalFileName"]);
             Assert.Equal("2", (string)resource["Properties"]["rev"]);
 
-            Run(["download", .. file, "-f", PathOf("copy.txt")]);
+            Run(["download", .. file, "-f", Json("copy.txt", "old copy")]);
+            Assert.Equal("gear drawing", File.ReadAllText(PathOf("copy.txt")));
+
+            Assert.Contains("file already exists and overwrite set to false", Fails(["upload", .. file, "-f", Json("new.txt", "new drawing"), "-o", "false"]));
+            Assert.Contains("target file already exists and overwrite set to false", Fails(["download", .. file, "-f", Json("copy.txt", "old copy"), "--overwrite=false"]));
+            Assert.Equal("old copy", File.ReadAllText(PathOf("copy.txt")));
+            Run(["download", .. file, "-f", PathOf("copy.txt"), "-o", "true"]);
             Assert.Equal("gear drawing", File.ReadAllText(PathOf("copy.txt")));
 
             Run(["remove", .. file]);

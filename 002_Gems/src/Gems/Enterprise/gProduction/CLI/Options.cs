@@ -3,6 +3,7 @@ using Gems.Enterprise.gProduction.Client;
 using NJsonSchema;
 using NJsonSchema.CodeGeneration.TypeScript;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Schema.Generation;
 using ServiceStack;
 using ServiceStack.Text;
 using System;
@@ -364,10 +365,12 @@ namespace Gems.Enterprise.gProduction.CLI
         public string properties { get; set; }
 
         /// <summary>
-        /// This defaults to true, so the value is true when the switch is omitted.
+        /// This defaults to true, so the value is true when the option is omitted.
         /// </summary>
         [Option('o', "overwrite", Required = false, Default = true, HelpText = "Overwrites existing file when true")]
-        public bool overwrite { get; set; }
+        public bool? overwriteValue { get; set; }
+
+        public bool overwrite { get { return overwriteValue.Value; } }
 
 
         /// <summary>
@@ -468,11 +471,13 @@ namespace Gems.Enterprise.gProduction.CLI
         public string filename { get; set; }
 
         /// <summary>
-        /// This defaults to true, so an existing file at the target path is overwritten unless the
-        /// default is changed.
+        /// This defaults to true, so an existing file at the target path is overwritten unless
+        /// -o false is given.
         /// </summary>
         [Option('o', "overwrite", Required = false, Default = true, HelpText = "Overwrites existing file when true")]
-        public bool overwrite { get; set; }
+        public bool? overwriteValue { get; set; }
+
+        public bool overwrite { get { return overwriteValue.Value; } }
         
         public string Url { get; set; }
 
