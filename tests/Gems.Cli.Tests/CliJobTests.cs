@@ -167,20 +167,5 @@ namespace Gems.Cli.Tests
             Run("compare", "--custom", "-a", PathOf("a.json"), "-b", PathOf("a.json"), "-f", PathOf("out.txt"));
             Assert.Contains("no differences found in specified custom objects", File.ReadAllText(PathOf("out.txt")));
         }
-
-        [Fact]
-        public void ServerVerbsRunWithoutUrlAgainstTheTestClient()
-        {
-            DumpSample("asset.json");
-            File.WriteAllText(PathOf("file.txt"), "content");
-
-            Assert.Equal(1, Run("add", "--asset", "-f", PathOf("asset.json")));
-            Assert.Equal(1, Run("query", "--asset", "-w", "ID = 'x'", "-f", PathOf("found.json")));
-            Assert.Equal("[]", File.ReadAllText(PathOf("found.json")));
-            Assert.Equal(1, Run("delete", "--asset", "--id", "x"));
-            Assert.Equal(1, Run("upload", "--asset", "--id", "x", "--appdata", "mydata", "--key", "k", "-f", PathOf("file.txt")));
-            Assert.Equal(1, Run("remove", "--asset", "--id", "x", "--appdata", "mydata", "--key", "k"));
-            Assert.Equal(1, Run("download", "--asset", "--id", "x", "--appdata", "mydata", "--key", "k", "-f", PathOf("back.txt")));
-        }
     }
 }

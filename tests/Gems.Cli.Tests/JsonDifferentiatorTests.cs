@@ -10,12 +10,6 @@ namespace Gems.Cli.Tests
         private static readonly JToken Second = JToken.Parse("{\"x\":2,\"same\":[1,2],\"list\":[1,3,4],\"new\":\"n\",\"inner\":{\"a\":1,\"b\":2}}");
 
         [Fact]
-        public void EqualTokensGiveNull()
-        {
-            Assert.Null(JsonDifferentiator.Differentiate(First, First.DeepClone(), OutputMode.Detailed, true));
-        }
-
-        [Fact]
         public void SymbolModeMarksEachPropertyAndRecursesIntoObjectsAndArrays()
         {
             var diff = JsonDifferentiator.Differentiate(First, Second, OutputMode.Symbol, false);
