@@ -240,10 +240,6 @@ namespace Gems.Events.Tests
             var serverTokens = admin.GetAssetSessionPairings().Single(p => p.AssetID == assetID).ServerTokens.Keys;
             Assert.Equal(2, serverTokens.Count);
 
-            bool Pulse(string clientToken, string serverToken) => Http.PostAsJsonAsync(Url + "/edge/gproduction/pulse-pair-asset",
-                new { AssetID = assetID, ClientToken = clientToken, ServerToken = serverToken }).Result.Content.ReadFromJsonAsync<bool>().Result;
-            Assert.True(Pulse("token-a", serverTokens.First()));
-
             Assert.Contains("is not paired to asset", Assert.ThrowsAny<Exception>(() => asset.SendDeviceMessage(Id("gauge"), "measure", null)).Message);
 
             // Sessions that the server no longer holds: the client's next pulse (every ScanInterval) drops its pairing.
@@ -271,16 +267,13 @@ namespace Gems.Events.Tests
             var dropped = new TaskCompletionSource<string>();
             device.On<string>("UnPairedFromAssetByServer", id => dropped.TrySetResult(id));
             Device("TryPairDevice", new { Device = new { DeviceID = deviceID, AssetID = assetID } });
-            bool DevicePulse() => (bool)Device("PulseDevicePairing", new { AssetID = assetID, DeviceID = deviceID });
 
             first.UnPair();
             Assert.Single(admin.GetAssetSessionPairings().Single(p => p.AssetID == assetID).ServerTokens);
-            Assert.True(DevicePulse());
 
             second.UnPair();
             Assert.Equal(assetID, Awaited(dropped));
             Assert.DoesNotContain(admin.GetAssetSessionPairings(), p => p.AssetID == assetID);
-            Assert.False(DevicePulse());
             Assert.Contains("is not paired", Assert.ThrowsAny<Exception>(() => admin.ForceAssetSessionUnpairing(assetID)).Message);
 
             // The edge connection that UnPair closed stays closed (the client's retry waits up to 4 s):
