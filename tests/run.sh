@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Builds the whole solution and runs every test project. The server tests need moto_server (the S3
 # store) and the replacement Gems server (stubs/GemsServer): both are started here on free
-# 127.0.0.1 ports, handed to the tests as GEMS_SERVER_URL and GEMS_S3_URL, and stopped on exit.
+# 127.0.0.1 ports (the server's URL handed to the tests as GEMS_SERVER_URL) and stopped on exit.
 set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build All.slnx
@@ -43,5 +43,4 @@ pids+=($!)
 wait_for GemsServer "http://127.0.0.1:$gems_port/enterprise/gproduction/select-app-metadatas" "$!" "$logs/gems.log"
 
 export GEMS_SERVER_URL="http://127.0.0.1:$gems_port"
-export GEMS_S3_URL="http://127.0.0.1:$s3_port"
 dotnet test All.slnx --no-build
