@@ -458,7 +458,7 @@ namespace MainProgram.MainWindow.Components.Gear
                 // After an exception only the shaft is reset. Shell and face selections made
                 // earlier keep their state.
                 ResetShaftSelection();
-                MessengerInstance.Send(new ErrorMessage(ex, ex.Message, TraceEventType.Error));
+                MessengerInstance.Send(new ErrorMessage(ex, ex.Message, TraceEventType.Error), _appContext);
             }
             catch (Exception ex)
             {
@@ -561,7 +561,7 @@ namespace MainProgram.MainWindow.Components.Gear
             catch (GearCreatorException ex)
             {
                 ResetShellSelection();
-                MessengerInstance.Send(new ErrorMessage(ex, ex.Message, TraceEventType.Error));
+                MessengerInstance.Send(new ErrorMessage(ex, ex.Message, TraceEventType.Error), _appContext);
             }
             catch (Exception ex)
             {
@@ -662,7 +662,7 @@ namespace MainProgram.MainWindow.Components.Gear
             catch (GearCreatorException ex)
             {
                 ResetFaceSelection();
-                MessengerInstance.Send(new ErrorMessage(ex, ex.Message, TraceEventType.Error));
+                MessengerInstance.Send(new ErrorMessage(ex, ex.Message, TraceEventType.Error), _appContext);
             }
             catch (Exception ex)
             {
@@ -764,7 +764,7 @@ namespace MainProgram.MainWindow.Components.Gear
             catch (GearCreatorException ex)
             {
                 ResetScaleFaceSelection();
-                MessengerInstance.Send(new ErrorMessage(ex, ex.Message, TraceEventType.Error));
+                MessengerInstance.Send(new ErrorMessage(ex, ex.Message, TraceEventType.Error), _appContext);
             }
             catch (Exception ex)
             {
@@ -1360,7 +1360,7 @@ namespace MainProgram.MainWindow.Components.Gear
                 // a synchronous throw from DoAsync. Errors during the creation run itself reach
                 // OnCreateGearError instead.
                 ResetCreatingGearStatus();
-                MessengerInstance.Send(new ErrorMessage(ex, ex.Message, TraceEventType.Error));
+                MessengerInstance.Send(new ErrorMessage(ex, ex.Message, TraceEventType.Error), _appContext);
             }
             catch (Exception ex)
             {

@@ -103,7 +103,7 @@ namespace MainProgram.MainWindow.Components.Shaft
         {
             try
             {
-                // Only when started with the "-debug" argument, the current shaft project is
+                // Only when started with the "-debug" argument, the current shaft data is
                 // written to a file in the local settings folder, named with a timestamp. Any
                 // failure here is swallowed so that startup continues.
                 if (_appContext.CommonServices.CommandLineService.GetCommandLineArgs().Contains("-debug"))
@@ -252,6 +252,10 @@ namespace MainProgram.MainWindow.Components.Shaft
                             }
                         }
                     }
+                    else
+                    {
+                        ResetCreatingShaftStatus();
+                    }
                 }
                 else
                 {
@@ -263,7 +267,7 @@ namespace MainProgram.MainWindow.Components.Shaft
                 // This only runs for failures in settings, validation or the start call. Creation
                 // errors are routed through OnCreateShaftError.
                 ResetCreatingShaftStatus();
-                MessengerInstance.Send(new ErrorMessage(shaftException, shaftException.Message, TraceEventType.Error));
+                MessengerInstance.Send(new ErrorMessage(shaftException, shaftException.Message, TraceEventType.Error), _appContext);
             }
             catch (Exception ex)
             {
