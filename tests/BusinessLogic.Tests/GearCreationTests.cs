@@ -145,6 +145,26 @@ namespace BusinessLogic.Tests
             Assert.InRange((double)scaled.Inputs[2], 0.5, 0.65);
             Assert.Same(loft, Shape<StandInCircPattern>("Gear").ItemToCopy);
             Assert.Same(Body("Gear"), Shape<StandInRemove>("PartBody").BodyToRemove);
+
+            // step 1 runs from the corner of shell and face along the shell and must end on the
+            // axis, where ScaleSketch finds the apex
+            var step1 = Part.HybridBodyList.Single().ShapeList.OfType<StandInHybridShapeLinePtDir>().First();
+            var face = ((StandInHybridShape)step1.Targets.First()).Targets.Cast<StandInLine2D>().Last();
+            var shell = (StandInLine2D)((StandInHybridShape)step1.Inputs[1]).Targets.Single();
+            double dh = shell.End.H - shell.Start.H, dv = shell.End.V - shell.Start.V;
+            var corner = Distance(face, shell.Start.H, shell.Start.V) / (Distance(face, shell.Start.H, shell.Start.V) - Distance(face, shell.End.H, shell.End.V));
+            var end = corner + (double)step1.Inputs[3] / Math.Sqrt(dh * dh + dv * dv);
+            var axis = Shape<StandInShaft>("PartBody").SketchStandIn.CenterLineStandIn;
+            Assert.Equal(0, Distance(axis, shell.Start.H + end * dh, shell.Start.V + end * dv), 6);
+        }
+
+        /// <summary>
+        /// The signed distance of the point (h, v) from the line.
+        /// </summary>
+        private static double Distance(StandInLine2D line, double h, double v)
+        {
+            double dh = line.End.H - line.Start.H, dv = line.End.V - line.Start.V;
+            return (dh * (v - line.Start.V) - dv * (h - line.Start.H)) / Math.Sqrt(dh * dh + dv * dv);
         }
 
         [Fact]

@@ -245,17 +245,26 @@ namespace BusinessLogic.Project.Gear
         }
 
         /// <summary>
-        /// The bevel blank: the face at the large end (Y = 0, tip diameter Dam), the cone along
-        /// the face width B at the pitch angle Delta, and the scale face at the small end.
+        /// The bevel blank: ToothItem's section revolved about the Y axis, the cone's apex at
+        /// Y = 0. The shell runs on the tip cone toward the apex and ends at tipLeft, where the
+        /// face starts; the scale face is the side at the shell's start.
         /// </summary>
         public void CreateMainBodyConeCylinder(string partName, ToothDataEntity tooth, bool negative)
         {
             _bevelTooth = tooth;
-            var ra = tooth.Dam / 2;
-            var w = tooth.B * Math.Cos(tooth.Delta);
-            var rs = ra - tooth.B * Math.Sin(tooth.Delta);
-            var lines = CreateMainBody(partName, w, new[] { 0, 0, 0, ra, 0, ra, w, rs, w, rs, w, 0, w, 0, 0, 0 }, negative);
-            UseShaftFaces(lines[1], lines[0], lines[2]);
+            var points = new ToothItem(tooth).CalculateFrontSideOutline();
+            var outline = new double[4 * points.Length];
+            for (var i = 0; i < points.Length; i++)
+            {
+                var next = points[(i + 1) % points.Length];
+                outline[4 * i] = points[i][1];
+                outline[4 * i + 1] = points[i][0];
+                outline[4 * i + 2] = next[1];
+                outline[4 * i + 3] = next[0];
+            }
+
+            var lines = CreateMainBody(partName, tooth.Y2, outline, negative);
+            UseShaftFaces(lines[2], lines[3], lines[1]);
         }
 
         private Line2D[] CreateMainBody(string partName, double length, double[] outline, bool negative)

@@ -39,6 +39,25 @@ namespace BusinessLogic.Project.Gear
     [MethodImpl(MethodImplOptions.NoInlining)]
     public double CalculateFrontSideLength(ref int lengthType)
     {
+      double[][] outline;
+      return CalculateFrontSideLength(ref lengthType, out outline);
+    }
+
+    /// <summary>
+    /// The section of the bevel blank whose sides CalculateFrontSideLength measures, as points
+    /// (x the radius, y along the axis from the apex at the origin): from the axis at Y2 to
+    /// innerDiameterRight, outerDiameterRight, tipLeft, outerDiameterLeft and the axis at Y1.
+    /// </summary>
+    public double[][] CalculateFrontSideOutline()
+    {
+      var side = 0;
+      double[][] outline;
+      CalculateFrontSideLength(ref side, out outline);
+      return outline;
+    }
+
+    private double CalculateFrontSideLength(ref int lengthType, out double[][] outline)
+    {
       double CalculateFrontSideLengthRet = default;
       var length = default(double);
       var innerDiameterLeft = new double[2];
@@ -109,6 +128,7 @@ namespace BusinessLogic.Project.Gear
         length = Math.Sqrt(Math.Pow(tipLeft[0], 2d) + Math.Pow(tipLeft[1], 2d));
       }
 
+      outline = new[] { dedendumDiameter, innerDiameterRight, outerDiameterRight, tipLeft, outerDiameterLeft, innerDiameterLeft };
       CalculateFrontSideLengthRet = length;
       return CalculateFrontSideLengthRet;
     }
