@@ -12,13 +12,21 @@ namespace MainProgram
         [STAThread]
         public static void Main()
         {
-            var app = new App();
+            new App().Run();
+        }
+
+        /// <summary>
+        /// Runs inside Run, so an exception while the window is built (e.g. a start file that
+        /// doesn't exist) reaches the module's handler.
+        /// </summary>
+        protected override void OnStartup(System.Windows.StartupEventArgs e)
+        {
+            base.OnStartup(e);
             var appContext = ApplicationContextFactory.CreateInstanceForUi();
             var module = new MainProgramModule(appContext);
-            app.DispatcherUnhandledException += module.Application_DispatcherUnhandledException;
+            DispatcherUnhandledException += module.Application_DispatcherUnhandledException;
             module.InitializeMainWindow();
             module.ShowMainWindow();
-            app.Run();
         }
     }
 }
