@@ -110,17 +110,30 @@ namespace Components.Tests
             Assert.Equal("00", language.Groups[0].GroupName);
             Assert.Equal("_Abbrechen", language.Groups[0].ButtonCancel);
             Assert.Equal("_Cancel", language.Groups[1].ButtonCancel);
+            // Every text is set in both languages.
+            Assert.All(typeof(LanguageGroupEntity).GetProperties(), p => Assert.All(language.Groups, g => Assert.NotNull(p.GetValue(g))));
         }
 
         [Fact]
         public void UserSettingsAreSavedInTheDataDirectoryAndReadBack()
         {
             string settingsFile = Path.Combine(ApplicationNameSettings.ApplicationDataDirectoryFullName, "LocalSettings", "LocalSetting.xml");
+            if (File.Exists(settingsFile))
+            {
+                File.Delete(settingsFile);
+            }
 
             _factory.UserSettingDao.Save(new UserSettingEntity());
 
-            Assert.True(File.Exists(settingsFile));
-            Assert.NotNull(_factory.UserSettingDao.GetActiveUserSettings());
+            try
+            {
+                Assert.Contains("<UserSettingEntity", File.ReadAllText(settingsFile));
+                Assert.NotNull(_factory.UserSettingDao.GetActiveUserSettings());
+            }
+            finally
+            {
+                File.Delete(settingsFile);
+            }
         }
     }
 }

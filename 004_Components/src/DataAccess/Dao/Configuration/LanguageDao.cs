@@ -151,6 +151,7 @@ namespace DataAccess.Dao.Configuration {
             de.MessageOperationCompleted = "Vorgang wurde erfolgreich abgeschlossen";
             de.MessagePlaneForSketch = "Ebene für Skizze";
             de.MessagePleaseMakeSureThatTheNewCatiaPartIsCreatedCorrectlyAndClickOnOKAfterward = "Bitte bestätigen Sie diesen Dialog mit OK, sobald das neue Part erstellt wurde und CATIA eingabebereit ist";
+            de.MessagePleaseOpenFirstTheDocumentInWhichTheGearIsToBeAdded = "Bitte öffnen Sie zuerst das Dokument, in dem das Zahnrad hinzugefügt werden soll.";
             // Properties may be assigned more than once in this block. The value assigned last is
             // the one the caller receives.
             de.MessagePleaseOpenTheShaftInANewWindowUsingThe = "Bitte stellen Sie sicher, dass die Welle einzeln als Part geöffnet ist";
@@ -192,6 +193,7 @@ namespace DataAccess.Dao.Configuration {
             de.TooltipOptionAppendToothSystemOnExistingShaft = "Verzahnung an bestehendem Bauteil erzeugen ";
             de.TooltipOptionCreateGearAsNegative = "Abzugskörper in neuem Part erzeugen";
             de.TooltipOptionCreateGearInANewPart = "Zahnrad in neuem Part erzeugen";
+            de.WeAreSorryAnUnexpectedErrorOccurred = "Es tut uns leid, ein unerwarteter Fehler ist aufgetreten.";
             de.MessageDoYouReallyWantToCloseApplication = "Möchten Sie die Anwendung wirklich schließen?";
 
             // The connection texts below are grouped at the end of each language block. Keep the
@@ -339,8 +341,6 @@ namespace DataAccess.Dao.Configuration {
             en.TooltipOptionAppendToothSystemOnExistingShaft = "Append tooth system on existing shaft ";
             en.TooltipOptionCreateGearAsNegative = "Create gear as negative-body in a new part (for boolean operations)";
             en.TooltipOptionCreateGearInANewPart = "Create gear in a new part";
-            // Assigning a property in only one group leaves the other group's value as whatever
-            // LanguageGroupEntity starts with.
             en.WeAreSorryAnUnexpectedErrorOccurred = "We are sorry, an unexpected error occurred.";
             en.MessageRetry = "Try again to connect?";
             en.MessageRunningCatiaInstanceFoundButNoConnection = "A running CATIA V5 instance was found, but no connection to CATIA V5 could be established.\r\nDo you want to try to register the CATIA V5 interface again in Windows?";
