@@ -167,18 +167,20 @@ namespace BusinessLogic.Tests
             return (dh * (v - line.Start.V) - dv * (h - line.Start.H)) / Math.Sqrt(dh * dh + dv * dv);
         }
 
-        [Fact]
-        public void CylindricalGear_AppendOnShaft_StartsAtTheSelectedFaceAndCutsTheShaftBody()
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)] // a cylindrical gear needs no face: its teeth start at the shell's start
+        public void CylindricalGear_AppendOnShaft_StartsAtTheSelectedFaceAndCutsTheShaftBody(bool selectsFace)
         {
             OpenSteppedShaftPart();
             var creator = Creator(ConstructionModeEnum.AppendOnShaft);
             _cad.UserPicks.Enqueue(1); // the shaft
-            _cad.UserPicks.Enqueue(2); // the second cylindrical face: the seat
+            _cad.UserPicks.Enqueue(2); // the second cylindrical face: the seat from H = 15
             _cad.UserPicks.Enqueue(2); // the second planar face: the seat's start at H = 15
             ConnectToPart(creator);
             Assert.Equal("Shaft selected: Shaft", creator.SelectShaft().SelectedItemName);
             Assert.True(creator.SelectShell().HasResult);
-            Assert.True(creator.SelectFace().HasResult);
+            Assert.True(!selectsFace || creator.SelectFace().HasResult);
             Assert.Empty(creator.Validate());
 
             creator.CreateGear();

@@ -362,16 +362,16 @@ namespace BusinessLogic.Project.Gear
         }
 
         /// <summary>
-        /// The teeth start at the face and run along the shell, so the face's place on the axis
-        /// and the side the shell lies on fix the sketch's frame (shaft sketches lie in the YZ
-        /// plane: H is Y, V is Z).
+        /// The teeth start at the face (without a face at the shell line's start) and run along
+        /// the shell, so the face's place on the axis and the side the shell lies on fix the
+        /// sketch's frame (shaft sketches lie in the YZ plane: H is Y, V is Z).
         /// </summary>
         private void PrepareSketchFrame()
         {
             var axisStart = GetPoint(_axisLine.StartPoint);
             var axisEnd = GetPoint(_axisLine.EndPoint);
             var direction = Normalize(new[] { axisEnd[0] - axisStart[0], axisEnd[1] - axisStart[1] });
-            var faceAt = Project(GetPoint(_faceLine.StartPoint), axisStart, direction);
+            var faceAt = Project(GetPoint(_faceLine == null ? _shellLine.StartPoint : _faceLine.StartPoint), axisStart, direction);
             var shellAt = Project(GetMiddle(_shellLine), axisStart, direction);
             _reversed = shellAt < faceAt;
             var sign = _reversed ? -1 : 1;
@@ -438,12 +438,19 @@ namespace BusinessLogic.Project.Gear
 
         public void CreatePointForPlane()
         {
+            if (_faceLine == null)
+            {
+                // the sketch frame's origin: the shell line's start on the axis
+                _center = Append(HybridShapeFactory.AddNewPointCoord(_wormAxisData[0], _wormAxisData[1], _wormAxisData[2]), _language.NameMyHybridShapePoint);
+                return;
+            }
+
             _center = Append(HybridShapeFactory.AddNewIntersection(Ref(_axis), CreateFaceReference(_faceLine)), _language.NameMyHybridShapePoint);
         }
 
         public void CreateLineNormal()
         {
-            var normal = HybridShapeFactory.AddNewDirection(CreateFaceReference(_faceLine));
+            var normal = _faceLine == null ? _axisDirection : HybridShapeFactory.AddNewDirection(CreateFaceReference(_faceLine));
             _lineNormal = Append(HybridShapeFactory.AddNewLinePtDir(Ref(_center), normal, 0, SelectedShaftLength, _reversed), _language.NameMyHybridShapeLineNormal);
         }
 
