@@ -37,14 +37,19 @@ namespace BusinessLogic.Tests
         private const string Bevel = "GearTyp=2\nz=20\nb=10\nm=40\ndam=42\ndelta=0.7853981634\ny1=0\ny2=30\ndfe=38\ndfi=30\n";
 
         /// <summary>
-        /// The shipped spur gear's tooth-data file with some keys replaced (an appended key wins).
+        /// The shipped spur gear's tooth-data file with some keys replaced (an appended key wins);
+        /// hasReport gives it a report, which text tooth data lack.
         /// </summary>
-        private GearCreator Creator(ConstructionModeEnum mode, string changes = "")
+        private GearCreator Creator(ConstructionModeEnum mode, string changes = "", bool hasReport = true)
         {
             var file = Path.Combine(Directory.CreateTempSubdirectory().FullName, "Gear");
             File.WriteAllText(file, File.ReadAllText(SampleData.File("SpurGear")).Replace("\r", "") + changes);
             var tooth = _context.ApplicationServices.DaoFactory.ToothDataDao.Load(file);
-            tooth.ReportFile = "report\nlines";
+            if (hasReport)
+            {
+                tooth.ReportFile = "report\nlines";
+            }
+
             tooth.CalculationFileContent = "calculation";
             var parameter = new GearCreatorParameter
             {
@@ -254,7 +259,8 @@ namespace BusinessLogic.Tests
         [Fact]
         public void Export_WritesCalculationAndManufacturingDataAndLinksThemAsDesignTables()
         {
-            var creator = Creator(ConstructionModeEnum.NewPart);
+            // text tooth data carry no report: the manufacturing data are empty
+            var creator = Creator(ConstructionModeEnum.NewPart, "", false);
             Assert.True(creator.TryConnectedToCatia());
             var folder = Directory.CreateTempSubdirectory().FullName;
             creator.ShouldExportCalculationData = true;
@@ -266,7 +272,7 @@ namespace BusinessLogic.Tests
 
             var tables = Part.DesignTables;
             Assert.Equal(new[] { "Gear_Calculation-data", "Gear_Manufacturing-data" }, tables.Select(x => x.Name));
-            Assert.Equal(new[] { "report", "lines" }, tables[1].Rows);
+            Assert.Empty(tables[1].Rows);
             Assert.Equal(creator.ExportCalculationFullFileName, tables[0].SheetPath);
             Assert.Null(_cad.Active.ProductStandIn.DescriptionRef);
         }

@@ -30,7 +30,7 @@ namespace DataAccess.Entity.Project.Gear.Tooth
         public string PartName { get; set; }
         public string CalculationFile { get; set; }
         public string CalculationFileContent { get; set; }
-        public string ReportFile { get; set; }
+        public string ReportFile { get; set; } = "";
         public List<GeometryBaseEntity> ColZahnFormDaten { get; set; } = new List<GeometryBaseEntity>();
     }
 }
