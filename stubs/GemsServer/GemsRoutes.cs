@@ -38,12 +38,10 @@ namespace Gems.Server
     }
 
     /// <summary>
-    /// One bound request: its route name, DTO type and properties (a case-insensitive JSON object).
+    /// One bound request: its properties (a case-insensitive JSON object).
     /// </summary>
     public class GemsRequest
     {
-        public string Name { get; set; }
-        public Type RequestType { get; set; }
         public JsonObject Body { get; set; }
 
         public string Text(string name) => Json.Text(Body[name]);
@@ -114,7 +112,7 @@ namespace Gems.Server
         {
             try
             {
-                var request = new GemsRequest { Name = name, RequestType = dtoType, Body = await Bind(context.Request, dtoType) };
+                var request = new GemsRequest { Body = await Bind(context.Request, dtoType) };
                 string answer;
                 lock (Gate)
                 {

@@ -24,8 +24,6 @@ namespace ServiceStack
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
     public class RouteAttribute : Attribute
     {
-        public RouteAttribute(string path) : this(path, null) { }
-
         public RouteAttribute(string path, string verbs)
         {
             Path = path;
@@ -60,12 +58,10 @@ namespace ServiceStack
 
         // A request that is not IReturn<T> (IReturnVoid or unmarked) is sent and its answer dropped.
         public TResponse Get<TResponse>(IReturn<TResponse> request) => Send<TResponse>("GET", request);
-        public void Get(object request) => Send<object>("GET", request);
 
         public TResponse Post<TResponse>(IReturn<TResponse> request) => Send<TResponse>("POST", request);
         public void Post(object request) => Send<object>("POST", request);
 
-        public TResponse Delete<TResponse>(IReturn<TResponse> request) => Send<TResponse>("DELETE", request);
         public void Delete(object request) => Send<object>("DELETE", request);
 
         private TResponse Send<TResponse>(string verb, object request)
