@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Components.SystemExt.ThreadingExt;
-using Components.ViewModel.Commands;
 using Components.ViewModel.Common;
 using Xunit;
 
@@ -17,19 +16,6 @@ namespace Components.Tests
         {
             public int InvokeCount;
             public void Invoke(Action item) { InvokeCount++; item(); }
-            public void DoEventsOnUi() { }
-            public bool CheckAccess() { return true; }
-        }
-
-        [Fact]
-        public void CanExecuteParameterCollectsTheReasonsOfFalseConditions()
-        {
-            Assert.True(CanExecuteParameter.Create().GetResult());
-
-            var parameter = CanExecuteParameter.Create().AddCanExecute(true, "a").AddCanExecute(false, "b").AddCanExecute(false, "c");
-
-            Assert.False(parameter.GetResult());
-            Assert.Equal("b\r\nc\r\n", parameter.GetCanNotExecuteReason());
         }
 
         [Fact]

@@ -9,12 +9,10 @@ namespace BusinessLogic.Settings
     /// </summary>
     public class UserSettingService
     {
-        private readonly IApplicationContext _appContext;
         private KissIniEntity _KissIni;
 
         public UserSettingService(IApplicationContext appContext)
         {
-            _appContext = appContext;
             _KissIni = new KissIniEntity();
         }
 

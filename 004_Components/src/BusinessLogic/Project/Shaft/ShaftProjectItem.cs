@@ -10,21 +10,11 @@ namespace BusinessLogic.Project.Shaft
     /// </summary>
     public class ShaftProjectItem : BaseProjectEntityWrapper, IProjectItem
     {
-        private string _DataFullFileName;
         private ShaftDataEntity _ShaftData;
 
         public ShaftProjectItem(BaseProjectParameter baseParameter, string dataFullFileName) : base(baseParameter)
         {
-            _DataFullFileName = dataFullFileName;
             _ShaftData = ShaftDao.Load(dataFullFileName);
-        }
-
-        public string DataFullFileName
-        {
-            get
-            {
-                return _DataFullFileName;
-            }
         }
 
         public ShaftDataEntity ShaftData

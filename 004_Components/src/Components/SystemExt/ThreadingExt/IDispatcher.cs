@@ -8,7 +8,5 @@ namespace Components.SystemExt.ThreadingExt
     public interface IDispatcher
     {
         void Invoke(Action item);
-        void DoEventsOnUi();
-        bool CheckAccess();
     }
 }

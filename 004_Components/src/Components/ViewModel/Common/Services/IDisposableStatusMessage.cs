@@ -7,8 +7,5 @@ namespace Components.ViewModel.Common.Services
     /// </summary>
     public interface IDisposableStatusMessage : IDisposable
     {
-        string Message { get; }
-        bool AutoHideMessage { get; }
-        bool IsDisposed { get; }
     }
 }
