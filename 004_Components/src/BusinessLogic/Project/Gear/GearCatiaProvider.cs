@@ -292,7 +292,7 @@ namespace BusinessLogic.Project.Gear
         /// <summary>
         /// A sketch on the part's YZ plane, as the shaft and blank sketches are made.
         /// </summary>
-        public Sketch CreateSketchOnPlaneYZ(Body body)
+        private Sketch CreateSketchOnPlaneYZ(Body body)
         {
             return body.Sketches.Add(_part.CreateReferenceFromObject(_part.OriginElements.PlaneYZ));
         }
@@ -301,7 +301,7 @@ namespace BusinessLogic.Project.Gear
         /// Closed polygon of lines from coordinate quadruples (H1, V1, H2, V2); each line's report
         /// name is its number, so the faces revolved from it can be named.
         /// </summary>
-        public Line2D[] CreateOutline(Factory2D factory, double[] outline)
+        private Line2D[] CreateOutline(Factory2D factory, double[] outline)
         {
             var lines = new Line2D[outline.Length / 4];
             for (var i = 0; i < lines.Length; i++)
@@ -518,7 +518,7 @@ namespace BusinessLogic.Project.Gear
         /// extent along H. Lines are numbered as report names, so faces revolved from them can be
         /// named.
         /// </summary>
-        public void DrawProfile(Factory2D factory, List<GeometryBaseEntity> profile)
+        private void DrawProfile(Factory2D factory, List<GeometryBaseEntity> profile)
         {
             SketchMinX = double.MaxValue;
             SketchMaxX = double.MinValue;
