@@ -269,12 +269,9 @@ namespace BusinessLogic.Project.Gear
 
         private Line2D[] CreateMainBody(string partName, double length, double[] outline, bool negative)
         {
-            Line2D[] lines = null;
-            var body = RevolveMainBody(partName, factory =>
-            {
-                lines = CreateOutline(factory, outline);
-                return factory.CreateLine(0, 0, length, 0);
-            });
+            var factory = OpenMainBodySketch(partName);
+            var lines = CreateOutline(factory, outline);
+            var body = RevolveMainBody(partName, factory.CreateLine(0, 0, length, 0));
 
             if (negative)
             {
@@ -526,19 +523,23 @@ namespace BusinessLogic.Project.Gear
             var number = 0;
             foreach (var element in profile)
             {
-                if (element is Point2DEntity point)
+                var point = element as Point2DEntity;
+                var line = element as Line2DEntity;
+                var circle = element as Circle2DEntity;
+                var spline = element as Spline2DEntity;
+                if (point != null)
                 {
                     factory.CreatePoint(Track(point), point.V);
                 }
-                else if (element is Line2DEntity line)
+                else if (line != null)
                 {
                     factory.CreateLine(Track(line.StartPoint), line.StartPoint.V, Track(line.EndPoint), line.EndPoint.V).ReportName = ++number;
                 }
-                else if (element is Circle2DEntity circle)
+                else if (circle != null)
                 {
                     CreateArc(factory, circle);
                 }
-                else if (element is Spline2DEntity spline)
+                else if (spline != null)
                 {
                     CreateSpline(factory, spline);
                 }
@@ -556,38 +557,39 @@ namespace BusinessLogic.Project.Gear
                 throw new GearCreatorException(_language.MessageFailedToCreateBody);
             }
 
-            RevolveMainBody(partName, factory =>
-            {
-                DrawProfile(factory, outline);
-                return factory.CreateLine(SketchMinX, 0, SketchMaxX, 0);
-            });
+            var factory = OpenMainBodySketch(partName);
+            DrawProfile(factory, outline);
+            RevolveMainBody(partName, factory.CreateLine(SketchMinX, 0, SketchMaxX, 0));
         }
 
         /// <summary>
-        /// Names the part and revolves a sketch on the YZ plane of its main body into a shaft;
-        /// drawOutline draws the outline and returns the centre line to revolve about.
+        /// Names the part and opens a sketch on the YZ plane of its main body for the outline.
         /// </summary>
-        private Body RevolveMainBody(string partName, Func<Factory2D, Line2D> drawOutline)
+        private Factory2D OpenMainBodySketch(string partName)
         {
             _part.set_Name(ref partName);
-            var body = _part.MainBody;
-            _part.InWorkObject = body;
+            _part.InWorkObject = _part.MainBody;
+            _shaftSketch = CreateSketchOnPlaneYZ(_part.MainBody);
+            return _shaftSketch.OpenEdition();
+        }
 
-            var sketch = CreateSketchOnPlaneYZ(body);
-            var factory = sketch.OpenEdition();
-            var axis = drawOutline(factory);
+        /// <summary>
+        /// Revolves the outline of the open main body sketch about the given centre line into a
+        /// shaft.
+        /// </summary>
+        private Body RevolveMainBody(string partName, Line2D axis)
+        {
             axis.Construction = true;
-            sketch.CenterLine = axis;
-            sketch.CloseEdition();
+            _shaftSketch.CenterLine = axis;
+            _shaftSketch.CloseEdition();
 
-            var shaft = ShapeFactory.AddNewShaft(sketch);
+            var shaft = ShapeFactory.AddNewShaft(_shaftSketch);
             shaft.set_Name(ref partName);
             _part.Update();
 
             _shaft = shaft;
-            _shaftSketch = sketch;
             _axisLine = axis;
-            return body;
+            return _part.MainBody;
         }
 
         private double Track(Point2DEntity point)
@@ -832,7 +834,8 @@ namespace BusinessLogic.Project.Gear
 
         public bool SelectShell()
         {
-            var line = SelectFaceLine(_shellFilter, _language.CatiaStatusPleaseSelectAShell, out var reference);
+            Reference reference;
+            var line = SelectFaceLine(_shellFilter, _language.CatiaStatusPleaseSelectAShell, out reference);
             if (line == null)
             {
                 return false;
@@ -847,7 +850,8 @@ namespace BusinessLogic.Project.Gear
 
         public bool SelectFace()
         {
-            var line = SelectFaceLine(_faceFilter, _language.CatiaStatusPleaseSelectAFace, out _);
+            Reference reference;
+            var line = SelectFaceLine(_faceFilter, _language.CatiaStatusPleaseSelectAFace, out reference);
             _faceLine = line ?? _faceLine;
             return line != null;
         }
@@ -865,7 +869,8 @@ namespace BusinessLogic.Project.Gear
 
         public bool SelectScaleFace()
         {
-            var line = SelectFaceLine(_faceFilter, _language.StatusMessagePleaseSelectScaleFace, out _);
+            Reference reference;
+            var line = SelectFaceLine(_faceFilter, _language.StatusMessagePleaseSelectScaleFace, out reference);
             if (line == null)
             {
                 return false;
@@ -918,7 +923,8 @@ namespace BusinessLogic.Project.Gear
             for (var i = 1; i <= elements.Count; i++)
             {
                 object index = i;
-                if (elements.Item(ref index) is Line2D line && line.ReportName == reportName)
+                var line = elements.Item(ref index) as Line2D;
+                if (line != null && line.ReportName == reportName)
                 {
                     return line;
                 }
@@ -1005,12 +1011,18 @@ namespace BusinessLogic.Project.Gear
 
         private void UserMessage(string message)
         {
-            _parameter.UserMessage?.Invoke(message);
+            if (_parameter.UserMessage != null)
+            {
+                _parameter.UserMessage(message);
+            }
         }
 
         private void Log(string message, Exception exception)
         {
-            _parameter.LogEvent?.Invoke(message, exception);
+            if (_parameter.LogEvent != null)
+            {
+                _parameter.LogEvent(message, exception);
+            }
         }
 
         #endregion
