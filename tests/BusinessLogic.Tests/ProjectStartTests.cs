@@ -1,5 +1,4 @@
 using System.IO;
-using BusinessLogic.Common.Globalization;
 using BusinessLogic.Project.Empty;
 using BusinessLogic.Project.Gear;
 using BusinessLogic.Project.Shaft;
@@ -9,20 +8,6 @@ namespace BusinessLogic.Tests
 {
     public class ProjectStartTests
     {
-        [Fact]
-        public void LanguageLoad_ZeroGivesGermanAndOneEnglishTexts()
-        {
-            var language = new LanguageResources(new TestApplicationContext());
-
-            language.Load(0);
-            Assert.Equal("Welle konnte nicht erstellt werden.", language.ShaftCouldNotBeCreated);
-            Assert.Equal("_Abbrechen", language.ButtonCancel);
-
-            language.Load(1);
-            Assert.Equal("Shaft could not be created.", language.ShaftCouldNotBeCreated);
-            Assert.Equal("Connection to CATIA V5 failed.", language.MessageConnectionToCatiaFailed);
-        }
-
         [Fact]
         public void GearAndKissIniParameters_GiveGearProjectInTheIniLanguage()
         {

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using BusinessLogic.Tests;
 using CatiaV5;
 using Components.ViewModel.Messages;
 using DataAccess.Entity.Project.Gear;
@@ -65,7 +66,10 @@ namespace MainProgram.Tests
         [Fact]
         public void GearScreen_ShowsTheNeededGeometryPerConstructionModeAndChainsTheSelections()
         {
-            var vm = new GearDataContext(new TestApplicationContext("ZalviZa.exe", "-gear", SampleFile("SpurGear.GearXml")));
+            var context = new TestApplicationContext("ZalviZa.exe", "-gear", SampleFile("SpurGear.GearXml"));
+            // As ApplicationViewModel starts the project.
+            context.ApplicationServices.ProjectService.InitializeProject();
+            var vm = new GearDataContext(context);
 
             Assert.False(vm.IsGeometrySelectionNeeded);
             Assert.Equal("\r\n" + 20.ToString("F3"), vm.ShaftLengthNeededText);
