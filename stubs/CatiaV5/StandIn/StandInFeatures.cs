@@ -69,9 +69,7 @@ namespace CatiaV5
             var pattern = new StandInCircPattern
             {
                 ItemToCopy = iShapeToCopy,
-                RadialCount = iNbOfCopiesInRadialDir,
-                AngularRepartitionStandIn = new StandInAngularRepartition(iNbOfCopiesInAngularDir, iStepInAngularDir),
-                RotationAxis = iRotationAxis
+                AngularRepartitionStandIn = new StandInAngularRepartition(iNbOfCopiesInAngularDir, iStepInAngularDir)
             };
             return Add(pattern, "CircPattern");
         }
@@ -152,8 +150,6 @@ namespace CatiaV5
 
     public class StandInCircPattern : StandInObject, CircPattern
     {
-        public int RadialCount;
-        public Reference RotationAxis;
         public StandInAngularRepartition AngularRepartitionStandIn;
 
         public AnyObject ItemToCopy { get; set; }
@@ -162,7 +158,6 @@ namespace CatiaV5
 
         public void SetRotationAxis(Reference iRotationAxis)
         {
-            RotationAxis = iRotationAxis;
         }
     }
 

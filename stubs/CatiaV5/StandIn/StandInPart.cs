@@ -107,7 +107,7 @@ namespace CatiaV5
                 throw new COMException("The design table sheet " + iSheetPath + " cannot be opened.");
             }
 
-            var table = new StandInDesignTable { Name = iName, Comment = iComment, CopyMode = iCopyMode, SheetPath = iSheetPath, Rows = File.ReadAllLines(iSheetPath) };
+            var table = new StandInDesignTable { Name = iName, CopyMode = iCopyMode, SheetPath = iSheetPath, Rows = File.ReadAllLines(iSheetPath) };
             DesignTables.Add(table);
             return table;
         }
@@ -283,16 +283,13 @@ namespace CatiaV5
 
     public class StandInDesignTable : StandInObject, DesignTable
     {
-        public string Comment;
         public string SheetPath;
         public string[] Rows;
-        public bool IsActive = true;
 
         public bool CopyMode { get; set; }
 
         public void Deactivate()
         {
-            IsActive = false;
         }
     }
 

@@ -106,7 +106,7 @@ namespace CatiaV5
                 throw new COMException("A spline needs at least two control points of its sketch.");
             }
 
-            return Add(new StandInSpline2D(poles));
+            return Add(new StandInSpline2D());
         }
     }
 
@@ -120,7 +120,6 @@ namespace CatiaV5
 
         public double H { get; }
         public double V { get; }
-        public double[] Tangent { get; private set; }
         public bool Construction { get; set; }
         public int ReportName { get; set; }
 
@@ -132,7 +131,6 @@ namespace CatiaV5
 
         public void SetTangent(double iTangentX, double iTangentY)
         {
-            Tangent = new[] { iTangentX, iTangentY };
         }
     }
 
@@ -199,11 +197,5 @@ namespace CatiaV5
 
     public class StandInSpline2D : StandInObject, Spline2D
     {
-        public StandInSpline2D(List<StandInPoint2D> poles)
-        {
-            Poles = poles;
-        }
-
-        public List<StandInPoint2D> Poles { get; }
     }
 }
