@@ -34,7 +34,7 @@ namespace BusinessLogic.Tests
             RunningObjects.Register(RunningObjects.CatiaProgId, new StandInApplication());
         }
 
-        private const string Bevel = "GearTyp=2\nz=20\nb=10\nm=40\ndam=42\ndelta=0.7853981634\ny1=0\ny2=30\ndfe=38\ndfi=30\n";
+        private const string Bevel = "GearTyp=2\nz=23\nb=12\nm=60\ndam=63.5\ndelta=0.55\ny1=45\ny2=62\ndfe=62\ndfi=50\n";
 
         /// <summary>
         /// The shipped spur gear's tooth-data file with some keys replaced (an appended key wins);
@@ -147,20 +147,31 @@ namespace BusinessLogic.Tests
             Assert.Same(sketch, sections[0]);
             var scaled = Assert.IsType<StandInHybridShapeScaling>(sections[1]);
             Assert.Same(sketch, scaled.Targets.First());
-            Assert.InRange((double)scaled.Inputs[2], 0.5, 0.65);
             Assert.Same(loft, Shape<StandInCircPattern>("Gear").ItemToCopy);
             Assert.Same(Body("Gear"), Shape<StandInRemove>("PartBody").BodyToRemove);
 
-            // step 1 runs from the corner of shell and face along the shell and must end on the
-            // axis, where ScaleSketch finds the apex
+            // step 1 runs along the shell from the corner of shell and scale face and must end on
+            // the axis, where ScaleSketch finds the apex; scaled about it, the sketch at the corner
+            // of shell and face reaches the scale face's corner
             var step1 = Part.HybridBodyList.Single().ShapeList.OfType<StandInHybridShapeLinePtDir>().First();
-            var face = ((StandInHybridShape)step1.Targets.First()).Targets.Cast<StandInLine2D>().Last();
             var shell = (StandInLine2D)((StandInHybridShape)step1.Inputs[1]).Targets.Single();
-            double dh = shell.End.H - shell.Start.H, dv = shell.End.V - shell.Start.V;
-            var corner = Distance(face, shell.Start.H, shell.Start.V) / (Distance(face, shell.Start.H, shell.Start.V) - Distance(face, shell.End.H, shell.End.V));
-            var end = corner + (double)step1.Inputs[3] / Math.Sqrt(dh * dh + dv * dv);
+            double dh = shell.End.H - shell.Start.H, dv = shell.End.V - shell.Start.V, length = Math.Sqrt(dh * dh + dv * dv);
+            var scaleCorner = Corner(step1.Targets.First(), shell);
+            var apex = scaleCorner + (double)step1.Inputs[3] / length;
             var axis = Shape<StandInShaft>("PartBody").SketchStandIn.CenterLineStandIn;
-            Assert.Equal(0, Distance(axis, shell.Start.H + end * dh, shell.Start.V + end * dv), 6);
+            Assert.Equal(0, Distance(axis, shell.Start.H + apex * dh, shell.Start.V + apex * dv), 6);
+            var faceCorner = Corner(((StandInHybridShape)((StandInReference)sketch.Support).Target).Targets.Last(), shell);
+            Assert.Equal((apex - scaleCorner) * length, (double)scaled.Inputs[2] * (apex - faceCorner) * length, 0.01);
+        }
+
+        /// <summary>
+        /// Where on the shell (0 at its start, 1 at its end) the intersection of the shell with
+        /// another line lies.
+        /// </summary>
+        private static double Corner(object intersection, StandInLine2D shell)
+        {
+            var line = ((StandInHybridShape)intersection).Targets.Cast<StandInLine2D>().Last();
+            return Distance(line, shell.Start.H, shell.Start.V) / (Distance(line, shell.Start.H, shell.Start.V) - Distance(line, shell.End.H, shell.End.V));
         }
 
         /// <summary>

@@ -59,7 +59,6 @@ namespace BusinessLogic.Project.Gear
         private double[] _wormAxisData;
         private double[] _profileStart;
         private Shape _slot;
-        private ToothDataEntity _bevelTooth;
         private double _coneLength;
         private bool _reversed;
 
@@ -246,12 +245,12 @@ namespace BusinessLogic.Project.Gear
 
         /// <summary>
         /// The bevel blank: ToothItem's section revolved about the Y axis, the cone's apex at
-        /// Y = 0. The shell runs on the tip cone toward the apex and ends at tipLeft, where the
-        /// face starts; the scale face is the side at the shell's start.
+        /// Y = 0. The shell runs on the tip cone from the large end toward the apex; the face is
+        /// the large end's back cone (ToothItem side 2), the scale face the small end's side
+        /// (side 3) at tipLeft.
         /// </summary>
         public void CreateMainBodyConeCylinder(string partName, ToothDataEntity tooth, bool negative)
         {
-            _bevelTooth = tooth;
             var points = new ToothItem(tooth).CalculateFrontSideOutline();
             var outline = new double[4 * points.Length];
             for (var i = 0; i < points.Length; i++)
@@ -264,7 +263,7 @@ namespace BusinessLogic.Project.Gear
             }
 
             var lines = CreateMainBody(partName, tooth.Y2, outline, negative);
-            UseShaftFaces(lines[2], lines[3], lines[1]);
+            UseShaftFaces(lines[2], lines[1], lines[3]);
         }
 
         private Line2D[] CreateMainBody(string partName, double length, double[] outline, bool negative)
@@ -387,15 +386,15 @@ namespace BusinessLogic.Project.Gear
                 throw new GearCreatorException(_language.MessageCreationOfToothSystemImpossible);
             }
 
-            _bevelTooth = tooth;
             SelectionFaceLength = GetLength(_faceLine);
             SelectionScaleFaceLength = GetLength(_scaleFaceLine);
             SelectedShaftLength = GetLength(_shellLine);
         }
 
         /// <summary>
-        /// Step 1 is the line on the shell from the corner of shell and face, step 2 the line on
-        /// the face from that corner, step 3 the line on the scale face.
+        /// Step 1 is the line on the shell from the corner of shell and scale face to the apex,
+        /// step 2 the line on the face from the corner of shell and face, step 3 the line on the
+        /// scale face.
         /// </summary>
         public void CreateAuxiliaryGeometryBevelGear(int step, double length)
         {
@@ -403,8 +402,9 @@ namespace BusinessLogic.Project.Gear
             {
                 case 1:
                     _center = Append(HybridShapeFactory.AddNewIntersection(Ref(_shellLine), Ref(_faceLine)), _language.NameMyHybridShapePoint);
+                    var scaleCorner = Append(HybridShapeFactory.AddNewIntersection(Ref(_shellLine), Ref(_scaleFaceLine)), _language.NameMyHybridShapePoint);
                     _coneLength = length;
-                    _pocketLine = Append(HybridShapeFactory.AddNewLinePtDir(Ref(_center), HybridShapeFactory.AddNewDirection(Ref(_shellLine)), 0, length, false), _language.NameMyHybridShapeLinePocket);
+                    _pocketLine = Append(HybridShapeFactory.AddNewLinePtDir(Ref(scaleCorner), HybridShapeFactory.AddNewDirection(Ref(_shellLine)), 0, length, false), _language.NameMyHybridShapeLinePocket);
                     break;
                 case 2:
                     Append(HybridShapeFactory.AddNewLinePtDir(Ref(_center), HybridShapeFactory.AddNewDirection(Ref(_faceLine)), 0, length, false), _language.NameMyHybridShapeLineStirn);
@@ -661,12 +661,13 @@ namespace BusinessLogic.Project.Gear
 
         /// <summary>
         /// The inner end of a bevel tooth: the sketch scaled about the cone's apex by the ratio of
-        /// the inner to the outer cone distance.
+        /// the inner to the outer cone distance, the scale face's corner lying the shell's length
+        /// nearer the apex than the face's.
         /// </summary>
         public void ScaleSketch()
         {
             var apex = Append(HybridShapeFactory.AddNewIntersection(Ref(_axis), Ref(_pocketLine)), _language.NameMyHybridShapePoint);
-            var ratio = (_coneLength - _bevelTooth.B) / _coneLength;
+            var ratio = _coneLength / (_coneLength + SelectedShaftLength);
             if (!(ratio > 0 && ratio < 1))
             {
                 throw new GearCreatorException(_language.MessageTheSelectedShaftSecmentIsSmallerThanGearWidth);
