@@ -45,7 +45,7 @@ namespace Gems.Enterprise.gProduction.CLI
                                       // normal handling of the parse result.
                                       return HelpText.DefaultParsingErrorsHandler(result, h); 
                                   }, 80).ToString()
-            .Split(new string[]{"\r\n"}, StringSplitOptions.RemoveEmptyEntries);
+            .Split(new string[]{"\r\n", "\n"}, StringSplitOptions.RemoveEmptyEntries);
 
 
             Dictionary<string,string> parms = new Dictionary<string, string>();
