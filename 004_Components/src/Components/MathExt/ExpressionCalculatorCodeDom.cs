@@ -2,7 +2,9 @@ using System;
 using System.CodeDom.Compiler;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
+using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
 
 namespace Components.MathExt
 {
@@ -28,6 +30,21 @@ namespace Components.MathExt
 			return term;
 		}
 
+		// The term is compiled and run as code: only numbers, operators, brackets, argument commas and
+		// the members of System.Math may stand in it.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private static bool IsArithmeticTerm(string term)
+		{
+			foreach (Match word in Regex.Matches(term, @"(?<![0-9.])[A-Za-z_]\w*"))
+			{
+				if (typeof(Math).GetMember(word.Value, BindingFlags.Public | BindingFlags.Static | BindingFlags.IgnoreCase).Length == 0)
+				{
+					return false;
+				}
+			}
+			return Regex.IsMatch(term, @"^[\w.,+\-*/\\^()]*$");
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool IsValidTerm(string term)
 		{
@@ -37,6 +54,10 @@ namespace Components.MathExt
 				ExpressionCalculatorCodeDom._compilerParameters = new CompilerParameters();
 			}
 			term = ExpressionCalculatorCodeDom.PrepareTerm(term);
+			if (!ExpressionCalculatorCodeDom.IsArithmeticTerm(term))
+			{
+				return false;
+			}
 			bool result;
 			string source = "Imports System.Math" + Environment.NewLine + "Public Class Calculate" + Environment.NewLine + "Public Shared Function Calc() As String" + Environment.NewLine + "Return " + term + Environment.NewLine + "End Function" + Environment.NewLine + "End Class";
 			ExpressionCalculatorCodeDom._compilerParameters.GenerateExecutable = false;
@@ -64,6 +85,10 @@ namespace Components.MathExt
 				ExpressionCalculatorCodeDom._compilerParameters = new CompilerParameters();
 			}
 			term = ExpressionCalculatorCodeDom.PrepareTerm(term);
+			if (!ExpressionCalculatorCodeDom.IsArithmeticTerm(term))
+			{
+				throw new ArgumentException("Expression could not be calculated " + term);
+			}
 			string result;
 			string source = "Imports System.Math" + Environment.NewLine + "Public Class Calculate" + Environment.NewLine + "Public Shared Function Calc() As String" + Environment.NewLine + "Return " + term + Environment.NewLine + "End Function" + Environment.NewLine + "End Class";
 			ExpressionCalculatorCodeDom._compilerParameters.GenerateExecutable = false;
