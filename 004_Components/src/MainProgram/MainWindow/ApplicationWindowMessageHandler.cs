@@ -153,18 +153,19 @@ namespace MainProgram.MainWindow
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ActivateSilentMode()
         {
-            // Unregister before registering so each message type has exactly one handler;
-            // otherwise both the dialog and the silent answer would run.
+            // Unregister both before registering so each message type has exactly one handler;
+            // otherwise both the dialog and the silent answer, or one of them twice, would run.
             this.UnregisterStandardInteractionMessages();
+            this.UnregisterSilentInteractionMessages();
             this.RegisterSilentInteractionMessages();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void DeactivateSilentMode()
         {
-            // Same order in reverse. Calling this twice registers the standard handlers twice, so
-            // callers should alternate activate and deactivate.
+            // Same order in reverse, so calling this twice still leaves one standard handler each.
             this.UnregisterSilentInteractionMessages();
+            this.UnregisterStandardInteractionMessages();
             this.RegisterStandardInteractionMessages();
         }
 
