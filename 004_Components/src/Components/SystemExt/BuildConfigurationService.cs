@@ -51,6 +51,8 @@ namespace Components.SystemExt
 		{
 			BuildConfigurationService._isDebug = false;
 			BuildConfigurationService._isRelease = false;
+			BuildConfigurationService.IsDebugConditional();
+			BuildConfigurationService.IsReleaseTestConditional();
 		}
 	}
 }

@@ -33,6 +33,7 @@ namespace Components.SystemExt
                 for (int i = 0; i < searchProcesses.Length; i++)
                 {
                     SetForegroundWindow(searchProcesses[i].MainWindowHandle);
+                    searchProcesses[i].Dispose();
                 }
             }
             catch (Exception ex)

@@ -125,7 +125,7 @@ namespace MainProgram.MainWindow
             {
                 messages.Add("LeftShift");
             }
-            if ((modifier & ModifierKeys.Shift) == ModifierKeys.Alt)
+            if ((modifier & ModifierKeys.Alt) == ModifierKeys.Alt)
             {
                 messages.Add("LeftAlt");
             }

@@ -131,14 +131,14 @@ namespace BusinessLogic.Common.Logging
         }
 
         /// <summary>
-        /// Each call writes a new file whose name carries the current time, so two entries in the
-        /// same time unit of that format overwrite each other.
+        /// Each call writes to a file whose name carries the current time; entries in the same time
+        /// unit of that format are appended to the same file.
         /// </summary>
         public void WriteLogEntry(string text)
         {
             string tempPath = LogFileTodayDirectory;
             CreateTempDirectory(tempPath);
-            System.IO.File.WriteAllText(GetDumpPath(tempPath), text);
+            System.IO.File.AppendAllText(GetDumpPath(tempPath), text);
             // Runs after the error file, so the day folder already exists for SystemInfo.txt.
             WriteLogFileGeneralInfo();
         }

@@ -38,7 +38,8 @@ namespace BusinessLogic.Project.Gear
                 no1 = "None:());WithPermanentBody;WithoutBuildError;WithLastFeatureSupport;MonoFond)";
                 var face = "";
                 face = ExtractString(edgeRefName, oBase, flags);
-                functionReturnValue = prefix + face + no1;
+                // ExtractString gives an empty string when a marker is missing.
+                functionReturnValue = face == "" ? "Err" : prefix + face + no1;
             }
             catch (Exception ex)
             {

@@ -816,7 +816,7 @@ namespace BusinessLogic.Project.Gear
             // Bare newline characters are replaced with Environment.NewLine before writing.
             // File.WriteAllText without an encoding writes UTF-8 without a byte order mark, unlike
             // the UTF-16 calculation file.
-            strText = Regex.Replace(strText, "\n", Environment.NewLine);
+            strText = Regex.Replace(strText, "(?<!\r)\n", Environment.NewLine);
             File.WriteAllText(strFile, strText);
         }
 

@@ -201,11 +201,10 @@ namespace Components.ViewModel.Common
 
                 if (!System.IO.File.Exists(file))
                 {
-                    // A new file starts with a timestamp line; hh is the 12-hour clock, so morning
-                    // and afternoon times look alike.
+                    // A new file starts with a timestamp line on the 24-hour clock.
                     System.IO.File.WriteAllText(
                         file,
-                        DateTime.Now.ToString("yyyy_MM_dd_hh_mm_ss") + "\r\n" + text);
+                        DateTime.Now.ToString("yyyy_MM_dd_HH_mm_ss") + "\r\n" + text);
                 }
                 else
                 {

@@ -27,8 +27,7 @@ namespace MainProgram.Common.ExceptionHandler
         #region Constructor
 
         /// <summary>
-        /// Without a context, InitializeHeader reads Language through a null _appContext and
-        /// throws, so this constructor only works if Language is never reached.
+        /// Takes the application context last created for the UI, whose Language gives the header.
         /// </summary>
         public ErrorDialogViewModel()
         {
@@ -37,6 +36,7 @@ namespace MainProgram.Common.ExceptionHandler
             _IsError = false;
             _IsInformation = false;
             _message = new global::Components.ViewModel.Messages.ErrorMessage("No error message defined.", "No error message defined.", TraceEventType.Critical);
+            _appContext = Application.ApplicationContextFactory.GetLastCreatedInstanceForUi();
 
             InitializeHeader();
             InitializeCommands();

@@ -19,7 +19,7 @@ namespace MainProgram.MainWindow.Components.Base
         public void RegisterCatia()
         {
             var executablePath = Path.Combine(global::Components.ApplicationAssemblyInfo.AssemblyDirectory, "RegisterCatiaApi.exe");
-            var p = new Process() {StartInfo = new ProcessStartInfo(executablePath)};
+            using var p = new Process() {StartInfo = new ProcessStartInfo(executablePath)};
             p.Start();
             // Blocks the caller until the helper exits, so a connection attempt made afterwards
             // sees the finished registration.
