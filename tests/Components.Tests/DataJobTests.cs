@@ -81,6 +81,18 @@ namespace Components.Tests
                 Assert.Equal(-1.1129, circle.StartPoint.H);
                 Assert.Equal(17.4646, circle.EndPoint.V);
             }
+
+            // A first path with a short extension is cut at the '@' as well.
+            tooth.CalculationFile = "Dir1/filename.m@Dir2/filename.mz";
+            string shortFileName = Path.Combine(_tempDirectory, "Short.GearXml");
+            _factory.ToothDataDao.Save(shortFileName, tooth);
+            Assert.Equal(@"Dir1\filename.m", _factory.ToothDataDao.Load(shortFileName).CalculationFile);
+
+            // A file without a calculation-file reference loads without one.
+            tooth.CalculationFile = null;
+            string noCalcFileName = Path.Combine(_tempDirectory, "NoCalc.GearXml");
+            _factory.ToothDataDao.Save(noCalcFileName, tooth);
+            Assert.Null(_factory.ToothDataDao.Load(noCalcFileName).CalculationFile);
         }
 
         [Fact]

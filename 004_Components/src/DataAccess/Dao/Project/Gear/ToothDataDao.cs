@@ -300,12 +300,9 @@ namespace DataAccess.Dao.Project.Gear
 
             try
             {
-                // The lazy group stops at the earliest dot that is followed by exactly three
-                // characters and then an '@'. The three characters can include the dot of a short
-                // extension, so "a.m@x" is matched through the '.' before "m@"... wait, "\..{3}@"
-                // needs four characters after the dot, so "Dir1/filename.m@" only matches when
-                // enough characters precede the '@'.
-                string searchPattern = @"^(.*?)(\..{3}@)"; //Examples for match 1: Dir1/filename.mz@Dir2/filename.mz, Dir1/filename.z@Dir2/filename.mz, Dir1/filename.m@Dir2/filename.mz
+                // The lazy group stops at the earliest dot that is followed by an extension of one
+                // to three characters and then an '@'.
+                string searchPattern = @"^(.*?)(\..{1,3}@)"; //Examples for match 1: Dir1/filename.mz@Dir2/filename.mz, Dir1/filename.z@Dir2/filename.mz, Dir1/filename.m@Dir2/filename.mz
                 Regex templateRegex = new Regex(searchPattern);
                 MatchCollection templateMatch = templateRegex.Matches(fullImportLine);
 
@@ -329,8 +326,8 @@ namespace DataAccess.Dao.Project.Gear
 
                 rPath = fullImportLine;
                 // The fallback splits at the first '@' without the extension rule, and applies the
-                // same slash conversion.
-                if (fullImportLine.Contains("@"))
+                // same slash conversion. A missing reference stays null.
+                if (fullImportLine != null && fullImportLine.Contains("@"))
                 {
                     rPath = fullImportLine.Split('@')[0];
                     rPath = rPath.Replace("/", "\\");
