@@ -109,6 +109,14 @@ namespace Components.Tests
             Assert.False(tooth.IsWorm);
             Assert.Equal(1.5, Assert.IsType<Point2DEntity>(Assert.Single(tooth.ColZahnFormDaten)).H);
 
+            // Saved in the text format and read again, the inner gear and the point remain.
+            string savedFileName = Path.Combine(_tempDirectory, "RingSaved");
+            _factory.ToothDataDao.Save(savedFileName, tooth);
+            var saved = _factory.ToothDataDao.Load(savedFileName);
+            Assert.Equal(32, saved.Z);
+            Assert.True(saved.IsInner);
+            Assert.Equal(2, Assert.IsType<Point2DEntity>(Assert.Single(saved.ColZahnFormDaten)).V);
+
             File.WriteAllLines(fullFileName, new[] { "SplineNode=1;2;3;4" });
             Assert.Throws<ArgumentException>(() => _factory.ToothDataDao.Load(fullFileName));
             Assert.Throws<ArgumentException>(() => _factory.ToothDataDao.Load(Path.Combine(DataDirectory, "kiss.ini")));

@@ -384,9 +384,8 @@ namespace DataAccess.Dao.Project.Gear
             streamWriter.WriteLine("GearTyp=" + Conversions.ToString((int)tooth.GearType));
             // Only Dk is written. On read, D is set to the same value.
             streamWriter.WriteLine("dk=" + Conversions.ToString(tooth.Dk));
-            // Z is written unsigned here, so IsInner is lost. An inner gear reads back with
-            // IsInner=false.
-            streamWriter.WriteLine("z=" + Conversions.ToString(tooth.Z));
+            // An inner gear is written with a negative z, as the reader expects.
+            streamWriter.WriteLine("z=" + Conversions.ToString(tooth.IsInner ? -tooth.Z : tooth.Z));
             streamWriter.WriteLine("pz=" + Conversions.ToString(tooth.Pz));
 
             if (tooth.IsLeft == false)
@@ -444,6 +443,8 @@ namespace DataAccess.Dao.Project.Gear
                 }
                 else if (tGeometryBase is Point2DEntity)
                 {
+                    Point2DEntity tPoint = (Point2DEntity)tGeometryBase;
+                    streamWriter.WriteLine("Point=" + Conversions.ToString(tPoint.H) + ";" + Conversions.ToString(tPoint.V));
                 }
                 else if (tGeometryBase is Spline2DEntity)
                 {
