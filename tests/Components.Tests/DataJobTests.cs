@@ -3,6 +3,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using Components.ApplicationTemplate;
+using Components.SystemExt;
 using DataAccess.Entity.Configuration;
 using DataAccess.Entity.Project.Gear.Tooth;
 using DataAccess.Factory;
@@ -120,6 +121,16 @@ namespace Components.Tests
             File.WriteAllLines(fullFileName, new[] { "SplineNode=1;2;3;4" });
             Assert.Throws<ArgumentException>(() => _factory.ToothDataDao.Load(fullFileName));
             Assert.Throws<ArgumentException>(() => _factory.ToothDataDao.Load(Path.Combine(DataDirectory, "kiss.ini")));
+        }
+
+        [Fact]
+        public void NumberedNamesAreSuggested()
+        {
+            // The plain name is free although numbered names of it exist.
+            Assert.Equal("Part", TextConverter.GetNumberedName("Part", new[] { "Part 1", "Part 2" }, true));
+            // A decimal or an oversized number belongs to the name and is no number.
+            Assert.Equal("Part 2.6", TextConverter.GetNumberedName("Part 2.6", new[] { "Part 3" }, true));
+            Assert.Equal("Part 99999999999 1", TextConverter.GetNumberedName("Part 99999999999", new[] { "Part 99999999999" }, true));
         }
 
         [Fact]

@@ -86,9 +86,9 @@ namespace Components.SystemExt
             {
                 string[] parts = { item.Substring(0, lastSpaceIndex), item.Substring(lastSpaceIndex + 1) };
 
-                if (Versioned.IsNumeric(parts[1]))
+                if (int.TryParse(parts[1], out int number))
                 {
-                    return new KeyValuePair<string, int?>(parts[0], Conversions.ToInteger(parts[1]));
+                    return new KeyValuePair<string, int?>(parts[0], number);
                 }
 
                 return new KeyValuePair<string, int?>(item, new int?());
@@ -171,12 +171,13 @@ namespace Components.SystemExt
             }
             else if (!_userInputKvPs.Contains(_userInputItem))
             {
-                result = _userInputItem.Key + " " + _userInputItem.Value;
+                // The input's name is free: a plain name is returned without a number.
+                result = _userInputItem.Value == null ? _userInputItem.Key : _userInputItem.Key + " " + _userInputItem.Value;
             }
             else if (_userInputKvPs.Last().Value == null)
             {
                 // Only unnumbered entries exist, so numbering starts at 1.
-                result = _userInput + " " + Conversions.ToString(1);
+                result = _userInputItem.Key + " " + Conversions.ToString(1);
             }
             else
             {
