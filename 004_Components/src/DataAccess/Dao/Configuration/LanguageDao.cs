@@ -336,7 +336,7 @@ namespace DataAccess.Dao.Configuration {
             en.TooltipButtonCreateGear = "Create gear";
             en.TooltipButtonCreateShaft = "Create shaft";
             en.TooltipButtonOpenHelp = "Open help-document";
-            en.TooltipFileToSaveManufacturing = "File to save manufacturing-information";
+            en.TooltipFileToSaveManufacturing = "File to save calculation-information";
             en.TooltipFileToSaveManufacturingInformation = "File to save manufacturing-information";
             en.TooltipOptionAppendToothSystemOnExistingShaft = "Append tooth system on existing shaft ";
             en.TooltipOptionCreateGearAsNegative = "Create gear as negative-body in a new part (for boolean operations)";
