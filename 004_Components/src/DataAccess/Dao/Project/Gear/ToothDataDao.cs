@@ -54,13 +54,12 @@ namespace DataAccess.Dao.Project.Gear
             ToothDataEntity tRecord = new ToothDataEntity();
             Spline2DEntity tSpline = null;
 
-            StreamReader tStreamReader = null;
             FileStream tFileStreamGearData;
             string tLine = "";
 
             // Datei öffnen
             tFileStreamGearData = new FileStream(fullFileName, FileMode.Open, FileAccess.Read);
-            tStreamReader = new StreamReader(tFileStreamGearData);
+            using StreamReader tStreamReader = new StreamReader(tFileStreamGearData);
 
             // Daten lesen
             do
@@ -275,8 +274,7 @@ namespace DataAccess.Dao.Project.Gear
                 }
             }
             while (tStreamReader.Peek() != -1);
-            // The reader is closed only on success. An exception during parsing leaves the file
-            // handle open until finalization.
+            // The reader is also closed when parsing throws, so the file is not left open.
             tStreamReader.Close();
 
             return tRecord;
@@ -369,12 +367,10 @@ namespace DataAccess.Dao.Project.Gear
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void SaveToCsv(string fullFileName, ToothDataEntity tooth)
         {
-            StreamWriter streamWriter = null;
-
             // CreateNew throws IOException if the file already exists, so the caller has to delete
             // or rename any earlier file first.
             FileStream tFileStream = new FileStream(fullFileName, FileMode.CreateNew);
-            streamWriter = new StreamWriter(tFileStream);
+            using StreamWriter streamWriter = new StreamWriter(tFileStream);
 
             //Debuginformationen
             streamWriter.WriteLine("'Debuginformationen:" + DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss"));
@@ -477,8 +473,7 @@ namespace DataAccess.Dao.Project.Gear
                 }
             }
 
-            // The writer is closed only on success. An exception while writing leaves the file
-            // partly written and the handle open.
+            // The writer is also closed when writing throws; the file then stays partly written.
             streamWriter.Close();
         }
 
