@@ -90,7 +90,7 @@ namespace Gems.Client
         }
 
         /// <summary>
-        /// what, where and objectName are placed straight into the SQL text without escaping.
+        /// what and where are placed straight into the SQL text without escaping.
         /// </summary>
         public void SelectJsonObjects(string bucketName, string what, string where, string objectName, string targetPath, int limit = 0)
         {
@@ -101,7 +101,7 @@ namespace Gems.Client
             var selectObjectOptions = new SelectObjectOptions
             {
                 ExpressionType = QueryExpressionType.SQL,
-                Expression = $"select {what} from {MakeSafe(objectName)} {where} {takeString}",
+                Expression = $"select {what} from S3Object {where} {takeString}",
                 InputSerialization = new SelectObjectInputSerialization
                 {
                     CompressionType = SelectCompressionType.NONE,
@@ -129,16 +129,12 @@ namespace Gems.Client
                 .WithInputSerialization(selectObjectOptions.InputSerialization)
                 .WithOutputSerialization(selectObjectOptions.OutputSerialization);
 
-            // This task is not awaited. The method returns before the file is written, and
-            // exceptions are not observed.
             Task.Run(async () =>
             {
                 var response = await client.SelectObjectContentAsync(selectObjectArgs);
-                // OpenOrCreate does not truncate, so leftover bytes stay when the new output is
-                // shorter.
-                using (var fileStream = new FileStream(targetPath, FileMode.OpenOrCreate))
+                using (var fileStream = new FileStream(targetPath, FileMode.Create))
                     response.Payload.CopyTo(fileStream);
-            });
+            }).Wait();
 
         }
 

@@ -104,6 +104,20 @@ namespace Gems.Library.Tests
         }
 
         [Fact]
+        public void ASelectOnAJsonObjectHasWrittenItsResultWhenItReturns()
+        {
+            var files = new GemsFileManager(_client.GetFileManagerURL(string.Empty, string.Empty));
+            files.CreateBucket(Id("select"));
+            files.Upload(Text("{\"ID\":\"t1\",\"Holder\":\"SK40\"}"), Id("select"), "tools.json");
+            var target = Path.GetTempFileName();
+            File.WriteAllText(target, new string('x', 100));
+
+            files.SelectJsonObjects(Id("select"), "*", null, "tools.json", target);
+            Assert.Equal("{\"ID\":\"t1\",\"Holder\":\"SK40\"},", File.ReadAllText(target));
+            File.Delete(target);
+        }
+
+        [Fact]
         public void TranslationsMergeByLanguageReplaceWithoutMergeAndDeleteByLanguage()
         {
             var ids = new List<string> { Id("Shaft") };
