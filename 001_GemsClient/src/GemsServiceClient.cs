@@ -13,7 +13,15 @@ namespace Gems.Client
         public static WebAppSession ParseQueryString(string queryString)
         {
             queryString = queryString.Substring(queryString.IndexOf('=') + 1);
-            queryString = DecryptString(GetKey(), queryString);
+            try
+            {
+                queryString = DecryptString(GetKey(), queryString);
+            }
+            catch
+            {
+                // A query string made the day before (e.g. just before midnight) has that day's key.
+                queryString = DecryptString(GetKey(-1), queryString);
+            }
             var session = JsonSerializer.DeserializeFromString<WebAppSession>(queryString);
             if (session.CustomProperties.ContainsKey("SessionKey"))
             {
@@ -32,7 +40,7 @@ namespace Gems.Client
             return "?Session=" + EncryptString(GetKey(), queryString);
         }
 
-        private static string GetKey()
+        private static string GetKey(int days = 0)
         {
             var keyList = new List<string>
             {
@@ -44,7 +52,7 @@ namespace Gems.Client
                 "REPLACE_WITH_KEY_5_32_CHARACTERS",
                 "REPLACE_WITH_KEY_6_32_CHARACTERS"
             };
-            var day = (byte)DateTime.Now.DayOfWeek;
+            var day = (byte)DateTime.Now.AddDays(days).DayOfWeek;
             return keyList[day];
         }
 

@@ -60,6 +60,30 @@ namespace Gems.Library.Tests
         }
 
         [Fact]
+        public void AWebAppSessionMadeOneDayParsesTheNextDay()
+        {
+            var zone = Environment.GetEnvironmentVariable("TZ");
+            try
+            {
+                // Twelve hours behind UTC and twelve ahead: the same moment falls a day later.
+                SetTimeZone("Etc/GMT+12");
+                var query = _client.CreateQueryString(new WebAppSession { UserName = "ann" });
+                SetTimeZone("Etc/GMT-12");
+                Assert.Equal("ann", _client.ParseQueryString(query).UserName);
+            }
+            finally
+            {
+                SetTimeZone(zone);
+            }
+        }
+
+        private static void SetTimeZone(string zone)
+        {
+            Environment.SetEnvironmentVariable("TZ", zone);
+            TimeZoneInfo.ClearCachedData();
+        }
+
+        [Fact]
         public void UploadBucketsAndQueueEntriesKeepFilesAndEntriesUntilDeleted()
         {
             var bucket = _client.CreateUploadBucket();
