@@ -49,8 +49,13 @@ namespace Gems.Client
             return minioClient.Build();
         }
 
+        // One handler, with its pooled connections, serves every client; the clients leave it open.
+        private static HttpClientHandler sharedHandler;
+
         public static HttpClient GetHttpClient()
         {
+            if (sharedHandler != null)
+                return new HttpClient(sharedHandler, false);
             HttpClientHandler httpClientHandler  = new HttpClientHandler();
             List<string> keys = new List<string>();
             // Accepts a certificate with no policy errors, or one whose hash is in keys. keys is
@@ -58,7 +63,8 @@ namespace Gems.Client
             httpClientHandler.ServerCertificateCustomValidationCallback += (sender, certificate, chain, errors) => {
                 return errors == System.Net.Security.SslPolicyErrors.None ||  keys.Contains(certificate.GetCertHashString());
                 };
-            return new HttpClient(httpClientHandler);
+            sharedHandler = httpClientHandler;
+            return new HttpClient(httpClientHandler, false);
 
         }
 
