@@ -2,6 +2,7 @@ using Minio;
 using Minio.DataModel;
 using Minio.DataModel.Args;
 using Minio.DataModel.Select;
+using Minio.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -174,11 +175,10 @@ namespace Gems.Client
                 .WithBucket(bucketName)
                 .WithObject(MakeSafe(objectName))
                 .WithCallbackStream(callback);
-            // Returns before the download completes. The callback runs later on a pool thread.
             Task.Run(async () =>
             {
                 await client.GetObjectAsync(getObjectArgs);
-            });
+            }).Wait();
         }
         public void Download(string bucketName, string objectName, string targetPath)
         {
@@ -227,7 +227,7 @@ namespace Gems.Client
              }).Result;
         }
         /// <summary>
-        /// Every exception counts as "not found", including network and auth failures.
+        /// A missing object or bucket counts as "not found"; other failures (network, auth) are thrown.
         /// </summary>
         static async Task<bool> ObjectExistsAsync(IMinioClient client,string bucketName, string objectName)
         {
@@ -239,7 +239,7 @@ namespace Gems.Client
                 await client.StatObjectAsync(statObjectArgs);
                 return true;
             }
-            catch
+            catch (Exception e) when (e is ObjectNotFoundException || e is BucketNotFoundException)
             {
                 return false;
             }
@@ -258,16 +258,12 @@ namespace Gems.Client
         {
             IMinioClient client = CreateClient();
             List<string> list = new List<string>();
-            try
-            {
-                bucketName = Root + bucketName;
-                var listObjectArgs = new ListObjectsArgs()
-                    .WithBucket(bucketName);
+            bucketName = Root + bucketName;
+            var listObjectArgs = new ListObjectsArgs()
+                .WithBucket(bucketName);
 
-                await foreach (Item item in client.ListObjectsEnumAsync(listObjectArgs))
-                    list.Add(MakeUnsafe(item.Key));
-            }
-            catch { }
+            await foreach (Item item in client.ListObjectsEnumAsync(listObjectArgs))
+                list.Add(MakeUnsafe(item.Key));
             return list;
         }
 
@@ -275,16 +271,12 @@ namespace Gems.Client
         {
             IMinioClient client = CreateClient();
             List<string> list = new List<string>();
-            try
-            {
-                bucketName = Root + bucketName;
-                var listObjectArgs = new ListObjectsArgs()
-                    .WithBucket(bucketName);
+            bucketName = Root + bucketName;
+            var listObjectArgs = new ListObjectsArgs()
+                .WithBucket(bucketName);
 
-                foreach (Item item in client.ListObjectsEnumAsync(listObjectArgs).ToBlockingEnumerable())
-                    list.Add(MakeUnsafe(item.Key));
-            }
-            catch { }
+            foreach (Item item in client.ListObjectsEnumAsync(listObjectArgs).ToBlockingEnumerable())
+                list.Add(MakeUnsafe(item.Key));
             return list;
         }
 

@@ -72,8 +72,8 @@ namespace Gems.Client
             using (var ms = new MemoryStream(Convert.FromBase64String(data)))
             {
                 using (var gs = new GZipStream(ms, CompressionMode.Decompress, true))
-                using (var reader = new BinaryReader(gs))
-                    return Encoding.UTF8.GetString(reader.ReadBytes(20000));
+                using (var reader = new StreamReader(gs, Encoding.UTF8))
+                    return reader.ReadToEnd();
             }
         }
 

@@ -89,9 +89,9 @@ namespace Gems.Client
                 }
                 value = WebUtility.UrlDecode(decoded.Substring(valuePos, valueEnd - valuePos));
 
-                // Duplicate names make Dictionary.Add throw, so "a=1&a=2" fails.
+                // A repeated name keeps its last value, so "a=1&a=2" gives a → "2".
                 if (name != null)
-                    result.Add(name, value);
+                    result[name] = value;
                 if (namePos == -1)
                     break;
             }
