@@ -3132,7 +3132,7 @@ namespace Gems.Enterprise.gProduction.Client
                     {
                         fileClient.Download(bucketName, fileName, stream);
                     } else { throw new Exception("specified file does not exist"); }
-                }
+                } else { throw new Exception("specified file does not exist"); }
             }
             catch (Exception e)
             {
