@@ -691,10 +691,10 @@ namespace Gems.Enterprise.gProduction.CLI
             {
                 // Shared writer settings: ISO dates, indented output, and no $type fields, so the
                 // files stay plain JSON.
-                JsonSerializerSettings hack = new JsonSerializerSettings();
-                hack.DateFormatHandling = DateFormatHandling.IsoDateFormat;
-                hack.Formatting = Formatting.Indented;
-                hack.TypeNameHandling = TypeNameHandling.None;
+                JsonSerializerSettings settings = new JsonSerializerSettings();
+                settings.DateFormatHandling = DateFormatHandling.IsoDateFormat;
+                settings.Formatting = Formatting.Indented;
+                settings.TypeNameHandling = TypeNameHandling.None;
 
                 gProductionClient client = opts.Url == null ? new gProductionClient(null, null, null, null, null, null, null, null, null, null, null, null, null) : new gProductionClient(opts.Url, true);
 
@@ -711,12 +711,12 @@ namespace Gems.Enterprise.gProduction.CLI
 
                     if (graph != null)
                     {
-                        string text = JsonConvert.SerializeObject(graph, hack);
+                        string text = JsonConvert.SerializeObject(graph, settings);
                         // Round trip through the local JobObjectTreeNode. Serializing the DTO and
                         // deserializing into the local type drops every member the local type does
                         // not declare, so the file holds only the job, workpiece, feature, process
                         // and nominal members.
-                        text = JsonConvert.SerializeObject(JsonConvert.DeserializeObject<JobObjectTreeNode>(text), hack);
+                        text = JsonConvert.SerializeObject(JsonConvert.DeserializeObject<JobObjectTreeNode>(text), settings);
                         File.WriteAllText(opts.filename, text);
                     }
                 }
@@ -731,9 +731,9 @@ namespace Gems.Enterprise.gProduction.CLI
 
                     if (graph != null)
                     {
-                        string text = JsonConvert.SerializeObject(graph, hack);
+                        string text = JsonConvert.SerializeObject(graph, settings);
                         // The same trimming round trip, rooted at a workpiece.
-                        text = JsonConvert.SerializeObject(JsonConvert.DeserializeObject<WorkpieceObjectTreeNode>(text), hack);
+                        text = JsonConvert.SerializeObject(JsonConvert.DeserializeObject<WorkpieceObjectTreeNode>(text), settings);
                         File.WriteAllText(opts.filename, text);
                     }
                 }
@@ -748,9 +748,9 @@ namespace Gems.Enterprise.gProduction.CLI
 
                     if (graph != null)
                     {
-                        string text = JsonConvert.SerializeObject(graph, hack);
+                        string text = JsonConvert.SerializeObject(graph, settings);
                         // The same trimming round trip, rooted at a feature.
-                        text = JsonConvert.SerializeObject(JsonConvert.DeserializeObject<FeatureObjectTreeNode>(text), hack);
+                        text = JsonConvert.SerializeObject(JsonConvert.DeserializeObject<FeatureObjectTreeNode>(text), settings);
                         File.WriteAllText(opts.filename, text);
                     }
                 }
@@ -765,9 +765,9 @@ namespace Gems.Enterprise.gProduction.CLI
 
                     if (graph != null)
                     {
-                        string text = JsonConvert.SerializeObject(graph, hack);
+                        string text = JsonConvert.SerializeObject(graph, settings);
                         // The same trimming round trip, rooted at a process.
-                        text = JsonConvert.SerializeObject(JsonConvert.DeserializeObject<ProcessObjectTreeNode>(text), hack);
+                        text = JsonConvert.SerializeObject(JsonConvert.DeserializeObject<ProcessObjectTreeNode>(text), settings);
                         File.WriteAllText(opts.filename, text);
                     }
                 }
@@ -790,10 +790,10 @@ namespace Gems.Enterprise.gProduction.CLI
         {
             try
             {
-                JsonSerializerSettings hack = new JsonSerializerSettings();
-                hack.DateFormatHandling = DateFormatHandling.IsoDateFormat;
-                hack.Formatting = Formatting.Indented;
-                hack.TypeNameHandling = TypeNameHandling.None;
+                JsonSerializerSettings settings = new JsonSerializerSettings();
+                settings.DateFormatHandling = DateFormatHandling.IsoDateFormat;
+                settings.Formatting = Formatting.Indented;
+                settings.TypeNameHandling = TypeNameHandling.None;
 
                 gProductionClient client = opts.Url == null ? new gProductionClient(null, null, null, null, null, null, null, null, null, null, null, null, null) : new gProductionClient(opts.Url, true);
 
@@ -841,7 +841,7 @@ namespace Gems.Enterprise.gProduction.CLI
                     var tasks = client.GetUserTasks();
                     if (tasks != null)
                     {
-                        string text = JsonConvert.SerializeObject(tasks, hack);
+                        string text = JsonConvert.SerializeObject(tasks, settings);
                         File.WriteAllText(opts.filename, text);
                     }
                 }
@@ -861,10 +861,10 @@ namespace Gems.Enterprise.gProduction.CLI
         {
             try
             {
-                JsonSerializerSettings hack = new JsonSerializerSettings();
-                hack.DateFormatHandling = DateFormatHandling.IsoDateFormat;
-                hack.Formatting = Formatting.Indented;
-                hack.TypeNameHandling = TypeNameHandling.None;
+                JsonSerializerSettings settings = new JsonSerializerSettings();
+                settings.DateFormatHandling = DateFormatHandling.IsoDateFormat;
+                settings.Formatting = Formatting.Indented;
+                settings.TypeNameHandling = TypeNameHandling.None;
 
                 gProductionClient client = opts.Url == null ? new gProductionClient(null, null, null, null, null, null, null, null, null, null, null, null, null) : new gProductionClient(opts.Url, true);
                 
@@ -878,7 +878,7 @@ namespace Gems.Enterprise.gProduction.CLI
                     var entry = client.GetClientObjectRegistryEntry(opts.ClassName, opts.GroupID);
                     if (entry != null)
                     {
-                        string text = JsonConvert.SerializeObject(entry, hack);
+                        string text = JsonConvert.SerializeObject(entry, settings);
                         File.WriteAllText(opts.filename, text);
                     }
                 }
@@ -892,7 +892,7 @@ namespace Gems.Enterprise.gProduction.CLI
                     var entry = client.SelectClientObjectRegistryEntries(opts.ClassName, opts.GroupID, true);
                     if (entry != null)
                     {
-                        string text = JsonConvert.SerializeObject(entry, hack);
+                        string text = JsonConvert.SerializeObject(entry, settings);
                         File.WriteAllText(opts.filename, text);
                     }
                 }
@@ -924,7 +924,7 @@ namespace Gems.Enterprise.gProduction.CLI
                     var tree = client.GetClientObjectRegistryTree(opts.ClassName, opts.GroupID, "*",0);
                     if (tree != null)
                     {
-                        string text = JsonConvert.SerializeObject(tree, hack);
+                        string text = JsonConvert.SerializeObject(tree, settings);
                         File.WriteAllText(opts.filename, text);
                     }
                 }
@@ -946,10 +946,10 @@ namespace Gems.Enterprise.gProduction.CLI
         {
             try
             {
-                JsonSerializerSettings hack = new JsonSerializerSettings();
-                hack.DateFormatHandling = DateFormatHandling.IsoDateFormat;
-                hack.Formatting = Formatting.Indented;
-                hack.TypeNameHandling = TypeNameHandling.None;
+                JsonSerializerSettings settings = new JsonSerializerSettings();
+                settings.DateFormatHandling = DateFormatHandling.IsoDateFormat;
+                settings.Formatting = Formatting.Indented;
+                settings.TypeNameHandling = TypeNameHandling.None;
 
                 JSchemaGenerator generator = new JSchemaGenerator();
 
@@ -1073,10 +1073,10 @@ namespace Gems.Enterprise.gProduction.CLI
         {
             try
             {
-                JsonSerializerSettings hack = new JsonSerializerSettings();
-                hack.DateFormatHandling = DateFormatHandling.IsoDateFormat;
-                hack.Formatting = Formatting.Indented;
-                hack.TypeNameHandling = TypeNameHandling.None;
+                JsonSerializerSettings settings = new JsonSerializerSettings();
+                settings.DateFormatHandling = DateFormatHandling.IsoDateFormat;
+                settings.Formatting = Formatting.Indented;
+                settings.TypeNameHandling = TypeNameHandling.None;
 
                 gProductionClient client = opts.Url == null ? new gProductionClient(null, null, null, null, null, null, null, null, null, null, null, null, null) : new gProductionClient(opts.Url, true);
 
@@ -1090,7 +1090,7 @@ namespace Gems.Enterprise.gProduction.CLI
                     var metadata = client.GetAppMetadata(opts.Type, opts.SubType, opts.id);
                     if (metadata != null)
                     {
-                        string text = JsonConvert.SerializeObject(metadata, hack);
+                        string text = JsonConvert.SerializeObject(metadata, settings);
                         File.WriteAllText(opts.filename, text);
                     }
                 }
@@ -1100,7 +1100,7 @@ namespace Gems.Enterprise.gProduction.CLI
                     var metadatas = client.SelectAppMetadatas(opts.Type, opts.SubType, true);
                     if (metadatas != null)
                     {
-                        string text = JsonConvert.SerializeObject(metadatas, hack);
+                        string text = JsonConvert.SerializeObject(metadatas, settings);
                         File.WriteAllText(opts.filename, text);
                     }
                 }
@@ -1139,10 +1139,10 @@ namespace Gems.Enterprise.gProduction.CLI
         {
             try
             {
-                JsonSerializerSettings hack = new JsonSerializerSettings();
-                hack.DateFormatHandling = DateFormatHandling.IsoDateFormat;
-                hack.Formatting = Formatting.Indented;
-                hack.TypeNameHandling = TypeNameHandling.None;
+                JsonSerializerSettings settings = new JsonSerializerSettings();
+                settings.DateFormatHandling = DateFormatHandling.IsoDateFormat;
+                settings.Formatting = Formatting.Indented;
+                settings.TypeNameHandling = TypeNameHandling.None;
 
                 gProductionClient client = opts.Url == null ? new gProductionClient(null, null, null, null, null, null, null, null, null, null, null, null, null) : new gProductionClient(opts.Url, true);
 
@@ -1156,7 +1156,7 @@ namespace Gems.Enterprise.gProduction.CLI
                     UserTaskGenerator gen = client.GetUserTaskGenerator(opts.Context,opts.Type,opts.SubType,opts.ClassName);
                     if (gen != null)
                     {
-                        string text = JsonConvert.SerializeObject(gen, hack);
+                        string text = JsonConvert.SerializeObject(gen, settings);
                         File.WriteAllText(opts.filename, text);
                     }
                 }
@@ -1165,7 +1165,7 @@ namespace Gems.Enterprise.gProduction.CLI
                     var gens = client.SelectUserTaskGenerator(opts.Context, opts.Type, opts.SubType, opts.ClassName, true);
                     if (gens != null)
                     {
-                        string text = JsonConvert.SerializeObject(gens, hack);
+                        string text = JsonConvert.SerializeObject(gens, settings);
                         File.WriteAllText(opts.filename, text);
                     }
                 }
@@ -1220,10 +1220,10 @@ namespace Gems.Enterprise.gProduction.CLI
         {
             try
             {
-                JsonSerializerSettings hack = new JsonSerializerSettings();
-                hack.DateFormatHandling = DateFormatHandling.IsoDateFormat;
-                hack.Formatting = Formatting.Indented;
-                hack.TypeNameHandling = TypeNameHandling.None;
+                JsonSerializerSettings settings = new JsonSerializerSettings();
+                settings.DateFormatHandling = DateFormatHandling.IsoDateFormat;
+                settings.Formatting = Formatting.Indented;
+                settings.TypeNameHandling = TypeNameHandling.None;
 
                 gProductionClient client = opts.Url == null ? new gProductionClient(null, null, null, null, null, null, null, null, null, null, null, null, null) : new gProductionClient(opts.Url, true);
 
@@ -1237,7 +1237,7 @@ namespace Gems.Enterprise.gProduction.CLI
                     DataTransferScheme gen = client.GetTransferScheme(opts.Context,opts.Type,opts.SubType,opts.ClassName);
                     if (gen != null)
                     {
-                        string text = JsonConvert.SerializeObject(gen, hack);
+                        string text = JsonConvert.SerializeObject(gen, settings);
                         File.WriteAllText(opts.filename, text);
                     }
                 }
@@ -1250,7 +1250,7 @@ namespace Gems.Enterprise.gProduction.CLI
                     List<DataTransferScheme> gens = client.SelectTransferSchemes(opts.Context,opts.Type,opts.SubType,opts.ClassName,true);
                     if (gens != null)
                     {
-                        string text = JsonConvert.SerializeObject(gens, hack);
+                        string text = JsonConvert.SerializeObject(gens, settings);
                         File.WriteAllText(opts.filename, text);
                     }
                 }
@@ -1564,13 +1564,13 @@ namespace Gems.Enterprise.gProduction.CLI
         {
             try
             {
-                JsonSerializerSettings hack = new JsonSerializerSettings();
-                hack.DateFormatHandling = DateFormatHandling.IsoDateFormat;
-                hack.Formatting = Formatting.Indented;
-                hack.TypeNameHandling = TypeNameHandling.None;
+                JsonSerializerSettings settings = new JsonSerializerSettings();
+                settings.DateFormatHandling = DateFormatHandling.IsoDateFormat;
+                settings.Formatting = Formatting.Indented;
+                settings.TypeNameHandling = TypeNameHandling.None;
                 // This setting applies only when type names are written. With
                 // TypeNameHandling.None, no $type fields appear.
-                hack.TypeNameAssemblyFormatHandling = TypeNameAssemblyFormatHandling.Simple;
+                settings.TypeNameAssemblyFormatHandling = TypeNameAssemblyFormatHandling.Simple;
 
                 gProductionClient client = opts.Url == null ? new gProductionClient(null, null, null, null, null, null, null, null, null, null, null, null, null) : new gProductionClient(opts.Url, true);
 
@@ -1595,7 +1595,7 @@ namespace Gems.Enterprise.gProduction.CLI
 
                     if (data != null)
                     {
-                        string text = JsonConvert.SerializeObject(data, hack);
+                        string text = JsonConvert.SerializeObject(data, settings);
 
                         File.WriteAllText(opts.filename, text);
                     }
@@ -1606,7 +1606,7 @@ namespace Gems.Enterprise.gProduction.CLI
 
                     if (data != null)
                     {
-                        string text = JsonConvert.SerializeObject(data, hack);
+                        string text = JsonConvert.SerializeObject(data, settings);
 
                         File.WriteAllText(opts.filename, text);
                     }
@@ -1617,7 +1617,7 @@ namespace Gems.Enterprise.gProduction.CLI
 
                     if (data != null)
                     {
-                        string text = JsonConvert.SerializeObject(data, hack);
+                        string text = JsonConvert.SerializeObject(data, settings);
 
                         File.WriteAllText(opts.filename, text);
                     }
@@ -1628,7 +1628,7 @@ namespace Gems.Enterprise.gProduction.CLI
 
                     if (data != null)
                     {
-                        string text = JsonConvert.SerializeObject(data, hack);
+                        string text = JsonConvert.SerializeObject(data, settings);
 
                         File.WriteAllText(opts.filename, text);
                     }
@@ -1639,7 +1639,7 @@ namespace Gems.Enterprise.gProduction.CLI
 
                     if (data != null)
                     {
-                        string text = JsonConvert.SerializeObject(data, hack);
+                        string text = JsonConvert.SerializeObject(data, settings);
 
                         File.WriteAllText(opts.filename, text);
                     }
@@ -1650,7 +1650,7 @@ namespace Gems.Enterprise.gProduction.CLI
 
                     if (data != null)
                     {
-                        string text = JsonConvert.SerializeObject(data, hack);
+                        string text = JsonConvert.SerializeObject(data, settings);
 
                         File.WriteAllText(opts.filename, text);
                     }
@@ -1661,7 +1661,7 @@ namespace Gems.Enterprise.gProduction.CLI
 
                     if (data != null)
                     {
-                        string text = JsonConvert.SerializeObject(data, hack);
+                        string text = JsonConvert.SerializeObject(data, settings);
 
                         File.WriteAllText(opts.filename, text);
                     }
@@ -1672,7 +1672,7 @@ namespace Gems.Enterprise.gProduction.CLI
 
                     if (data != null)
                     {
-                        string text = JsonConvert.SerializeObject(data, hack);
+                        string text = JsonConvert.SerializeObject(data, settings);
 
                         File.WriteAllText(opts.filename, text);
                     }
@@ -1683,7 +1683,7 @@ namespace Gems.Enterprise.gProduction.CLI
 
                     if (data != null)
                     {
-                        string text = JsonConvert.SerializeObject(data, hack);
+                        string text = JsonConvert.SerializeObject(data, settings);
 
                         File.WriteAllText(opts.filename, text);
                     }
@@ -1694,7 +1694,7 @@ namespace Gems.Enterprise.gProduction.CLI
 
                     if (data != null)
                     {
-                        string text = JsonConvert.SerializeObject(data, hack);
+                        string text = JsonConvert.SerializeObject(data, settings);
 
                         File.WriteAllText(opts.filename, text);
                     }
@@ -1705,7 +1705,7 @@ namespace Gems.Enterprise.gProduction.CLI
 
                     if (data != null)
                     {
-                        string text = JsonConvert.SerializeObject(data, hack);
+                        string text = JsonConvert.SerializeObject(data, settings);
 
                         File.WriteAllText(opts.filename, text);
                     }
@@ -1716,7 +1716,7 @@ namespace Gems.Enterprise.gProduction.CLI
 
                     if (data != null)
                     {
-                        string text = JsonConvert.SerializeObject(data, hack);
+                        string text = JsonConvert.SerializeObject(data, settings);
 
                         File.WriteAllText(opts.filename, text);
                     }
@@ -1727,7 +1727,7 @@ namespace Gems.Enterprise.gProduction.CLI
 
                     if (data != null)
                     {
-                        string text = JsonConvert.SerializeObject(data, hack);
+                        string text = JsonConvert.SerializeObject(data, settings);
 
                         File.WriteAllText(opts.filename, text);
                     }
@@ -1963,21 +1963,21 @@ namespace Gems.Enterprise.gProduction.CLI
         /// </summary>
         private static int RunDumpAndReturnExitCode(DumpOptions opts)
         {
-            JsonSerializerSettings hack = new JsonSerializerSettings();
-            hack.DateFormatHandling = DateFormatHandling.IsoDateFormat;
-            hack.Formatting = Formatting.Indented;
+            JsonSerializerSettings settings = new JsonSerializerSettings();
+            settings.DateFormatHandling = DateFormatHandling.IsoDateFormat;
+            settings.Formatting = Formatting.Indented;
 
             if (opts.Sample)
             {
                 // Samples are written without $type so they can be fed back to add unchanged.
-                hack.TypeNameHandling = TypeNameHandling.None;
+                settings.TypeNameHandling = TypeNameHandling.None;
             }
             else
             {
-                hack.TypeNameHandling = TypeNameHandling.All;
+                settings.TypeNameHandling = TypeNameHandling.All;
             }
             
-            hack.TypeNameAssemblyFormatHandling = TypeNameAssemblyFormatHandling.Simple;
+            settings.TypeNameAssemblyFormatHandling = TypeNameAssemblyFormatHandling.Simple;
 
             // Without --id each sample gets a fresh GUID, so two runs never write the same ID.
             string ID = opts.ID == null ? Guid.NewGuid().ToString() : opts.ID;
@@ -2034,7 +2034,7 @@ namespace Gems.Enterprise.gProduction.CLI
 
                         obj.AppData.Add("otherdata", t);
 
-                        text = JsonConvert.SerializeObject(obj, hack);
+                        text = JsonConvert.SerializeObject(obj, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2057,7 +2057,7 @@ namespace Gems.Enterprise.gProduction.CLI
                         obj.Context = "MyContext";
                         obj.ClassName = "MyClassName";
 
-                        text = JsonConvert.SerializeObject(obj, hack);
+                        text = JsonConvert.SerializeObject(obj, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2080,7 +2080,7 @@ namespace Gems.Enterprise.gProduction.CLI
                         obj.Context = "MyContext";
                         obj.ClassName = "MyClassName";
 
-                        text = JsonConvert.SerializeObject(obj, hack);
+                        text = JsonConvert.SerializeObject(obj, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2106,7 +2106,7 @@ namespace Gems.Enterprise.gProduction.CLI
                         obj.Priority = UserTaskPriority.Informational;
                         obj.Status = UserTaskStatus.Pending;
 
-                        text = JsonConvert.SerializeObject(obj, hack);
+                        text = JsonConvert.SerializeObject(obj, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2132,7 +2132,7 @@ namespace Gems.Enterprise.gProduction.CLI
                         // named "myschema".
                         obj.StringFieldValidators.Add("myjson", new StringFieldValidator() { Type = StringValidatorType.JSchema, Validator = "myschema" });
 
-                        text = JsonConvert.SerializeObject(obj, hack);
+                        text = JsonConvert.SerializeObject(obj, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2155,7 +2155,7 @@ namespace Gems.Enterprise.gProduction.CLI
                         obj.TypeSubTypeHeirarchy.Add("MyType", new List<string>() { "MySubTypeA", "MySubTypeB" });
                         obj.CustomProperties.Add("ACustomProperty", "ACustomerPropertyValue");
 
-                        text = JsonConvert.SerializeObject(obj, hack);
+                        text = JsonConvert.SerializeObject(obj, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2193,7 +2193,7 @@ namespace Gems.Enterprise.gProduction.CLI
 
                         obj.AppData.Add("otherdata", t);
 
-                        text = JsonConvert.SerializeObject(obj, hack);
+                        text = JsonConvert.SerializeObject(obj, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2231,7 +2231,7 @@ namespace Gems.Enterprise.gProduction.CLI
 
                         obj.AppData.Add("otherdata", t);
 
-                        text = JsonConvert.SerializeObject(obj, hack);
+                        text = JsonConvert.SerializeObject(obj, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2269,7 +2269,7 @@ namespace Gems.Enterprise.gProduction.CLI
 
                         obj.AppData.Add("otherdata", t);
 
-                        text = JsonConvert.SerializeObject(obj, hack);
+                        text = JsonConvert.SerializeObject(obj, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2307,7 +2307,7 @@ namespace Gems.Enterprise.gProduction.CLI
 
                         obj.AppData.Add("otherdata", t);
 
-                        text = JsonConvert.SerializeObject(obj, hack);
+                        text = JsonConvert.SerializeObject(obj, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2345,7 +2345,7 @@ namespace Gems.Enterprise.gProduction.CLI
 
                         obj.AppData.Add("otherdata", t);
 
-                        text = JsonConvert.SerializeObject(obj, hack);
+                        text = JsonConvert.SerializeObject(obj, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2383,7 +2383,7 @@ namespace Gems.Enterprise.gProduction.CLI
 
                         obj.AppData.Add("otherdata", t);
 
-                        text = JsonConvert.SerializeObject(obj, hack);
+                        text = JsonConvert.SerializeObject(obj, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2421,7 +2421,7 @@ namespace Gems.Enterprise.gProduction.CLI
 
                         obj.AppData.Add("otherdata", t);
 
-                        text = JsonConvert.SerializeObject(obj, hack);
+                        text = JsonConvert.SerializeObject(obj, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2464,7 +2464,7 @@ namespace Gems.Enterprise.gProduction.CLI
 
                         obj.AppData.Add("otherdata", t);
 
-                        text = JsonConvert.SerializeObject(obj, hack);
+                        text = JsonConvert.SerializeObject(obj, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2502,7 +2502,7 @@ namespace Gems.Enterprise.gProduction.CLI
 
                         obj.AppData.Add("otherdata", t);
 
-                        text = JsonConvert.SerializeObject(obj, hack);
+                        text = JsonConvert.SerializeObject(obj, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2540,7 +2540,7 @@ namespace Gems.Enterprise.gProduction.CLI
 
                         obj.AppData.Add("otherdata", t);
 
-                        text = JsonConvert.SerializeObject(obj, hack);
+                        text = JsonConvert.SerializeObject(obj, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2578,7 +2578,7 @@ namespace Gems.Enterprise.gProduction.CLI
 
                         obj.AppData.Add("otherdata", t);
 
-                        text = JsonConvert.SerializeObject(obj, hack);
+                        text = JsonConvert.SerializeObject(obj, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2616,7 +2616,7 @@ namespace Gems.Enterprise.gProduction.CLI
 
                         obj.AppData.Add("otherdata", t);
 
-                        text = JsonConvert.SerializeObject(obj, hack);
+                        text = JsonConvert.SerializeObject(obj, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
