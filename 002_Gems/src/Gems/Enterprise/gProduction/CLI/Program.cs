@@ -308,7 +308,7 @@ namespace Gems.Enterprise.gProduction.CLI
             // to the ID lookup.
             bool isID = !File.Exists(input);
             // read in object from input string or file
-            T obj;
+            T loaded;
             
             // Entries are trimmed, so "a, b" matches the keys "a" and "b". A null includes value
             // stays null and is passed unchanged to the query.
@@ -327,9 +327,9 @@ namespace Gems.Enterprise.gProduction.CLI
             {
                 // The ID is concatenated into the query text inside single quotes. Only the first
                 // match is used.
-                obj = queryMethod("ID = '" + input + "'", stringIncludes).FirstOrDefault();
+                loaded = queryMethod("ID = '" + input + "'", stringIncludes).FirstOrDefault();
 
-                if (obj == null)
+                if (loaded == null)
                 {
                     // This throw sits outside the try below, so its message is not wrapped as a
                     // JSON error.
@@ -343,24 +343,24 @@ namespace Gems.Enterprise.gProduction.CLI
                     // Newtonsoft is used here, while the add commands read files with
                     // ServiceStack.Text. The same file may therefore bind differently in compare
                     // and in add.
-                    obj = JsonConvert.DeserializeObject<T>(File.ReadAllText(input));
+                    loaded = JsonConvert.DeserializeObject<T>(File.ReadAllText(input));
 
                     if (stringIncludes == null)
                     {
                         // For files, the AppData filtering here plays the role that includes plays
                         // on the server for queried objects, so both kinds of input are trimmed
                         // the same way.
-                        obj.AppData.Clear();
+                        loaded.AppData.Clear();
                     }
                     else if (!stringIncludes.Contains("*"))
                     {
                         // The keys are copied with ToList first, because removing from a
                         // dictionary while enumerating it throws.
-                        foreach (string key in obj.AppData.Keys.ToList())
+                        foreach (string key in loaded.AppData.Keys.ToList())
                         {
                             if (!stringIncludes.Contains(key))
                             {
-                                obj.AppData.Remove(key);
+                                loaded.AppData.Remove(key);
                             }
                         }
                     }
@@ -372,7 +372,7 @@ namespace Gems.Enterprise.gProduction.CLI
                     throw new Exception("input file not a valid json file - exception" + "\r\n " + e.Message);
                 }
             }
-            return obj;
+            return loaded;
         }
 
         /// <summary>
@@ -1859,93 +1859,93 @@ namespace Gems.Enterprise.gProduction.CLI
                 {
                     // ServiceStack.Text reads the file, so property binding follows its rules, not
                     // Newtonsoft's.
-                    AssetObject obj = JsonSerializer.DeserializeFromString<AssetObject>(File.ReadAllText(opts.filename));
+                    AssetObject fileObject = JsonSerializer.DeserializeFromString<AssetObject>(File.ReadAllText(opts.filename));
                     
-                    client.AddAssetObject(obj, update);
+                    client.AddAssetObject(fileObject, update);
 
                 }
                 else if (opts.Batch)
                 {
-                    BatchObject obj = JsonSerializer.DeserializeFromString<BatchObject>(File.ReadAllText(opts.filename));
+                    BatchObject fileObject = JsonSerializer.DeserializeFromString<BatchObject>(File.ReadAllText(opts.filename));
                     
-                    client.AddBatchObject(obj, update);
+                    client.AddBatchObject(fileObject, update);
 
                 }
                 else if (opts.Component)
                 {
-                    ComponentObject obj = JsonSerializer.DeserializeFromString<ComponentObject>(File.ReadAllText(opts.filename));
+                    ComponentObject fileObject = JsonSerializer.DeserializeFromString<ComponentObject>(File.ReadAllText(opts.filename));
                     
-                    client.AddComponentObject(obj, update);
+                    client.AddComponentObject(fileObject, update);
 
                 }
                 else if (opts.Correction)
                 {
-                    CorrectionObject obj = JsonSerializer.DeserializeFromString<CorrectionObject>(File.ReadAllText(opts.filename));
+                    CorrectionObject fileObject = JsonSerializer.DeserializeFromString<CorrectionObject>(File.ReadAllText(opts.filename));
                     
-                    client.AddCorrectionObject(obj, update);
+                    client.AddCorrectionObject(fileObject, update);
 
                 }
                 else if (opts.Job)
                 {
-                    JobObject obj = JsonSerializer.DeserializeFromString<JobObject>(File.ReadAllText(opts.filename));
+                    JobObject fileObject = JsonSerializer.DeserializeFromString<JobObject>(File.ReadAllText(opts.filename));
                     
-                    client.AddJobObject(obj, update);
+                    client.AddJobObject(fileObject, update);
 
                 }
                 else if (opts.Measurement)
                 {
-                    MeasurementObject obj = JsonSerializer.DeserializeFromString<MeasurementObject>(File.ReadAllText(opts.filename));
+                    MeasurementObject fileObject = JsonSerializer.DeserializeFromString<MeasurementObject>(File.ReadAllText(opts.filename));
                     
-                    client.AddMeasurementObject(obj, update);
+                    client.AddMeasurementObject(fileObject, update);
 
                 }
                 else if (opts.Nominal)
                 {
-                    NominalObject obj = JsonSerializer.DeserializeFromString<NominalObject>(File.ReadAllText(opts.filename));
+                    NominalObject fileObject = JsonSerializer.DeserializeFromString<NominalObject>(File.ReadAllText(opts.filename));
                     
-                    client.AddNominalObject(obj, update);
+                    client.AddNominalObject(fileObject, update);
 
                 }
                 else if (opts.Order)
                 {
-                    OrderObject obj = JsonSerializer.DeserializeFromString<OrderObject>(File.ReadAllText(opts.filename));
+                    OrderObject fileObject = JsonSerializer.DeserializeFromString<OrderObject>(File.ReadAllText(opts.filename));
                     
-                    client.AddOrderObject(obj, update);
+                    client.AddOrderObject(fileObject, update);
 
                 }
                 else if (opts.Feature)
                 {
-                    FeatureObject obj = JsonSerializer.DeserializeFromString<FeatureObject>(File.ReadAllText(opts.filename));
+                    FeatureObject fileObject = JsonSerializer.DeserializeFromString<FeatureObject>(File.ReadAllText(opts.filename));
                     
-                    client.AddFeatureObject(obj, update);
+                    client.AddFeatureObject(fileObject, update);
 
                 }
                 else if (opts.Workpiece)
                 {
-                    WorkpieceObject obj = JsonSerializer.DeserializeFromString<WorkpieceObject>(File.ReadAllText(opts.filename));
+                    WorkpieceObject fileObject = JsonSerializer.DeserializeFromString<WorkpieceObject>(File.ReadAllText(opts.filename));
                     
-                    client.AddWorkpieceObject(obj, update);
+                    client.AddWorkpieceObject(fileObject, update);
 
                 }
                 else if (opts.Part)
                 {
-                    PartObject obj = JsonSerializer.DeserializeFromString<PartObject>(File.ReadAllText(opts.filename));
+                    PartObject fileObject = JsonSerializer.DeserializeFromString<PartObject>(File.ReadAllText(opts.filename));
                     
-                    client.AddPartObject(obj, update);
+                    client.AddPartObject(fileObject, update);
 
                 }
                 else if (opts.Process)
                 {
-                    ProcessObject obj = JsonSerializer.DeserializeFromString<ProcessObject>(File.ReadAllText(opts.filename));
+                    ProcessObject fileObject = JsonSerializer.DeserializeFromString<ProcessObject>(File.ReadAllText(opts.filename));
                     
-                    client.AddProcessObject(obj, update);
+                    client.AddProcessObject(fileObject, update);
 
                 }
                 else if (opts.Operation)
                 {
-                    OperationObject obj = JsonSerializer.DeserializeFromString<OperationObject>(File.ReadAllText(opts.filename));
+                    OperationObject fileObject = JsonSerializer.DeserializeFromString<OperationObject>(File.ReadAllText(opts.filename));
                     
-                    client.AddOperationObject(obj, update);
+                    client.AddOperationObject(fileObject, update);
 
                 }
                 return 1;
