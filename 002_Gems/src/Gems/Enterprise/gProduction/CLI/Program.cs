@@ -1996,45 +1996,45 @@ namespace Gems.Enterprise.gProduction.CLI
                     }
                     else
                     {
-                        AssetObject obj = new AssetObject();
+                        AssetObject sample = new AssetObject();
 
-                        obj.Type = "Cylindrical Machine";
-                        obj.SubType = "Hobbing";
-                        obj.OEM = "The Selderio Works";
-                        obj.ID = ID;
-                        obj.CustomerAssetID = "XCD-1908";
-                        obj.CustomerDescription = "EV Drive Development Hobber";
-                        obj.ProductionState = "Idle";
-                        obj.LocationType = "Runoff";
-                        obj.LocationSubType = "The Selderio Works";
-                        obj.LocationValue = "Bay 12";
-                        obj.CurrentJobID = Guid.NewGuid().ToString();
-                        obj.CurrentWorkpieceID = Guid.NewGuid().ToString();
-                        obj.CurrentFeatureID = Guid.NewGuid().ToString();
-                        obj.CurrentProcessID = Guid.NewGuid().ToString();
-                        obj.CurrentPartID = Guid.NewGuid().ToString();
+                        sample.Type = "Cylindrical Machine";
+                        sample.SubType = "Hobbing";
+                        sample.OEM = "The Selderio Works";
+                        sample.ID = ID;
+                        sample.CustomerAssetID = "XCD-1908";
+                        sample.CustomerDescription = "EV Drive Development Hobber";
+                        sample.ProductionState = "Idle";
+                        sample.LocationType = "Runoff";
+                        sample.LocationSubType = "The Selderio Works";
+                        sample.LocationValue = "Bay 12";
+                        sample.CurrentJobID = Guid.NewGuid().ToString();
+                        sample.CurrentWorkpieceID = Guid.NewGuid().ToString();
+                        sample.CurrentFeatureID = Guid.NewGuid().ToString();
+                        sample.CurrentProcessID = Guid.NewGuid().ToString();
+                        sample.CurrentPartID = Guid.NewGuid().ToString();
 
                         // Sample AppData uses three sections with overlapping string keys ("x2"
                         // appears in two sections), so a dumped pair is ready to use with compare.
-                        CustomFields s = new CustomFields();
-                        s.Strings.Add("f1", "v1.1");
-                        s.Strings.Add("f2", "v2");
+                        CustomFields myData = new CustomFields();
+                        myData.Strings.Add("f1", "v1.1");
+                        myData.Strings.Add("f2", "v2");
 
-                        obj.AppData.Add("mydata", s);
+                        sample.AppData.Add("mydata", myData);
 
-                        CustomFields v = new CustomFields();
-                        v.Strings.Add("x1", "y1");
-                        v.Strings.Add("x2", "y2");
+                        CustomFields yourData = new CustomFields();
+                        yourData.Strings.Add("x1", "y1");
+                        yourData.Strings.Add("x2", "y2");
 
-                        obj.AppData.Add("yourdata", v);
+                        sample.AppData.Add("yourdata", yourData);
 
-                        CustomFields t = new CustomFields();
-                        t.Strings.Add("y1", "y1");
-                        t.Strings.Add("x2", "z2");
+                        CustomFields otherData = new CustomFields();
+                        otherData.Strings.Add("y1", "y1");
+                        otherData.Strings.Add("x2", "z2");
 
-                        obj.AppData.Add("otherdata", t);
+                        sample.AppData.Add("otherdata", otherData);
 
-                        text = JsonConvert.SerializeObject(obj, settings);
+                        text = JsonConvert.SerializeObject(sample, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2050,14 +2050,14 @@ namespace Gems.Enterprise.gProduction.CLI
                     }
                     else
                     {
-                        DataTransferScheme obj = new DataTransferScheme();
+                        DataTransferScheme sample = new DataTransferScheme();
 
-                        obj.Type = "MyType";
-                        obj.SubType = "MySubType";
-                        obj.Context = "MyContext";
-                        obj.ClassName = "MyClassName";
+                        sample.Type = "MyType";
+                        sample.SubType = "MySubType";
+                        sample.Context = "MyContext";
+                        sample.ClassName = "MyClassName";
 
-                        text = JsonConvert.SerializeObject(obj, settings);
+                        text = JsonConvert.SerializeObject(sample, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2073,14 +2073,14 @@ namespace Gems.Enterprise.gProduction.CLI
                     }
                     else
                     {
-                        UserTaskGenerator obj = new UserTaskGenerator();
+                        UserTaskGenerator sample = new UserTaskGenerator();
 
-                        obj.Type = "MyType";
-                        obj.SubType = "MySubType";
-                        obj.Context = "MyContext";
-                        obj.ClassName = "MyClassName";
+                        sample.Type = "MyType";
+                        sample.SubType = "MySubType";
+                        sample.Context = "MyContext";
+                        sample.ClassName = "MyClassName";
 
-                        text = JsonConvert.SerializeObject(obj, settings);
+                        text = JsonConvert.SerializeObject(sample, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2096,17 +2096,17 @@ namespace Gems.Enterprise.gProduction.CLI
                     }
                     else
                     {
-                        UserTask obj = new UserTask();
+                        UserTask sample = new UserTask();
 
-                        obj.Type = "MyType";
-                        obj.SubType = "MySubType";
-                        obj.Context = "MyContext";
-                        obj.ClassName = "MyClassName";
-                        obj.ID = "MyID";
-                        obj.Priority = UserTaskPriority.Informational;
-                        obj.Status = UserTaskStatus.Pending;
+                        sample.Type = "MyType";
+                        sample.SubType = "MySubType";
+                        sample.Context = "MyContext";
+                        sample.ClassName = "MyClassName";
+                        sample.ID = "MyID";
+                        sample.Priority = UserTaskPriority.Informational;
+                        sample.Status = UserTaskStatus.Pending;
 
-                        text = JsonConvert.SerializeObject(obj, settings);
+                        text = JsonConvert.SerializeObject(sample, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2122,17 +2122,17 @@ namespace Gems.Enterprise.gProduction.CLI
                     }
                     else
                     {
-                        AppMetadata obj = new AppMetadata();
+                        AppMetadata sample = new AppMetadata();
 
-                        obj.Type = "MyType";
-                        obj.SubType = "MySubType";
-                        obj.ID = "MyData_V1";
-                        obj.RequiredStrings.Add("f2");
+                        sample.Type = "MyType";
+                        sample.SubType = "MySubType";
+                        sample.ID = "MyData_V1";
+                        sample.RequiredStrings.Add("f2");
                         // An example validator entry: the "myjson" string is checked as a JSchema
                         // named "myschema".
-                        obj.StringFieldValidators.Add("myjson", new StringFieldValidator() { Type = StringValidatorType.JSchema, Validator = "myschema" });
+                        sample.StringFieldValidators.Add("myjson", new StringFieldValidator() { Type = StringValidatorType.JSchema, Validator = "myschema" });
 
-                        text = JsonConvert.SerializeObject(obj, settings);
+                        text = JsonConvert.SerializeObject(sample, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2148,14 +2148,14 @@ namespace Gems.Enterprise.gProduction.CLI
                     }
                     else
                     {
-                        ClientObjectRegistryEntry obj = new ClientObjectRegistryEntry();
+                        ClientObjectRegistryEntry sample = new ClientObjectRegistryEntry();
 
-                        obj.ClassName = "AClassName";
-                        obj.GroupID = "AGroupID";
-                        obj.TypeSubTypeHeirarchy.Add("MyType", new List<string>() { "MySubTypeA", "MySubTypeB" });
-                        obj.CustomProperties.Add("ACustomProperty", "ACustomerPropertyValue");
+                        sample.ClassName = "AClassName";
+                        sample.GroupID = "AGroupID";
+                        sample.TypeSubTypeHeirarchy.Add("MyType", new List<string>() { "MySubTypeA", "MySubTypeB" });
+                        sample.CustomProperties.Add("ACustomProperty", "ACustomerPropertyValue");
 
-                        text = JsonConvert.SerializeObject(obj, settings);
+                        text = JsonConvert.SerializeObject(sample, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2171,29 +2171,29 @@ namespace Gems.Enterprise.gProduction.CLI
                     }
                     else
                     {
-                        BatchObject obj = new BatchObject();
+                        BatchObject sample = new BatchObject();
                         
-                        obj.ID = ID;
+                        sample.ID = ID;
 
-                        CustomFields s = new CustomFields();
-                        s.Strings.Add("f1", "v1.1");
-                        s.Strings.Add("f2", "v2");
+                        CustomFields myData = new CustomFields();
+                        myData.Strings.Add("f1", "v1.1");
+                        myData.Strings.Add("f2", "v2");
 
-                        obj.AppData.Add("mydata", s);
+                        sample.AppData.Add("mydata", myData);
 
-                        CustomFields v = new CustomFields();
-                        v.Strings.Add("x1", "y1");
-                        v.Strings.Add("x2", "y2");
+                        CustomFields yourData = new CustomFields();
+                        yourData.Strings.Add("x1", "y1");
+                        yourData.Strings.Add("x2", "y2");
 
-                        obj.AppData.Add("yourdata", v);
+                        sample.AppData.Add("yourdata", yourData);
 
-                        CustomFields t = new CustomFields();
-                        t.Strings.Add("y1", "y1");
-                        t.Strings.Add("x2", "z2");
+                        CustomFields otherData = new CustomFields();
+                        otherData.Strings.Add("y1", "y1");
+                        otherData.Strings.Add("x2", "z2");
 
-                        obj.AppData.Add("otherdata", t);
+                        sample.AppData.Add("otherdata", otherData);
 
-                        text = JsonConvert.SerializeObject(obj, settings);
+                        text = JsonConvert.SerializeObject(sample, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2209,29 +2209,29 @@ namespace Gems.Enterprise.gProduction.CLI
                     }
                     else
                     {
-                        ComponentObject obj = new ComponentObject();
+                        ComponentObject sample = new ComponentObject();
 
-                        obj.ID = ID;
+                        sample.ID = ID;
 
-                        CustomFields s = new CustomFields();
-                        s.Strings.Add("f1", "v1.1");
-                        s.Strings.Add("f2", "v2");
+                        CustomFields myData = new CustomFields();
+                        myData.Strings.Add("f1", "v1.1");
+                        myData.Strings.Add("f2", "v2");
 
-                        obj.AppData.Add("mydata", s);
+                        sample.AppData.Add("mydata", myData);
 
-                        CustomFields v = new CustomFields();
-                        v.Strings.Add("x1", "y1");
-                        v.Strings.Add("x2", "y2");
+                        CustomFields yourData = new CustomFields();
+                        yourData.Strings.Add("x1", "y1");
+                        yourData.Strings.Add("x2", "y2");
 
-                        obj.AppData.Add("yourdata", v);
+                        sample.AppData.Add("yourdata", yourData);
 
-                        CustomFields t = new CustomFields();
-                        t.Strings.Add("y1", "y1");
-                        t.Strings.Add("x2", "z2");
+                        CustomFields otherData = new CustomFields();
+                        otherData.Strings.Add("y1", "y1");
+                        otherData.Strings.Add("x2", "z2");
 
-                        obj.AppData.Add("otherdata", t);
+                        sample.AppData.Add("otherdata", otherData);
 
-                        text = JsonConvert.SerializeObject(obj, settings);
+                        text = JsonConvert.SerializeObject(sample, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2247,29 +2247,29 @@ namespace Gems.Enterprise.gProduction.CLI
                     }
                     else
                     {
-                        CorrectionObject obj = new CorrectionObject();
+                        CorrectionObject sample = new CorrectionObject();
 
-                        obj.ID = ID;
+                        sample.ID = ID;
 
-                        CustomFields s = new CustomFields();
-                        s.Strings.Add("f1", "v1.1");
-                        s.Strings.Add("f2", "v2");
+                        CustomFields myData = new CustomFields();
+                        myData.Strings.Add("f1", "v1.1");
+                        myData.Strings.Add("f2", "v2");
 
-                        obj.AppData.Add("mydata", s);
+                        sample.AppData.Add("mydata", myData);
 
-                        CustomFields v = new CustomFields();
-                        v.Strings.Add("x1", "y1");
-                        v.Strings.Add("x2", "y2");
+                        CustomFields yourData = new CustomFields();
+                        yourData.Strings.Add("x1", "y1");
+                        yourData.Strings.Add("x2", "y2");
 
-                        obj.AppData.Add("yourdata", v);
+                        sample.AppData.Add("yourdata", yourData);
 
-                        CustomFields t = new CustomFields();
-                        t.Strings.Add("y1", "y1");
-                        t.Strings.Add("x2", "z2");
+                        CustomFields otherData = new CustomFields();
+                        otherData.Strings.Add("y1", "y1");
+                        otherData.Strings.Add("x2", "z2");
 
-                        obj.AppData.Add("otherdata", t);
+                        sample.AppData.Add("otherdata", otherData);
 
-                        text = JsonConvert.SerializeObject(obj, settings);
+                        text = JsonConvert.SerializeObject(sample, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2285,29 +2285,29 @@ namespace Gems.Enterprise.gProduction.CLI
                     }
                     else
                     {
-                        JobObject obj = new JobObject();
+                        JobObject sample = new JobObject();
 
-                        obj.ID = ID;
+                        sample.ID = ID;
 
-                        CustomFields s = new CustomFields();
-                        s.Strings.Add("f1", "v1.1");
-                        s.Strings.Add("f2", "v2");
+                        CustomFields myData = new CustomFields();
+                        myData.Strings.Add("f1", "v1.1");
+                        myData.Strings.Add("f2", "v2");
 
-                        obj.AppData.Add("mydata", s);
+                        sample.AppData.Add("mydata", myData);
 
-                        CustomFields v = new CustomFields();
-                        v.Strings.Add("x1", "y1");
-                        v.Strings.Add("x2", "y2");
+                        CustomFields yourData = new CustomFields();
+                        yourData.Strings.Add("x1", "y1");
+                        yourData.Strings.Add("x2", "y2");
 
-                        obj.AppData.Add("yourdata", v);
+                        sample.AppData.Add("yourdata", yourData);
 
-                        CustomFields t = new CustomFields();
-                        t.Strings.Add("y1", "y1");
-                        t.Strings.Add("x2", "z2");
+                        CustomFields otherData = new CustomFields();
+                        otherData.Strings.Add("y1", "y1");
+                        otherData.Strings.Add("x2", "z2");
 
-                        obj.AppData.Add("otherdata", t);
+                        sample.AppData.Add("otherdata", otherData);
 
-                        text = JsonConvert.SerializeObject(obj, settings);
+                        text = JsonConvert.SerializeObject(sample, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2323,29 +2323,29 @@ namespace Gems.Enterprise.gProduction.CLI
                     }
                     else
                     {
-                        MeasurementObject obj = new MeasurementObject();
+                        MeasurementObject sample = new MeasurementObject();
 
-                        obj.ID = ID;
+                        sample.ID = ID;
 
-                        CustomFields s = new CustomFields();
-                        s.Strings.Add("f1", "v1.1");
-                        s.Strings.Add("f2", "v2");
+                        CustomFields myData = new CustomFields();
+                        myData.Strings.Add("f1", "v1.1");
+                        myData.Strings.Add("f2", "v2");
 
-                        obj.AppData.Add("mydata", s);
+                        sample.AppData.Add("mydata", myData);
 
-                        CustomFields v = new CustomFields();
-                        v.Strings.Add("x1", "y1");
-                        v.Strings.Add("x2", "y2");
+                        CustomFields yourData = new CustomFields();
+                        yourData.Strings.Add("x1", "y1");
+                        yourData.Strings.Add("x2", "y2");
 
-                        obj.AppData.Add("yourdata", v);
+                        sample.AppData.Add("yourdata", yourData);
 
-                        CustomFields t = new CustomFields();
-                        t.Strings.Add("y1", "y1");
-                        t.Strings.Add("x2", "z2");
+                        CustomFields otherData = new CustomFields();
+                        otherData.Strings.Add("y1", "y1");
+                        otherData.Strings.Add("x2", "z2");
 
-                        obj.AppData.Add("otherdata", t);
+                        sample.AppData.Add("otherdata", otherData);
 
-                        text = JsonConvert.SerializeObject(obj, settings);
+                        text = JsonConvert.SerializeObject(sample, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2361,29 +2361,29 @@ namespace Gems.Enterprise.gProduction.CLI
                     }
                     else
                     {
-                        NominalObject obj = new NominalObject();
+                        NominalObject sample = new NominalObject();
 
-                        obj.ID = ID;
+                        sample.ID = ID;
 
-                        CustomFields s = new CustomFields();
-                        s.Strings.Add("f1", "v1.1");
-                        s.Strings.Add("f2", "v2");
+                        CustomFields myData = new CustomFields();
+                        myData.Strings.Add("f1", "v1.1");
+                        myData.Strings.Add("f2", "v2");
 
-                        obj.AppData.Add("mydata", s);
+                        sample.AppData.Add("mydata", myData);
 
-                        CustomFields v = new CustomFields();
-                        v.Strings.Add("x1", "y1");
-                        v.Strings.Add("x2", "y2");
+                        CustomFields yourData = new CustomFields();
+                        yourData.Strings.Add("x1", "y1");
+                        yourData.Strings.Add("x2", "y2");
 
-                        obj.AppData.Add("yourdata", v);
+                        sample.AppData.Add("yourdata", yourData);
 
-                        CustomFields t = new CustomFields();
-                        t.Strings.Add("y1", "y1");
-                        t.Strings.Add("x2", "z2");
+                        CustomFields otherData = new CustomFields();
+                        otherData.Strings.Add("y1", "y1");
+                        otherData.Strings.Add("x2", "z2");
 
-                        obj.AppData.Add("otherdata", t);
+                        sample.AppData.Add("otherdata", otherData);
 
-                        text = JsonConvert.SerializeObject(obj, settings);
+                        text = JsonConvert.SerializeObject(sample, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2399,29 +2399,29 @@ namespace Gems.Enterprise.gProduction.CLI
                     }
                     else
                     {
-                        OrderObject obj = new OrderObject();
+                        OrderObject sample = new OrderObject();
 
-                        obj.ID = ID;
+                        sample.ID = ID;
 
-                        CustomFields s = new CustomFields();
-                        s.Strings.Add("f1", "v1.1");
-                        s.Strings.Add("f2", "v2");
+                        CustomFields myData = new CustomFields();
+                        myData.Strings.Add("f1", "v1.1");
+                        myData.Strings.Add("f2", "v2");
 
-                        obj.AppData.Add("mydata", s);
+                        sample.AppData.Add("mydata", myData);
 
-                        CustomFields v = new CustomFields();
-                        v.Strings.Add("x1", "y1");
-                        v.Strings.Add("x2", "y2");
+                        CustomFields yourData = new CustomFields();
+                        yourData.Strings.Add("x1", "y1");
+                        yourData.Strings.Add("x2", "y2");
 
-                        obj.AppData.Add("yourdata", v);
+                        sample.AppData.Add("yourdata", yourData);
 
-                        CustomFields t = new CustomFields();
-                        t.Strings.Add("y1", "y1");
-                        t.Strings.Add("x2", "z2");
+                        CustomFields otherData = new CustomFields();
+                        otherData.Strings.Add("y1", "y1");
+                        otherData.Strings.Add("x2", "z2");
 
-                        obj.AppData.Add("otherdata", t);
+                        sample.AppData.Add("otherdata", otherData);
 
-                        text = JsonConvert.SerializeObject(obj, settings);
+                        text = JsonConvert.SerializeObject(sample, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2437,34 +2437,34 @@ namespace Gems.Enterprise.gProduction.CLI
                     }
                     else
                     {
-                        FeatureObject obj = new FeatureObject();
+                        FeatureObject sample = new FeatureObject();
 
-                        obj.Type = "Cylindrical Gear";
-                        obj.SubType = "Helical";
-                        obj.ID = ID;
+                        sample.Type = "Cylindrical Gear";
+                        sample.SubType = "Helical";
+                        sample.ID = ID;
 
-                        obj.Tools.Add("Fixture A", "abc123");
-                        obj.Tools.Add("Fixture B", "pdq987");
+                        sample.Tools.Add("Fixture A", "abc123");
+                        sample.Tools.Add("Fixture B", "pdq987");
 
-                        CustomFields s = new CustomFields();
-                        s.Strings.Add("f1", "v1.1");
-                        s.Strings.Add("f2", "v2");
+                        CustomFields myData = new CustomFields();
+                        myData.Strings.Add("f1", "v1.1");
+                        myData.Strings.Add("f2", "v2");
 
-                        obj.AppData.Add("mydata", s);
+                        sample.AppData.Add("mydata", myData);
 
-                        CustomFields v = new CustomFields();
-                        v.Strings.Add("x1", "y1");
-                        v.Strings.Add("x2", "y2");
+                        CustomFields yourData = new CustomFields();
+                        yourData.Strings.Add("x1", "y1");
+                        yourData.Strings.Add("x2", "y2");
 
-                        obj.AppData.Add("yourdata", v);
+                        sample.AppData.Add("yourdata", yourData);
 
-                        CustomFields t = new CustomFields();
-                        t.Strings.Add("y1", "y1");
-                        t.Strings.Add("x2", "z2");
+                        CustomFields otherData = new CustomFields();
+                        otherData.Strings.Add("y1", "y1");
+                        otherData.Strings.Add("x2", "z2");
 
-                        obj.AppData.Add("otherdata", t);
+                        sample.AppData.Add("otherdata", otherData);
 
-                        text = JsonConvert.SerializeObject(obj, settings);
+                        text = JsonConvert.SerializeObject(sample, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2480,29 +2480,29 @@ namespace Gems.Enterprise.gProduction.CLI
                     }
                     else
                     {
-                        WorkpieceObject obj = new WorkpieceObject();
+                        WorkpieceObject sample = new WorkpieceObject();
 
-                        obj.ID = ID;
+                        sample.ID = ID;
 
-                        CustomFields s = new CustomFields();
-                        s.Strings.Add("f1", "v1.1");
-                        s.Strings.Add("f2", "v2");
+                        CustomFields myData = new CustomFields();
+                        myData.Strings.Add("f1", "v1.1");
+                        myData.Strings.Add("f2", "v2");
 
-                        obj.AppData.Add("mydata", s);
+                        sample.AppData.Add("mydata", myData);
 
-                        CustomFields v = new CustomFields();
-                        v.Strings.Add("x1", "y1");
-                        v.Strings.Add("x2", "y2");
+                        CustomFields yourData = new CustomFields();
+                        yourData.Strings.Add("x1", "y1");
+                        yourData.Strings.Add("x2", "y2");
 
-                        obj.AppData.Add("yourdata", v);
+                        sample.AppData.Add("yourdata", yourData);
 
-                        CustomFields t = new CustomFields();
-                        t.Strings.Add("y1", "y1");
-                        t.Strings.Add("x2", "z2");
+                        CustomFields otherData = new CustomFields();
+                        otherData.Strings.Add("y1", "y1");
+                        otherData.Strings.Add("x2", "z2");
 
-                        obj.AppData.Add("otherdata", t);
+                        sample.AppData.Add("otherdata", otherData);
 
-                        text = JsonConvert.SerializeObject(obj, settings);
+                        text = JsonConvert.SerializeObject(sample, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2518,29 +2518,29 @@ namespace Gems.Enterprise.gProduction.CLI
                     }
                     else
                     {
-                        PartObject obj = new PartObject();
+                        PartObject sample = new PartObject();
 
-                        obj.ID = ID;
+                        sample.ID = ID;
 
-                        CustomFields s = new CustomFields();
-                        s.Strings.Add("f1", "v1.1");
-                        s.Strings.Add("f2", "v2");
+                        CustomFields myData = new CustomFields();
+                        myData.Strings.Add("f1", "v1.1");
+                        myData.Strings.Add("f2", "v2");
 
-                        obj.AppData.Add("mydata", s);
+                        sample.AppData.Add("mydata", myData);
 
-                        CustomFields v = new CustomFields();
-                        v.Strings.Add("x1", "y1");
-                        v.Strings.Add("x2", "y2");
+                        CustomFields yourData = new CustomFields();
+                        yourData.Strings.Add("x1", "y1");
+                        yourData.Strings.Add("x2", "y2");
 
-                        obj.AppData.Add("yourdata", v);
+                        sample.AppData.Add("yourdata", yourData);
 
-                        CustomFields t = new CustomFields();
-                        t.Strings.Add("y1", "y1");
-                        t.Strings.Add("x2", "z2");
+                        CustomFields otherData = new CustomFields();
+                        otherData.Strings.Add("y1", "y1");
+                        otherData.Strings.Add("x2", "z2");
 
-                        obj.AppData.Add("otherdata", t);
+                        sample.AppData.Add("otherdata", otherData);
 
-                        text = JsonConvert.SerializeObject(obj, settings);
+                        text = JsonConvert.SerializeObject(sample, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2556,29 +2556,29 @@ namespace Gems.Enterprise.gProduction.CLI
                     }
                     else
                     {
-                        ProcessObject obj = new ProcessObject();
+                        ProcessObject sample = new ProcessObject();
 
-                        obj.ID = ID;
+                        sample.ID = ID;
 
-                        CustomFields s = new CustomFields();
-                        s.Strings.Add("f1", "v1.1");
-                        s.Strings.Add("f2", "v2");
+                        CustomFields myData = new CustomFields();
+                        myData.Strings.Add("f1", "v1.1");
+                        myData.Strings.Add("f2", "v2");
 
-                        obj.AppData.Add("mydata", s);
+                        sample.AppData.Add("mydata", myData);
 
-                        CustomFields v = new CustomFields();
-                        v.Strings.Add("x1", "y1");
-                        v.Strings.Add("x2", "y2");
+                        CustomFields yourData = new CustomFields();
+                        yourData.Strings.Add("x1", "y1");
+                        yourData.Strings.Add("x2", "y2");
 
-                        obj.AppData.Add("yourdata", v);
+                        sample.AppData.Add("yourdata", yourData);
 
-                        CustomFields t = new CustomFields();
-                        t.Strings.Add("y1", "y1");
-                        t.Strings.Add("x2", "z2");
+                        CustomFields otherData = new CustomFields();
+                        otherData.Strings.Add("y1", "y1");
+                        otherData.Strings.Add("x2", "z2");
 
-                        obj.AppData.Add("otherdata", t);
+                        sample.AppData.Add("otherdata", otherData);
 
-                        text = JsonConvert.SerializeObject(obj, settings);
+                        text = JsonConvert.SerializeObject(sample, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
@@ -2594,29 +2594,29 @@ namespace Gems.Enterprise.gProduction.CLI
                     }
                     else
                     {
-                        OperationObject obj = new OperationObject();
+                        OperationObject sample = new OperationObject();
 
-                        obj.ID = ID;
+                        sample.ID = ID;
 
-                        CustomFields s = new CustomFields();
-                        s.Strings.Add("f1", "v1.1");
-                        s.Strings.Add("f2", "v2");
+                        CustomFields myData = new CustomFields();
+                        myData.Strings.Add("f1", "v1.1");
+                        myData.Strings.Add("f2", "v2");
 
-                        obj.AppData.Add("mydata", s);
+                        sample.AppData.Add("mydata", myData);
 
-                        CustomFields v = new CustomFields();
-                        v.Strings.Add("x1", "y1");
-                        v.Strings.Add("x2", "y2");
+                        CustomFields yourData = new CustomFields();
+                        yourData.Strings.Add("x1", "y1");
+                        yourData.Strings.Add("x2", "y2");
 
-                        obj.AppData.Add("yourdata", v);
+                        sample.AppData.Add("yourdata", yourData);
 
-                        CustomFields t = new CustomFields();
-                        t.Strings.Add("y1", "y1");
-                        t.Strings.Add("x2", "z2");
+                        CustomFields otherData = new CustomFields();
+                        otherData.Strings.Add("y1", "y1");
+                        otherData.Strings.Add("x2", "z2");
 
-                        obj.AppData.Add("otherdata", t);
+                        sample.AppData.Add("otherdata", otherData);
 
-                        text = JsonConvert.SerializeObject(obj, settings);
+                        text = JsonConvert.SerializeObject(sample, settings);
                     }
                     File.WriteAllText(opts.filename, text);
                 }
