@@ -803,14 +803,14 @@ namespace Gems.Enterprise.gProduction.CLI
                     {
                         throw new FileNotFoundException("file name invalid", opts.filename);
                     }
-                    List<string> includes = null;
+                    List<string> update = null;
                     if (!string.IsNullOrWhiteSpace(opts.update))
                     {
                         try
                         {
                             // Splitting on both commas and spaces means "a, b c" gives
                             // ["a","b","c"]. An entry name containing a space cannot be passed.
-                            includes = opts.update.Split(new char[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+                            update = opts.update.Split(new char[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries).ToList();
                         }
                         catch
                         {
@@ -821,7 +821,7 @@ namespace Gems.Enterprise.gProduction.CLI
                     // written with Newtonsoft.
                     UserTask task = JsonSerializer.DeserializeFromString<UserTask>(File.ReadAllText(opts.filename));
 
-                    client.AddUserTask(task, includes);
+                    client.AddUserTask(task, update);
 
                 }
                 else if (opts.Delete)
@@ -1234,10 +1234,10 @@ namespace Gems.Enterprise.gProduction.CLI
                         throw new Exception("Must specify classname, context, type and subtype parameters");
                     }
 
-                    DataTransferScheme gen = client.GetTransferScheme(opts.Context,opts.Type,opts.SubType,opts.ClassName);
-                    if (gen != null)
+                    DataTransferScheme scheme = client.GetTransferScheme(opts.Context,opts.Type,opts.SubType,opts.ClassName);
+                    if (scheme != null)
                     {
-                        string text = JsonConvert.SerializeObject(gen, settings);
+                        string text = JsonConvert.SerializeObject(scheme, settings);
                         File.WriteAllText(opts.filename, text);
                     }
                 }
@@ -1247,21 +1247,21 @@ namespace Gems.Enterprise.gProduction.CLI
                     {
                         throw new Exception("Must specify classname, context parameters");
                     }
-                    List<DataTransferScheme> gens = client.SelectTransferSchemes(opts.Context,opts.Type,opts.SubType,opts.ClassName,true);
-                    if (gens != null)
+                    List<DataTransferScheme> schemes = client.SelectTransferSchemes(opts.Context,opts.Type,opts.SubType,opts.ClassName,true);
+                    if (schemes != null)
                     {
-                        string text = JsonConvert.SerializeObject(gens, settings);
+                        string text = JsonConvert.SerializeObject(schemes, settings);
                         File.WriteAllText(opts.filename, text);
                     }
                 }
                 else if (opts.Set)
                 {
-                    DataTransferScheme gen = JsonSerializer.DeserializeFromString<DataTransferScheme>(File.ReadAllText(opts.filename));
+                    DataTransferScheme scheme = JsonSerializer.DeserializeFromString<DataTransferScheme>(File.ReadAllText(opts.filename));
                     // The scheme from the file is always stored with EnterpriseServerScope set to
                     // true.
-                    gen.EnterpriseServerScope = true;
+                    scheme.EnterpriseServerScope = true;
 
-                    client.SetTransferScheme(gen);
+                    client.SetTransferScheme(scheme);
                     
                 }
                 else if (opts.Delete)
@@ -1467,14 +1467,14 @@ namespace Gems.Enterprise.gProduction.CLI
                             {
                                 // RemoveEmptyEntries drops an empty side, so "k=" or "=v" gives
                                 // one piece and the item is skipped.
-                                string[] component = pair.Split(new char[] { '=' }, 2, StringSplitOptions.RemoveEmptyEntries);
+                                string[] keyAndValue = pair.Split(new char[] { '=' }, 2, StringSplitOptions.RemoveEmptyEntries);
 
-                                if (component.Count() == 2)
+                                if (keyAndValue.Count() == 2)
                                 {
                                     // A repeated key makes Add throw. The inner catch swallows it,
                                     // so the first value wins and the remaining items are still
                                     // read.
-                                    metadata.Add(component[0].Trim(), component[1].Trim());
+                                    metadata.Add(keyAndValue[0].Trim(), keyAndValue[1].Trim());
                                 }
                             }
                             catch
@@ -1751,13 +1751,13 @@ namespace Gems.Enterprise.gProduction.CLI
             {
                 gProductionClient client = opts.Url == null ? new gProductionClient(null, null, null, null, null, null, null, null, null, null, null, null, null) : new gProductionClient(opts.Url, true);
 
-                List<string> update = null;
+                List<string> include = null;
 
                 if (!string.IsNullOrWhiteSpace(opts.include))
                 {
                     try
                     {
-                        update = opts.include.Split(new char[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+                        include = opts.include.Split(new char[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries).ToList();
                     }
                     catch
                     {
@@ -1766,55 +1766,55 @@ namespace Gems.Enterprise.gProduction.CLI
 
                 if (opts.Asset)
                 {
-                    client.DeleteAssetObject(opts.ID, update);
+                    client.DeleteAssetObject(opts.ID, include);
                 }
                 else if (opts.Batch)
                 {
-                    client.DeleteBatchObject(opts.ID, update);
+                    client.DeleteBatchObject(opts.ID, include);
                 }
                 else if (opts.Component)
                 {
-                    client.DeleteComponentObject(opts.ID, update);
+                    client.DeleteComponentObject(opts.ID, include);
                 }
                 else if (opts.Correction)
                 {
-                    client.DeleteCorrectionObject(opts.ID, update);
+                    client.DeleteCorrectionObject(opts.ID, include);
                 }
                 else if (opts.Job)
                 {
-                    client.DeleteJobObject(opts.ID, update);
+                    client.DeleteJobObject(opts.ID, include);
                 }
                 else if (opts.Measurement)
                 {
-                    client.DeleteMeasurementObject(opts.ID, update);
+                    client.DeleteMeasurementObject(opts.ID, include);
                 }
                 else if (opts.Nominal)
                 {
-                    client.DeleteNominalObject(opts.ID, update);
+                    client.DeleteNominalObject(opts.ID, include);
                 }
                 else if (opts.Order)
                 {
-                    client.DeleteOrderObject(opts.ID, update);
+                    client.DeleteOrderObject(opts.ID, include);
                 }
                 else if (opts.Feature)
                 {
-                    client.DeleteFeatureObject(opts.ID, update);
+                    client.DeleteFeatureObject(opts.ID, include);
                 }
                 else if (opts.Workpiece)
                 {
-                    client.DeleteWorkpieceObject(opts.ID, update);
+                    client.DeleteWorkpieceObject(opts.ID, include);
                 }
                 else if (opts.Part)
                 {
-                    client.DeletePartObject(opts.ID, update);
+                    client.DeletePartObject(opts.ID, include);
                 }
                 else if (opts.Process)
                 {
-                    client.DeleteProcessObject(opts.ID, update);
+                    client.DeleteProcessObject(opts.ID, include);
                 }
                 else if (opts.Operation)
                 {
-                    client.DeleteOperationObject(opts.ID, update);
+                    client.DeleteOperationObject(opts.ID, include);
                 }
 
                 return 1;
