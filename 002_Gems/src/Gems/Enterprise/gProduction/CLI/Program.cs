@@ -442,31 +442,31 @@ namespace Gems.Enterprise.gProduction.CLI
             else
             {
                 // read in object from input string or file
-                T aFinal = GetObjectToCompare<T>(inputa, includes, queryMethod);
-                T bFinal = GetObjectToCompare<T>(inputb, includes, queryMethod);
+                T objectA = GetObjectToCompare<T>(inputa, includes, queryMethod);
+                T objectB = GetObjectToCompare<T>(inputb, includes, queryMethod);
                 // strings limits which AppData string keys are tried as JSON, for example "cfg,
                 // layout". When it is null or blank, every string is tried.
-                List<string> stringStrings = string.IsNullOrWhiteSpace(strings) ? null : strings.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+                List<string> stringKeys = string.IsNullOrWhiteSpace(strings) ? null : strings.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
 
-                if (stringStrings != null)
+                if (stringKeys != null)
                 {
-                    for (int i = 0; i < stringStrings.Count; i++)
+                    for (int i = 0; i < stringKeys.Count; i++)
                     {
-                        stringStrings[i] = stringStrings[i].Trim();
+                        stringKeys[i] = stringKeys[i].Trim();
                     }
                 }
 
                 // Per AppData section of -a, this holds the string values that parsed as JSON,
                 // keyed by string name.
-                Dictionary<string, Dictionary<string, JToken>> appdataa = new Dictionary<string, Dictionary<string, JToken>>();
+                Dictionary<string, Dictionary<string, JToken>> jsonStringsA = new Dictionary<string, Dictionary<string, JToken>>();
 
-                foreach (string key in aFinal.AppData.Keys)
+                foreach (string key in objectA.AppData.Keys)
                 {
-                    Dictionary<string, JToken> good = new Dictionary<string, JToken>();
+                    Dictionary<string, JToken> jsonStrings = new Dictionary<string, JToken>();
 
-                    foreach (string key2 in aFinal.AppData[key].Strings.Keys)
+                    foreach (string stringKey in objectA.AppData[key].Strings.Keys)
                     {
-                        if (stringStrings != null && !stringStrings.Contains(key2))
+                        if (stringKeys != null && !stringKeys.Contains(stringKey))
                         {
                             continue;
                         }
@@ -475,9 +475,9 @@ namespace Gems.Enterprise.gProduction.CLI
                         // text in the whole-object diff.
                         try
                         {
-                            JToken token = JToken.Parse(aFinal.AppData[key].Strings[key2]);
+                            JToken token = JToken.Parse(objectA.AppData[key].Strings[stringKey]);
 
-                            good.Add(key2, token);
+                            jsonStrings.Add(stringKey, token);
                         }
                         catch
                         {
@@ -485,56 +485,56 @@ namespace Gems.Enterprise.gProduction.CLI
                     }
 
                     // Removal happens after the scan because the Strings dictionary cannot change
-                    // while it is being enumerated. This mutates aFinal, so the JSON-valued
+                    // while it is being enumerated. This mutates objectA, so the JSON-valued
                     // strings appear only in the per-string diffs below.
-                    foreach (KeyValuePair<string, JToken> pair in good)
+                    foreach (KeyValuePair<string, JToken> pair in jsonStrings)
                     {
-                        aFinal.AppData[key].Strings.Remove(pair.Key);
+                        objectA.AppData[key].Strings.Remove(pair.Key);
                     }
 
                     // Every section gets an entry, even an empty one, so the loop below reports
                     // each -a section.
-                    appdataa.Add(key, good);
+                    jsonStringsA.Add(key, jsonStrings);
                 }
 
                 // Same extraction for -b. Both sides must be filtered alike, or the whole-object
                 // diff would show the extracted strings as removed.
-                Dictionary<string, Dictionary<string, JToken>> appdatab = new Dictionary<string, Dictionary<string, JToken>>();
+                Dictionary<string, Dictionary<string, JToken>> jsonStringsB = new Dictionary<string, Dictionary<string, JToken>>();
 
-                foreach (string key in bFinal.AppData.Keys)
+                foreach (string key in objectB.AppData.Keys)
                 {
-                    Dictionary<string, JToken> good = new Dictionary<string, JToken>();
+                    Dictionary<string, JToken> jsonStrings = new Dictionary<string, JToken>();
 
-                    foreach (string key2 in bFinal.AppData[key].Strings.Keys)
+                    foreach (string stringKey in objectB.AppData[key].Strings.Keys)
                     {
-                        if (stringStrings != null && !stringStrings.Contains(key2))
+                        if (stringKeys != null && !stringKeys.Contains(stringKey))
                         {
                             continue;
                         }
 
                         try
                         {
-                            JToken token = JToken.Parse(bFinal.AppData[key].Strings[key2]);
+                            JToken token = JToken.Parse(objectB.AppData[key].Strings[stringKey]);
 
-                            good.Add(key2, token);
+                            jsonStrings.Add(stringKey, token);
                         }
                         catch
                         {
                         }
                     }
 
-                    foreach (KeyValuePair<string, JToken> pair in good)
+                    foreach (KeyValuePair<string, JToken> pair in jsonStrings)
                     {
-                        bFinal.AppData[key].Strings.Remove(pair.Key);
+                        objectB.AppData[key].Strings.Remove(pair.Key);
                     }
 
-                    appdatab.Add(key, good);
+                    jsonStringsB.Add(key, jsonStrings);
                 }
 
                 // Objects are round-tripped through Newtonsoft serialization so both sides are
                 // plain JTokens of the same shape for the differ.
-                JToken ja = JToken.Parse(JsonConvert.SerializeObject(aFinal));
-                JToken jb = JToken.Parse(JsonConvert.SerializeObject(bFinal));
+                JToken ja = JToken.Parse(JsonConvert.SerializeObject(objectA));
+                JToken jb = JToken.Parse(JsonConvert.SerializeObject(objectB));
 
                 builder.AppendLine();
                 builder.AppendLine("Information: comparing " + name + " predefined properties and non-json appdata values");
@@ -553,19 +553,19 @@ namespace Gems.Enterprise.gProduction.CLI
 
                 // The loop walks -a's sections and strings only. Sections or strings found only in
                 // -b produce no warning.
-                foreach (KeyValuePair<string, Dictionary<string, JToken>> pair in appdataa)
+                foreach (KeyValuePair<string, Dictionary<string, JToken>> pair in jsonStringsA)
                 {
                     builder.AppendLine();
                     builder.AppendLine("Information: comparing appdata " + pair.Key);
 
-                    if (appdatab.ContainsKey(pair.Key))
+                    if (jsonStringsB.ContainsKey(pair.Key))
                     {
-                        foreach (string key in appdataa[pair.Key].Keys)
+                        foreach (string key in jsonStringsA[pair.Key].Keys)
                         {
-                            if (appdatab[pair.Key].ContainsKey(key))
+                            if (jsonStringsB[pair.Key].ContainsKey(key))
                             {
                                 // A null diff, meaning the values are equal, prints an empty line.
-                                var compareDiff = JsonCompare.JsonDifferentiator.Differentiate(appdataa[pair.Key][key], appdatab[pair.Key][key], JsonCompare.OutputMode.Detailed, true);
+                                var compareDiff = JsonCompare.JsonDifferentiator.Differentiate(jsonStringsA[pair.Key][key], jsonStringsB[pair.Key][key], JsonCompare.OutputMode.Detailed, true);
 
                                 var x = compareDiff?.ToString();
                                 builder.AppendLine();
