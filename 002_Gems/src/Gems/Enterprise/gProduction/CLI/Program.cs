@@ -567,9 +567,8 @@ namespace Gems.Enterprise.gProduction.CLI
                                 // A null diff, meaning the values are equal, prints an empty line.
                                 var compareDiff = JsonCompare.JsonDifferentiator.Differentiate(jsonStringsA[pair.Key][key], jsonStringsB[pair.Key][key], JsonCompare.OutputMode.Detailed, true);
 
-                                var x = compareDiff?.ToString();
                                 builder.AppendLine();
-                                builder.AppendLine(x ?? "");
+                                builder.AppendLine(compareDiff?.ToString() ?? "");
                             }
                             else
                             {
