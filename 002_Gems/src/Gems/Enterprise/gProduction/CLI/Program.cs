@@ -2639,7 +2639,7 @@ namespace Gems.Enterprise.gProduction.CLI
 
                         generator.Settings.TypeStyle = NJsonSchema.CodeGeneration.TypeScript.TypeScriptTypeStyle.Class;
                         // The generator targets TypeScript 2.0 and emits classes, not interfaces.
-                        generator.Settings.TypeScriptVersion = (decimal)2.0;
+                        generator.Settings.TypeScriptVersion = 2m;
 
                         string code = generator.GenerateFile();
 
