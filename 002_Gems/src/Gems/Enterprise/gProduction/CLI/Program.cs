@@ -33,7 +33,7 @@ namespace Gems.Enterprise.gProduction.CLI
         /// </summary>
         private static string CreateCommandMarkdown<T>(string name, string text, ParserResult<T> result)
         {
-            string[] strings =
+            string[] lines =
             HelpText.AutoBuild<T>(result, 
                                   (h) => 
                                   {
@@ -52,13 +52,13 @@ namespace Gems.Enterprise.gProduction.CLI
 
             string parm = string.Empty;
 
-            for (int i = 0; i < strings.Length; i++)
+            for (int i = 0; i < lines.Length; i++)
             {
                 
                 // Help pads the option name from its description with two or more spaces.
                 // Splitting on "  " with RemoveEmptyEntries yields one piece for a wrapped
                 // description line and two or more for an option line.
-                string[] split = strings[i].Split(new string[] { "  " }, StringSplitOptions.RemoveEmptyEntries);
+                string[] split = lines[i].Split(new string[] { "  " }, StringSplitOptions.RemoveEmptyEntries);
 
                 // A single-column line is taken as the wrapped tail of the previous option's
                 // description and joined with a space. This only applies once an option has been
@@ -87,18 +87,18 @@ namespace Gems.Enterprise.gProduction.CLI
             foreach (KeyValuePair<string, string> pair in parms)
             {
                 string required = "No";
-                string Value = pair.Value;
+                string description = pair.Value;
 
                 // CommandLineParser prefixes required options' help with "Required. ". That marker
                 // moves into the Required column. Only "Required." is removed, so the description
                 // keeps the space that followed it.
                 if (pair.Value.IndexOf("Required. ") >= 0)
                 {
-                    Value = pair.Value.Replace("Required.", "");
+                    description = pair.Value.Replace("Required.", "");
                     required = "Yes";
                 }
 
-                builder.AppendLine("| " + pair.Key + " | " + required + " | " + Value + " |");
+                builder.AppendLine("| " + pair.Key + " | " + required + " | " + description + " |");
             }
             
             
