@@ -12,22 +12,22 @@ namespace Gems.Client
         {
             unchecked
             {
-                int startVal = 5381;
-                int startVal1 = startVal;
+                int hash1 = 5381;
+                int hash2 = hash1;
 
                 // Hashes two interleaved streams of characters, even indexes into one and odd into
                 // the other, and stops at the first NUL character.
                 for (int i = 0; i < str.Length && str[i] != 0; i += 2)
                 {
-                    startVal = ((startVal << 5) + startVal) ^ str[i];
+                    hash1 = ((hash1 << 5) + hash1) ^ str[i];
                     if (i == str.Length - 1 || str[i + 1] == 0)
                         break;
-                    startVal1 = ((startVal1 << 5) + startVal1) ^ str[i + 1];
+                    hash2 = ((hash2 << 5) + hash2) ^ str[i + 1];
                 }
 
                 // Unchecked arithmetic lets the multiply wrap silently. "X2" sets a minimum of two
                 // digits, so the lowercase hex can be up to eight characters long.
-                return (startVal + (startVal1 * 1566083941)).ToString("X2").ToLowerInvariant();
+                return (hash1 + (hash2 * 1566083941)).ToString("X2").ToLowerInvariant();
             }
         }
 
@@ -39,8 +39,8 @@ namespace Gems.Client
         {
             var sb = new StringBuilder();
 
-            byte[] ba = Encoding.Unicode.GetBytes(folder);
-            foreach (var item in ba)
+            byte[] bytes = Encoding.Unicode.GetBytes(folder);
+            foreach (var item in bytes)
             {
                 sb.Append(item.ToString("X2"));
             }
