@@ -15,7 +15,7 @@ namespace Gems.Client
     {
         private readonly Tuple<string, string, string> _url;
         private readonly string Root;
-        private readonly bool useSSl; 
+        private readonly bool useSsl; 
 
         /// <summary>
         /// Item1 is the endpoint URL, Item2 and Item3 are the credentials, and Item4 is an optional
@@ -24,7 +24,7 @@ namespace Gems.Client
         /// </summary>
         public GemsFileManager(Tuple<string, string, string, string> url)
         {
-            useSSl = url.Item1.Contains("https");
+            useSsl = url.Item1.Contains("https");
             var u = new Uri(url.Item1);
             // Only host and port are kept. Any path in Item1 is dropped.
             var portCombo = u.Host + ":" + u.Port;
@@ -45,7 +45,7 @@ namespace Gems.Client
             var minioClient = new MinioClient()
                       .WithEndpoint(url)
                       .WithCredentials(ak, sk);
-            if (useSSl)
+            if (useSsl)
                 minioClient = minioClient.WithSSL(true).WithHttpClient(GetHttpClient(), false);
             return minioClient.Build();
         }
