@@ -69,7 +69,7 @@ namespace Gems.Events.Tests
         {
             var asset = new gProductionClient(Url, false);
             Assert.True(asset.TryPair(assetID, "ann", "inspection", clientToken));
-            return Connected(asset, "edge_connection");
+            return Connected(asset, "edgeConnection");
         }
 
         /// <summary>
@@ -281,7 +281,7 @@ namespace Gems.Events.Tests
             Thread.Sleep(Wait);
             var again = 0;
             Assert.True(second.TryPair(assetID, "ann", "inspection", "token-a"));
-            Connected(second, "edge_connection").OnReceiveDeviceMessage += (id, verb, parameters) => Interlocked.Increment(ref again);
+            Connected(second, "edgeConnection").OnReceiveDeviceMessage += (id, verb, parameters) => Interlocked.Increment(ref again);
             Device("TryPairDevice", new { Device = new { DeviceID = deviceID, AssetID = assetID } });
             Device("SendAssetMessage", new { AssetID = assetID, DeviceID = deviceID, Verb = "reading" });
             Thread.Sleep(1000);

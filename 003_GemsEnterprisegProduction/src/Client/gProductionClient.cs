@@ -39,23 +39,23 @@ namespace Gems.Enterprise.gProduction.Client
         {
             if (_configured)
             {
-                edge_connection.StopAsync();
+                edgeConnection.StopAsync();
             }
 
-            edge_connection = new HubConnectionBuilder()
+            edgeConnection = new HubConnectionBuilder()
         .WithUrl(_serviceUrl + "/gems-edge-gproduction?token=" + _assetID)
         .WithAutomaticReconnect()
         .Build();
 
-            edge_connection.Closed += async (error) =>
+            edgeConnection.Closed += async (error) =>
             {
                 // A stop by UnPair closes without an error: that connection stays closed.
                 if (error == null) return;
                 await System.Threading.Tasks.Task.Delay(new Random().Next(0, 5) * 1000);
-                await edge_connection.StartAsync();
+                await edgeConnection.StartAsync();
             };
 
-            edge_connection.On<string>("UnPairedFromAssetByServer", (assetID) =>
+            edgeConnection.On<string>("UnPairedFromAssetByServer", (assetID) =>
             {
                 if (IsPaired())
                 {
@@ -65,7 +65,7 @@ namespace Gems.Enterprise.gProduction.Client
             });
 
 
-            edge_connection.On<PairedDevice, bool>("DevicePairingChange", (device, isPairing) =>
+            edgeConnection.On<PairedDevice, bool>("DevicePairingChange", (device, isPairing) =>
             {
                 if (IsPaired())
                 {
@@ -74,7 +74,7 @@ namespace Gems.Enterprise.gProduction.Client
             });
 
 
-            edge_connection.On<string, string, string, string, Dictionary<string, string>>("ReceiveDeviceMessage", (deviceID, clientToken, serverToken, verb, parameters) =>
+            edgeConnection.On<string, string, string, string, Dictionary<string, string>>("ReceiveDeviceMessage", (deviceID, clientToken, serverToken, verb, parameters) =>
             {
                 if (IsPaired() && _clientToken == clientToken && _serverToken == serverToken)
                 {
@@ -83,7 +83,7 @@ namespace Gems.Enterprise.gProduction.Client
             });
 
       
-             ConnectWithRetryAsync(edge_connection, CancellationToken.None);
+             ConnectWithRetryAsync(edgeConnection, CancellationToken.None);
 
             _configured = true;
 
@@ -3010,7 +3010,7 @@ namespace Gems.Enterprise.gProduction.Client
             {
                 _timer.Change(Timeout.Infinite, Timeout.Infinite);
 
-                edge_connection?.StopAsync();
+                edgeConnection?.StopAsync();
 
                 this._configured = false;
 
@@ -3150,7 +3150,7 @@ namespace Gems.Enterprise.gProduction.Client
 
         private System.Threading.Timer _timer;
 
-        private HubConnection edge_connection;
+        private HubConnection edgeConnection;
         #endregion
         #region IAssetPairing Events
         public event ReceiveDeviceMessage OnReceiveDeviceMessage;
