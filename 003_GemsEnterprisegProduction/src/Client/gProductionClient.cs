@@ -2837,18 +2837,18 @@ namespace Gems.Enterprise.gProduction.Client
 
             if (string.IsNullOrWhiteSpace(userName))
             {
-                var query1 = $"Status = 0";
+                var newTasksQuery = $"Status = 0";
 
-                var request1 = new gProductionQueryUserTasks { Query = query1 };
+                var newTasksRequest = new gProductionQueryUserTasks { Query = newTasksQuery };
 
-                return client.Get(request1);
+                return client.Get(newTasksRequest);
             }
 
-            var query2 = $"UserName = '{EscapeQueryValue(userName)}' AND (Status = 0 OR Status = 1)";
+            var userTasksQuery = $"UserName = '{EscapeQueryValue(userName)}' AND (Status = 0 OR Status = 1)";
 
-            var request2 = new gProductionQueryUserTasks { Query = query2 };
+            var userTasksRequest = new gProductionQueryUserTasks { Query = userTasksQuery };
 
-            return client.Get(request2);
+            return client.Get(userTasksRequest);
         }
         #endregion
         #region IAssetPairing Implementation
