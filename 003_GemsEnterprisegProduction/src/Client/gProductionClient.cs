@@ -18,14 +18,11 @@ namespace Gems.Enterprise.gProduction.Client
     {
         public gProductionClient(string serviceUrl, bool configureEvents = true)
         {
-            _serviceUrl = serviceUrl;
             _testMode = false;
 
             _assetID = _serverToken = _clientToken = string.Empty;
 
             _serviceUrl = serviceUrl.TrimEnd('/');
-
-            _testMode = false;
 
             _timer = new System.Threading.Timer(OnElapsedTime, null, Timeout.Infinite, Timeout.Infinite);
 
@@ -372,9 +369,7 @@ namespace Gems.Enterprise.gProduction.Client
 
             var request = new gProductionGetAssetPairings();
 
-            var paired = client.Get(request);
-
-            return paired;
+            return client.Get(request);
         }
 
         public List<PairedDevice> GetDevicePairings(string assetID)
@@ -385,9 +380,7 @@ namespace Gems.Enterprise.gProduction.Client
 
             var request = new gProductionGetPairedDevices { AssetID = assetID };
 
-            var paired = client.Get(request);
-
-            return paired;
+            return client.Get(request);
         }
 
 
@@ -1211,9 +1204,7 @@ namespace Gems.Enterprise.gProduction.Client
                 info.Properties = properties != null ? properties : info.Properties;
 
 
-                var fileManagerURL = GetFileManagerURL(string.Empty, string.Empty);
-
-                var fileClient = new GemsFileManager(new Tuple<string, string, string, string>(fileManagerURL.Item1, fileManagerURL.Item2, fileManagerURL.Item3, fileManagerURL.Item4));
+                var fileClient = new GemsFileManager(GetFileManagerURL(string.Empty, string.Empty));
 
 
                 var type = customObject.GetType().Name.ToLowerInvariant();
@@ -1266,9 +1257,7 @@ namespace Gems.Enterprise.gProduction.Client
 
             try
             {
-                var fileManagerURL = GetFileManagerURL(string.Empty, string.Empty);
-
-                var fileClient = new GemsFileManager(new Tuple<string, string, string, string>(fileManagerURL.Item1, fileManagerURL.Item2, fileManagerURL.Item3, fileManagerURL.Item4));
+                var fileClient = new GemsFileManager(GetFileManagerURL(string.Empty, string.Empty));
  
                 var type = customObject.GetType().Name.ToLowerInvariant();
 
@@ -1321,9 +1310,7 @@ namespace Gems.Enterprise.gProduction.Client
             try
             {
 
-                var fileManagerURL = GetFileManagerURL(string.Empty, string.Empty);
-
-                var fileClient = new GemsFileManager(new Tuple<string, string, string, string>(fileManagerURL.Item1, fileManagerURL.Item2, fileManagerURL.Item3, fileManagerURL.Item4));
+                var fileClient = new GemsFileManager(GetFileManagerURL(string.Empty, string.Empty));
 
                 var type = customObject.GetType().Name.ToLowerInvariant();
 
