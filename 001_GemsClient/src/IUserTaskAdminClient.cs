@@ -13,7 +13,7 @@ namespace Gems.Client
       /// </summary>
       void SetUserTaskGenerator(UserTaskGenerator generator);
       /// <summary>
-      /// Sets the enabled/disabled value for the specified User Tasj Generator.
+      /// Sets the enabled/disabled value for the specified User Task Generator.
       /// </summary>
       void SetUserTaskGeneratorEnablement(String context, String type, String subType, String className, Boolean enabled);
       /// <summary>
@@ -30,17 +30,17 @@ namespace Gems.Client
       List<UserTaskGenerator> SelectUserTaskGenerator(String context, String type, String subType, String className, bool enterpriseServerScope);
 
       /// <summary>
-      /// Gets the list of User Tasks defined on the server's EnnterpreiseServer database
+      /// Gets the list of User Tasks defined on the server's EnterpriseServer database
       /// </summary>
       List<UserTask> GetUserTasks();
 
       /// <summary>
-      /// Adds (if not previously existing) or Updates (if previously existing) a User Task on the server's EnnterpreiseServer database
+      /// Adds (if not previously existing) or Updates (if previously existing) a User Task on the server's EnterpriseServer database
       /// </summary>
       void AddUserTask(UserTask task, List<String> propertyNames = null);
 
       /// <summary>
-      /// Deletes a User Task to the server's EnnterpreiseServer database
+      /// Deletes a User Task to the server's EnterpriseServer database
       /// </summary>
       void DeleteUserTask(String ID, String context);
    }

@@ -2546,7 +2546,7 @@ namespace Gems.Enterprise.gProduction.Client
         #endregion
         #region IWebAppClient Implementation
 
-        #region Refrsh Event
+        #region Refresh Event
         public delegate void RequestMachineShowWebApp();
         public event RequestMachineShowWebApp OnRequestMachineShowWebApp;
         #endregion
@@ -2631,7 +2631,7 @@ namespace Gems.Enterprise.gProduction.Client
         #endregion
 
         #endregion
-        #region IUserTaskAdminClient Implmenentation
+        #region IUserTaskAdminClient Implementation
         public void SetUserTaskGenerator(UserTaskGenerator generator)
         {
             if (_testMode) return;
