@@ -80,7 +80,7 @@ namespace Gems.Client
         public static string EncryptString(string key, string plainText)
         {
             var iv = new byte[16];
-            byte[] array;
+            byte[] encrypted;
             using (Aes aes = Aes.Create())
             {
                 aes.Key = Encoding.UTF8.GetBytes(key);
@@ -91,10 +91,10 @@ namespace Gems.Client
                 {
                     using (var streamWriter = new StreamWriter(cryptoStream))
                         streamWriter.Write(Compress(plainText));
-                    array = memStream.ToArray();
+                    encrypted = memStream.ToArray();
                 }
             }
-            return Convert.ToBase64String(array);
+            return Convert.ToBase64String(encrypted);
         }
 
         public static string DecryptString(string key, string cipherText)
