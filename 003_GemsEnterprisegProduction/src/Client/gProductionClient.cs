@@ -3029,7 +3029,7 @@ namespace Gems.Enterprise.gProduction.Client
         {
             this.CheckPairing();
 
-            var success = false;
+            var exists = false;
 
             try
             {
@@ -3049,7 +3049,7 @@ namespace Gems.Enterprise.gProduction.Client
 
                 if (fileClient.BucketExists(bucketName))
                 {
-                    success = fileClient.ObjectExists(bucketName, FolderEncoder.GetFileName(folder, fileName));
+                    exists = fileClient.ObjectExists(bucketName, FolderEncoder.GetFileName(folder, fileName));
                 }
               
 
@@ -3059,7 +3059,7 @@ namespace Gems.Enterprise.gProduction.Client
                 throw new Exception($"Unable to check if device file exists because " + e.Message);
             }
 
-            return success;
+            return exists;
         }
 
 
