@@ -622,15 +622,15 @@ namespace Gems.Enterprise.gProduction.Client
                             {
                                 var archiveItem = archive.CreateEntry(fileName);
 
-                                using (var currentfileStream = new MemoryStream())
+                                using (var currentFileStream = new MemoryStream())
                                 {
-                                    fileClient.Download(entry.PayloadBucketName, fileName, currentfileStream);
+                                    fileClient.Download(entry.PayloadBucketName, fileName, currentFileStream);
 
-                                    currentfileStream.Position = 0;
+                                    currentFileStream.Position = 0;
 
                                     using (var stream = archiveItem.Open())
                                     {
-                                        currentfileStream.CopyTo(stream);
+                                        currentFileStream.CopyTo(stream);
                                     }
                                 }
                             }
@@ -703,11 +703,11 @@ namespace Gems.Enterprise.gProduction.Client
                                 {
                                     if (entry.Name != "package-header")
                                     {
-                                        using (var currentfileStream = entry.Open())
+                                        using (var currentFileStream = entry.Open())
                                         {
                                             using (var fileStream = new MemoryStream())
                                             {
-                                                currentfileStream.CopyTo(fileStream);
+                                                currentFileStream.CopyTo(fileStream);
                                                 fileStream.Position = 0;
                                                 this.UploadFile(bucketName, entry.Name, fileStream);
                                             }
