@@ -43,7 +43,7 @@ namespace MainProgram.MainWindow
         private void InitializeCloseMessages()
         {
             Messenger.Default.Register<Common.Messages.CloseApplicationRequestMessage>(this, new Action<Common.Messages.CloseApplicationRequestMessage>(this.OnCloseApplicationRequestMessage));
-            Messenger.Default.Register<Common.Messages.CloseApplicationConfrimRequestMessage>(this, new Action<Common.Messages.CloseApplicationConfrimRequestMessage>(this.OnCloseApplicationConfrimRequest));
+            Messenger.Default.Register<Common.Messages.CloseApplicationConfirmRequestMessage>(this, new Action<Common.Messages.CloseApplicationConfirmRequestMessage>(this.OnCloseApplicationConfirmRequest));
             // Uses the view model as the token, so only close requests sent with that token reach
             // this window.
             Messenger.Default.Register<CloseRequestMessage>(this, System.Runtime.CompilerServices.RuntimeHelpers.GetObjectValue(this.DataContext), new Action<CloseRequestMessage>(this.RequestClose));
@@ -112,7 +112,7 @@ namespace MainProgram.MainWindow
             }
         }
 
-        private void OnCloseApplicationConfrimRequest(Common.Messages.CloseApplicationConfrimRequestMessage message)
+        private void OnCloseApplicationConfirmRequest(Common.Messages.CloseApplicationConfirmRequestMessage message)
         {
             // Yes is the default button; choosing No sets Cancel, and any other answer clears it.
             MessageBoxResult result = MessageBox.Show(ComponentLanguageResources.CloseRequestDescription + "\r\n\r\n" + message.Warning, ComponentLanguageResources.CloseRequestHeader, MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.Yes);

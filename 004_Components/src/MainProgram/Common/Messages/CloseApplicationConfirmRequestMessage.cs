@@ -5,14 +5,14 @@ namespace MainProgram.Common.Messages
     /// <summary>
     /// Receivers may set Cancel to stop shutdown and add warnings to show the user.
     /// </summary>
-    public class CloseApplicationConfrimRequestMessage
+    public class CloseApplicationConfirmRequestMessage
     {
         #region fields
         private readonly System.Text.StringBuilder _warningTextBuilder;
         #endregion
 
         #region Constructors
-        public CloseApplicationConfrimRequestMessage()
+        public CloseApplicationConfirmRequestMessage()
         {
             this._warningTextBuilder = new System.Text.StringBuilder();
             this.Cancel = false;
