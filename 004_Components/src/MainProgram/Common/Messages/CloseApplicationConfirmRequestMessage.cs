@@ -24,13 +24,13 @@ namespace MainProgram.Common.Messages
         /// <summary>
         /// Warnings are joined with newlines, with no leading or trailing separator.
         /// </summary>
-        public void AddWarning(string test)
+        public void AddWarning(string warning)
         {
             if (this._warningTextBuilder.Length > 0)
             {
                 _warningTextBuilder.Append(Environment.NewLine);
             }
-            this._warningTextBuilder.Append(test);
+            this._warningTextBuilder.Append(warning);
         }
         #endregion
 
