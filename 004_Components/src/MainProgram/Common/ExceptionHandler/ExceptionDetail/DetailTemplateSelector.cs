@@ -16,21 +16,20 @@ namespace MainProgram.Common.ExceptionHandler.ExceptionDetail
             ExceptionDialogViewModel dvm = item as ExceptionDialogViewModel;
             if (dvm != null && fe != null)
             {
-                return GetExpcetionDetailTemplate(dvm, fe);
+                return GetExceptionDetailTemplate(dvm, fe);
             }
             // Returning null lets WPF fall back to its normal template lookup.
             return null;
         }
 
-        private DataTemplate GetExpcetionDetailTemplate(ExceptionDialogViewModel item, FrameworkElement fe)
+        private DataTemplate GetExceptionDetailTemplate(ExceptionDialogViewModel item, FrameworkElement fe)
         {
             DataTemplate template = null;
-            Exception exeption = item.Message.Exception;
+            Exception exception = item.Message.Exception;
 
-            if (exeption != null)
+            if (exception != null)
             {
-                var ex = exeption;
-                if (IsTimeoutException(ex))
+                if (IsTimeoutException(exception))
                 {
                     template = GetTemplateByName(fe, "TimeOutExceptionTemplate");
                 }
