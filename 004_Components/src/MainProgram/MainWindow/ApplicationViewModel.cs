@@ -320,19 +320,18 @@ namespace MainProgram.MainWindow
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                string text2;
+                string title;
                 // A null, empty or whitespace title shows only the application name, with no
                 // trailing separator.
                 if (String.IsNullOrWhiteSpace(DocumentTitle))
                 {
-                    string text = ApplicationNameSettings.ApplicationFullName;
-                    text2 = text;
+                    title = ApplicationNameSettings.ApplicationFullName;
                 }
                 else
                 {
-                    text2 = ApplicationNameSettings.ApplicationFullName + @"\" + DocumentTitle;
+                    title = ApplicationNameSettings.ApplicationFullName + @"\" + DocumentTitle;
                 }
-                return text2;
+                return title;
             }
         }
 
