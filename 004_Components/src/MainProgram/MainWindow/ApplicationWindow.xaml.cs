@@ -46,7 +46,7 @@ namespace MainProgram.MainWindow
             Messenger.Default.Register<Common.Messages.CloseApplicationConfirmRequestMessage>(this, new Action<Common.Messages.CloseApplicationConfirmRequestMessage>(this.OnCloseApplicationConfirmRequest));
             // Uses the view model as the token, so only close requests sent with that token reach
             // this window.
-            Messenger.Default.Register<CloseRequestMessage>(this, System.Runtime.CompilerServices.RuntimeHelpers.GetObjectValue(this.DataContext), new Action<CloseRequestMessage>(this.RequestClose));
+            Messenger.Default.Register<CloseRequestMessage>(this, this.DataContext, new Action<CloseRequestMessage>(this.RequestClose));
         }
 
         private void InitializeCommandBindingMessages()
