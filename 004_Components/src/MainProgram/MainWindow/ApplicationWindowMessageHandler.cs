@@ -242,14 +242,14 @@ namespace MainProgram.MainWindow
         /// checks.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnApplyWindowSizeMessage(ApplyWindowSizeMessage obj)
+        private void OnApplyWindowSizeMessage(ApplyWindowSizeMessage message)
         {
-            this.Window.Height = obj.Height;
-            this.Window.Width = obj.Width;
+            this.Window.Height = message.Height;
+            this.Window.Width = message.Width;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnApplyWindowSizeMessageSilent(ApplyWindowSizeMessage obj) { }
+        private void OnApplyWindowSizeMessageSilent(ApplyWindowSizeMessage message) { }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ShowSaveAsRequestMessage(SaveAsRequestMessage message)
@@ -458,12 +458,12 @@ namespace MainProgram.MainWindow
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                bool Result;
+                bool isDisabled;
                 if (this.Window.GreyOutElement.Visibility == Visibility.Visible)
-                    Result = true;
+                    isDisabled = true;
                 else
-                    Result = false;
-                return Result;
+                    isDisabled = false;
+                return isDisabled;
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
