@@ -45,8 +45,8 @@ namespace MainProgram.MainWindow.Components.Empty
         /// Set by the error callback and read by AfterRunTest to decide whether the completion
         /// dialog is shown.
         /// </summary>
-        private bool _gearCreationErrorOccured = false;
-        private bool _shaftCreationErrorOccured = false;
+        private bool _gearCreationErrorOccurred = false;
+        private bool _shaftCreationErrorOccurred = false;
         /// <summary>
         /// Filled by BeforeRunTest and then read by the background run. The lists are replaced on
         /// every run.
@@ -306,7 +306,7 @@ namespace MainProgram.MainWindow.Components.Empty
         {
             // Reset at the start of each run so that a previous failure does not suppress the
             // completion dialog.
-            _gearCreationErrorOccured = false;
+            _gearCreationErrorOccurred = false;
             int i;
             var loopTo = _sourceToothData.Count - 1;
             for (i = 0; i <= loopTo; i++)
@@ -348,7 +348,7 @@ namespace MainProgram.MainWindow.Components.Empty
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void RunShaftTest()
         {
-            _shaftCreationErrorOccured = false;
+            _shaftCreationErrorOccurred = false;
             int i;
             var loopTo = _sourceShaftData.Count - 1;
             for (i = 0; i <= loopTo; i++)
@@ -396,7 +396,7 @@ namespace MainProgram.MainWindow.Components.Empty
             this.StatusText = Language.StatusReady;
             // Only gear errors are recorded; the completion dialog appears whenever the error
             // callback did not run.
-            if (!_gearCreationErrorOccured)
+            if (!_gearCreationErrorOccurred)
             {
                 var message = new ConfirmDialogRequestMessage(Language.MessageOperationCompleted, Language.MessageHeaderAdvice, MessageBoxButton.OK, MessageBoxImage.Information);
                 MessengerInstance.Send(message, _appContext);
@@ -409,7 +409,7 @@ namespace MainProgram.MainWindow.Components.Empty
             // Creator exceptions carry their own user-facing text. Any other exception is wrapped
             // with a generic localised message.
             var typedErrorMessage = ex as GearCreatorException;
-            _gearCreationErrorOccured = true;
+            _gearCreationErrorOccurred = true;
             this.StatusText = this.Language.StatusReady;
             if (typedErrorMessage != null)
             {

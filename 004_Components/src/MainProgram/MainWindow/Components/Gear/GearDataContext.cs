@@ -1291,7 +1291,7 @@ namespace MainProgram.MainWindow.Components.Gear
 
 
         #region " Gear "
-        bool _gearCreationErrorOccured;
+        bool _gearCreationErrorOccurred;
 
         RelayInfoCommand _CreateGearCommand;
         public RelayInfoCommand CreateGearCommand
@@ -1376,7 +1376,7 @@ namespace MainProgram.MainWindow.Components.Gear
             this.IsCreatingGear = true;
             // The flag is cleared at the start of each run so an earlier failure cannot suppress
             // the completion message.
-            this._gearCreationErrorOccured = false;
+            this._gearCreationErrorOccurred = false;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1396,7 +1396,7 @@ namespace MainProgram.MainWindow.Components.Gear
 
             // A successful run shows a completion dialog and then closes the application. After an
             // error the window stays open.
-            if (!_gearCreationErrorOccured)
+            if (!_gearCreationErrorOccurred)
             {
                 // show message
                 var msg = new ConfirmDialogRequestMessage(Language.MessageOperationCompleted, Language.MessageHeaderAdvice, MessageBoxButton.OK, MessageBoxImage.Asterisk);
@@ -1414,7 +1414,7 @@ namespace MainProgram.MainWindow.Components.Gear
             var geaEx = ex as GearCreatorException;
             // The error flag is set before the status is reset so that an AfterCreateGear that
             // still runs knows to stay silent.
-            this._gearCreationErrorOccured = true;
+            this._gearCreationErrorOccurred = true;
             ResetCreatingGearStatus();
             if (geaEx != null)
             {

@@ -34,7 +34,7 @@ namespace MainProgram.MainWindow.Components.Shaft
         private string _ShaftDescription;
         private bool _shouldExportCalculationData;
         private string _selectedCalculationExportFileName;
-        private bool _ShaftCreationErrorOccured;
+        private bool _shaftCreationErrorOccurred;
 
         private string _HeaderText = "Shaft Creator";
         private string _HeaderDescription = "";
@@ -284,7 +284,7 @@ namespace MainProgram.MainWindow.Components.Shaft
         {
             // Cleared on every run, because AfterCreateShaft reads this flag to decide whether to
             // report success and close.
-            _ShaftCreationErrorOccured = false;
+            _shaftCreationErrorOccurred = false;
         }
 
         private void CreateShaftAsync()
@@ -298,7 +298,7 @@ namespace MainProgram.MainWindow.Components.Shaft
 
             // Success closes the whole application through CancelExecute, right after the user
             // acknowledges the completion dialog.
-            if (_ShaftCreationErrorOccured == false)
+            if (_shaftCreationErrorOccurred == false)
             {
                 ConfirmDialogRequestMessage innerMessage;
                 innerMessage = new ConfirmDialogRequestMessage(Language.MessageOperationCompleted, Language.MessageHeaderAdvice, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Information);
@@ -312,7 +312,7 @@ namespace MainProgram.MainWindow.Components.Shaft
             ShaftCreatorException gearCreationException = ex as ShaftCreatorException;
             // Set before the reset so that an AfterCreateShaft running afterwards would not report
             // success.
-            _ShaftCreationErrorOccured = true;
+            _shaftCreationErrorOccurred = true;
 
             ResetCreatingShaftStatus();
 
