@@ -490,18 +490,18 @@ namespace MainProgram.MainWindow.Components.Gear
         }
 
         string _selectedShaft;
-        bool _isShaftSelected1;
+        bool _isShaftSelected;
         public bool IsShaftSelected
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return _isShaftSelected1;
+                return _isShaftSelected;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                _isShaftSelected1 = value;
+                _isShaftSelected = value;
                 RaisePropertyChanged(() => IsShaftSelected);
             }
         }
