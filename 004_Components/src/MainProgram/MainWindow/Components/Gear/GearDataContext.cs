@@ -213,10 +213,10 @@ namespace MainProgram.MainWindow.Components.Gear
 
                         if (catiaIsRunning == true)
                         {
-                            var msg3 = new ConfirmDialogRequestMessage(Language.MessageRunningCatiaInstanceFoundButNoConnection, Language.MessageHeaderAdvice, MessageBoxButton.OKCancel, MessageBoxImage.Asterisk);
-                            MessengerInstance.Send(msg3, _appContext);
+                            var registerMessage = new ConfirmDialogRequestMessage(Language.MessageRunningCatiaInstanceFoundButNoConnection, Language.MessageHeaderAdvice, MessageBoxButton.OKCancel, MessageBoxImage.Asterisk);
+                            MessengerInstance.Send(registerMessage, _appContext);
 
-                            if (msg3.Result == MessageBoxResult.OK)
+                            if (registerMessage.Result == MessageBoxResult.OK)
                             {
                                 var register = new MainProgram.MainWindow.Components.Base.RegisterCatiaProvider();
                                 // Registering CATIA is only offered when a CNEXT process exists
@@ -235,13 +235,13 @@ namespace MainProgram.MainWindow.Components.Gear
 
                 if (connected == true)
                 {
-                    var msg2 = new ConfirmDialogRequestMessage(Language.MessageConnectionToCatiaSuccessful, Language.MessageHeaderAdvice, MessageBoxButton.OK, MessageBoxImage.Asterisk);
-                    MessengerInstance.Send(msg2, _appContext);
+                    var resultMessage = new ConfirmDialogRequestMessage(Language.MessageConnectionToCatiaSuccessful, Language.MessageHeaderAdvice, MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                    MessengerInstance.Send(resultMessage, _appContext);
                 }
                 else
                 {
-                    var msg2 = new ConfirmDialogRequestMessage(Language.MessageConnectionToCatiaFailed, Language.MessageHeaderAdvice, MessageBoxButton.OK, MessageBoxImage.Hand);
-                    MessengerInstance.Send(msg2, _appContext);
+                    var resultMessage = new ConfirmDialogRequestMessage(Language.MessageConnectionToCatiaFailed, Language.MessageHeaderAdvice, MessageBoxButton.OK, MessageBoxImage.Hand);
+                    MessengerInstance.Send(resultMessage, _appContext);
                 }
 
                 result = connected;
@@ -1411,14 +1411,14 @@ namespace MainProgram.MainWindow.Components.Gear
         private void OnCreateGearError(Exception ex)
         {
             this.IsCreatingGear = false;
-            var geaEx = ex as GearCreatorException;
+            var gearCreatorException = ex as GearCreatorException;
             // The error flag is set before the status is reset so that an AfterCreateGear that
             // still runs knows to stay silent.
             this._gearCreationErrorOccurred = true;
             ResetCreatingGearStatus();
-            if (geaEx != null)
+            if (gearCreatorException != null)
             {
-                MessengerInstance.Send(new ErrorMessage(geaEx, geaEx.Message, TraceEventType.Error), _appContext);
+                MessengerInstance.Send(new ErrorMessage(gearCreatorException, gearCreatorException.Message, TraceEventType.Error), _appContext);
             }
             else
             {
