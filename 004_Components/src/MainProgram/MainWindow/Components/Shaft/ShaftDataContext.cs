@@ -309,7 +309,7 @@ namespace MainProgram.MainWindow.Components.Shaft
         }
         private void OnCreateShaftError(Exception ex)
         {
-            ShaftCreatorException gearCreationException = ex as ShaftCreatorException;
+            ShaftCreatorException shaftCreationException = ex as ShaftCreatorException;
             // Set before the reset so that an AfterCreateShaft running afterwards would not report
             // success.
             _shaftCreationErrorOccurred = true;
@@ -318,9 +318,9 @@ namespace MainProgram.MainWindow.Components.Shaft
 
             // A ShaftCreatorException carries a message meant for the user and is shown as is. Any
             // other exception is wrapped with the generic could-not-create text.
-            if (gearCreationException != null)
+            if (shaftCreationException != null)
             {
-                MessengerInstance.Send(new ErrorMessage(gearCreationException, gearCreationException.Message, TraceEventType.Error), _appContext);
+                MessengerInstance.Send(new ErrorMessage(shaftCreationException, shaftCreationException.Message, TraceEventType.Error), _appContext);
             }
             else
             {
@@ -349,11 +349,11 @@ namespace MainProgram.MainWindow.Components.Shaft
             {
                 // Any single warning the user cannot ignore blocks the run. Only that first one is
                 // shown, and the user gets no choice to continue.
-                var firstNotSkipableError = warnings.FirstOrDefault(x => x.CanUserIgnoreError == false);
-                if (firstNotSkipableError != null)
+                var firstNotSkippableError = warnings.FirstOrDefault(x => x.CanUserIgnoreError == false);
+                if (firstNotSkippableError != null)
                 {
                     ConfirmDialogRequestMessage innerMessage;
-                    innerMessage = new ConfirmDialogRequestMessage(firstNotSkipableError.Message, Language.MessageHeaderAdvice, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Information);
+                    innerMessage = new ConfirmDialogRequestMessage(firstNotSkippableError.Message, Language.MessageHeaderAdvice, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Information);
                     MessengerInstance.Send(innerMessage, _appContext);
 
                     return false;
@@ -541,9 +541,9 @@ namespace MainProgram.MainWindow.Components.Shaft
             if (!isConnectionEstablished)
             {
                 var decision = false;
-                var msg2 = new ConfirmDialogRequestMessage(Language.MessagePleaseStartCATIAV5First + "\r\n" + Language.MessageRetry, Language.MessageHeaderAdvice, System.Windows.MessageBoxButton.OKCancel, System.Windows.MessageBoxImage.Information);
-                MessengerInstance.Send(msg2, _appContext);
-                if (msg2.Result == System.Windows.MessageBoxResult.OK)
+                var retryMessage = new ConfirmDialogRequestMessage(Language.MessagePleaseStartCATIAV5First + "\r\n" + Language.MessageRetry, Language.MessageHeaderAdvice, System.Windows.MessageBoxButton.OKCancel, System.Windows.MessageBoxImage.Information);
+                MessengerInstance.Send(retryMessage, _appContext);
+                if (retryMessage.Result == System.Windows.MessageBoxResult.OK)
                 {
                     // Try to connect to a current catia
                     isConnectionEstablished = _ShaftCreator.TryConnectedToCatia();
@@ -554,7 +554,7 @@ namespace MainProgram.MainWindow.Components.Shaft
                     else
                     {
                         // Try to register a running catia instance
-                        bool foundCatiaProcess = false; ;
+                        bool foundCatiaProcess = false;
                         try
                         {
                             // A failure while listing processes is treated the same as no process
@@ -568,15 +568,15 @@ namespace MainProgram.MainWindow.Components.Shaft
                         {
                             // Registration is offered only when a matching process is running but
                             // cannot be connected to.
-                            var msg3 = new ConfirmDialogRequestMessage(Language.MessageRunningCatiaInstanceFoundButNoConnection, Language.MessageHeaderAdvice, System.Windows.MessageBoxButton.OKCancel, System.Windows.MessageBoxImage.Information);
-                            MessengerInstance.Send(msg3, _appContext);
-                            if (msg3.Result == System.Windows.MessageBoxResult.OK)
+                            var registerMessage = new ConfirmDialogRequestMessage(Language.MessageRunningCatiaInstanceFoundButNoConnection, Language.MessageHeaderAdvice, System.Windows.MessageBoxButton.OKCancel, System.Windows.MessageBoxImage.Information);
+                            MessengerInstance.Send(registerMessage, _appContext);
+                            if (registerMessage.Result == System.Windows.MessageBoxResult.OK)
                             {
                                 // First try to register it and connect afterwards
-                                var registrtyCatiaProvider = new RegisterCatiaProvider();
+                                var registerCatiaProvider = new RegisterCatiaProvider();
                                 // Registration has to happen before the new connect attempt, which
                                 // is why the connect call follows it.
-                                registrtyCatiaProvider.RegisterCatia();
+                                registerCatiaProvider.RegisterCatia();
                                 isConnectionEstablished = _ShaftCreator.TryConnectedToCatia();
                                 if (isConnectionEstablished)
                                 {
