@@ -194,9 +194,9 @@ namespace MainProgram.MainWindow.Components.Empty
 
                         if (catiaIsRunning == true)
                         {
-                            var dialogMessage2 = new ConfirmDialogRequestMessage(Language.MessageRunningCatiaInstanceFoundButNoConnection, Language.MessageHeaderAdvice, MessageBoxButton.OKCancel, MessageBoxImage.Information);
-                            MessengerInstance.Send(dialogMessage2, _appContext);
-                            if (dialogMessage2.Result == MessageBoxResult.OK)
+                            var registerDialogMessage = new ConfirmDialogRequestMessage(Language.MessageRunningCatiaInstanceFoundButNoConnection, Language.MessageHeaderAdvice, MessageBoxButton.OKCancel, MessageBoxImage.Information);
+                            MessengerInstance.Send(registerDialogMessage, _appContext);
+                            if (registerDialogMessage.Result == MessageBoxResult.OK)
                             {
                                 var provider = new RegisterCatiaProvider();
                                 // Runs synchronously, so the UI waits until the registration
