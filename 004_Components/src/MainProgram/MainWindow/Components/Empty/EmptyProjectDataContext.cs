@@ -214,12 +214,12 @@ namespace MainProgram.MainWindow.Components.Empty
 
             if (requestSuccessful)
             {
-                var message = new ConfirmDialogRequestMessage(Conversions.ToString(Language.MessageConnectionToCatiaSuccessful), Language.MessageHeaderAdvice, MessageBoxButton.OK, MessageBoxImage.Information);
+                var message = new ConfirmDialogRequestMessage(Language.MessageConnectionToCatiaSuccessful, Language.MessageHeaderAdvice, MessageBoxButton.OK, MessageBoxImage.Information);
                 MessengerInstance.Send(message, _appContext);
             }
             else
             {
-                var message = new ConfirmDialogRequestMessage(Conversions.ToString(Language.MessageConnectionToCatiaFailed), Language.MessageHeaderAdvice, MessageBoxButton.OK, MessageBoxImage.Error);
+                var message = new ConfirmDialogRequestMessage(Language.MessageConnectionToCatiaFailed, Language.MessageHeaderAdvice, MessageBoxButton.OK, MessageBoxImage.Error);
                 MessengerInstance.Send(message, _appContext);
             }
         }
@@ -320,7 +320,7 @@ namespace MainProgram.MainWindow.Components.Empty
                 creatorParameter.LogEvent = this.LogGearCreatorEvent;
                 _gearCreator = new GearCreator(_sourceToothData[i], creatorParameter);
                 // One-based names: the first entity becomes DemoGear_1.
-                _gearCreator.PartName = "DemoGear_" + Conversions.ToString(i + 1);
+                _gearCreator.PartName = "DemoGear_" + (i + 1);
                 _gearCreator.ConstructionMode = DataAccess.Entity.Project.Gear.ConstructionModeEnum.NewPart;
                 _gearCreator.ShouldExportCalculationData = false;
                 _gearCreator.ShouldExportManufacturingData = false;
@@ -360,7 +360,7 @@ namespace MainProgram.MainWindow.Components.Empty
                 creatorParameter.LogEvent = LogGearCreatorEvent;
                 _shaftCreator = new ShaftCreator(_sourceShaftData[i], creatorParameter);
                 // One-based names: the first entity becomes Demoshaft_1.
-                _shaftCreator.PartName = "Demoshaft_" + Conversions.ToString(i + 1);
+                _shaftCreator.PartName = "Demoshaft_" + (i + 1);
                 _shaftCreator.ShouldExportCalculationData = false;
                 // Same retry rule as for gears: two prompts, then stop the loop on the third
                 // failed check.
@@ -456,7 +456,7 @@ namespace MainProgram.MainWindow.Components.Empty
                 }
 
                 // Example: "Milling" with 42 gives "Milling...  (42%)".
-                this.StatusText = currentStatus + "...  (" + Conversions.ToString(percentage) + "%)";
+                this.StatusText = currentStatus + "...  (" + percentage + "%)";
             });
         }
 

@@ -481,7 +481,7 @@ namespace MainProgram.MainWindow.Components.Shaft
             {
                 // The text shows the percentage as received, before clamping. A value of 130 reads
                 // "130%" while the bar is set to 100.
-                StatusText = currentStatus + "...  (" + Conversions.ToString(percentage) + "%)";
+                StatusText = currentStatus + "...  (" + percentage + "%)";
                 // ProgressValue is kept within 0 to 100, so -5 becomes 0 and 130 becomes 100.
                 if (percentage > 100)
                 {
@@ -588,12 +588,12 @@ namespace MainProgram.MainWindow.Components.Shaft
                 }
                 if (decision == true)
                 {
-                    var msg = new ConfirmDialogRequestMessage(Conversions.ToString(Language.MessageConnectionToCatiaSuccessful), Language.MessageHeaderAdvice, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Information);
+                    var msg = new ConfirmDialogRequestMessage(Language.MessageConnectionToCatiaSuccessful, Language.MessageHeaderAdvice, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Information);
                     MessengerInstance.Send(msg, _appContext);
                 }
                 else
                 {
-                    var msg = new ConfirmDialogRequestMessage(Conversions.ToString(Language.MessageConnectionToCatiaFailed), Language.MessageHeaderAdvice, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
+                    var msg = new ConfirmDialogRequestMessage(Language.MessageConnectionToCatiaFailed, Language.MessageHeaderAdvice, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
                     MessengerInstance.Send(msg, _appContext);
                 }
                 // Stays false when the user cancels any dialog or every attempt fails.
