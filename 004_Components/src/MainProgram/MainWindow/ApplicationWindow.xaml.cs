@@ -72,13 +72,13 @@ namespace MainProgram.MainWindow
             }
         }
 
-        private void RequestClose(CloseRequestMessage result)
+        private void RequestClose(CloseRequestMessage message)
         {
             // Set before Close so the Closing handler does not cancel this close; cleared
             // afterward.
             this._closedByWindow = true;
             this.Close();
-            result.Result = true;
+            message.Result = true;
             this._closedByWindow = false;
             Application.Current.Shutdown();
         }

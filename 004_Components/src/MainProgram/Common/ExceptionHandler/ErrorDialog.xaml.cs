@@ -28,9 +28,9 @@ namespace MainProgram.Common.ExceptionHandler
             }
         }
 
-        private void RequestClose(bool message)
+        private void RequestClose(bool dialogResult)
         {
-            this.DialogResult = message;
+            this.DialogResult = dialogResult;
             this.Close();
         }
     }

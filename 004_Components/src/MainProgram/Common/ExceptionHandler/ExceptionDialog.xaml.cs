@@ -33,10 +33,10 @@ namespace MainProgram.Common.ExceptionHandler
 
         #endregion
 
-        private void RequestClose(bool message)
+        private void RequestClose(bool dialogResult)
         {
             // Setting DialogResult on a window not shown with ShowDialog throws.
-            this.DialogResult = message;
+            this.DialogResult = dialogResult;
             this.Close();
         }
 
