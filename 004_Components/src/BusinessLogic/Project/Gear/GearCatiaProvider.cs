@@ -379,7 +379,7 @@ namespace BusinessLogic.Project.Gear
             _wormAxisData = new[] { origin[0], origin[1], origin[2], axial[0], axial[1], axial[2], radial[0], radial[1], radial[2] };
         }
 
-        public void CalculateValuesForBevelGearAppandOnExistingShaft(ToothDataEntity tooth)
+        public void CalculateValuesForBevelGearAppendOnExistingShaft(ToothDataEntity tooth)
         {
             if (_shellLine == null || _faceLine == null || _scaleFaceLine == null)
             {
@@ -421,7 +421,7 @@ namespace BusinessLogic.Project.Gear
         /// The bevel tooth is sketched on the plane normal to the cone's line at the large end,
         /// the plane that touches the back cone.
         /// </summary>
-        public void CreatePlaneTangenForSkatchBevelBevel()
+        public void CreatePlaneTangentForSketchBevel()
         {
             _sketchAxisData = null;
             _sketchPlane = Append(HybridShapeFactory.AddNewPlaneNormal(Ref(_pocketLine), Ref(_center)), _language.NameMyHybridShapePlaneEquation);
@@ -785,7 +785,7 @@ namespace BusinessLogic.Project.Gear
         /// <summary>
         /// Links an exported file to the part as a design table.
         /// </summary>
-        public DesignTable CreateConTab(string file, string name, string comment)
+        public DesignTable CreateDesignTable(string file, string name, string comment)
         {
             return _part.Relations.CreateDesignTable(ref name, ref comment, false, ref file);
         }

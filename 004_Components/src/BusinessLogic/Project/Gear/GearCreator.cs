@@ -286,7 +286,7 @@ namespace BusinessLogic.Project.Gear
                 CreateToothGuideCurve();
 
                 SetStatusMessageProgress(60);
-                CreateNegativeToothOnGuidCurve();
+                CreateNegativeToothOnGuideCurve();
 
                 SetStatusMessageProgress(70);
                 CreateCircularPattern();
@@ -469,7 +469,7 @@ namespace BusinessLogic.Project.Gear
                 // geometry first. The shell element then depends on them.
                 if (ConstructionMode == ConstructionModeEnum.AppendOnShaft)
                 {
-                    _catia.CalculateValuesForBevelGearAppandOnExistingShaft(Tooth);
+                    _catia.CalculateValuesForBevelGearAppendOnExistingShaft(Tooth);
                 }
 
                 var side = 4;
@@ -519,7 +519,7 @@ namespace BusinessLogic.Project.Gear
         {
             try
             {
-                _catia.CreatePlaneTangenForSkatchBevelBevel();
+                _catia.CreatePlaneTangentForSketchBevel();
             }
             catch (Exception ex)
             {
@@ -660,7 +660,7 @@ namespace BusinessLogic.Project.Gear
             }
         }
 
-        private void CreateNegativeToothOnGuidCurve()
+        private void CreateNegativeToothOnGuideCurve()
         {
             if (Tooth.GearType == GearTypeEnum.Bevel)
             {
@@ -757,7 +757,7 @@ namespace BusinessLogic.Project.Gear
                     CreateExportCalculationFile(Tooth.CalculationFile, ExportCalculationFullFileName);
                     // The link is created after the file write, so a write exception skips the
                     // link and is reported as a calculation export failure.
-                    _catia.CreateConTab(ExportCalculationFullFileName, Tooth.PartName + "_" + (_language.CalculationData), _language.FentaNiaName + "-" + (_language.CalculationData) + " " + ExportCalculationFullFileName);
+                    _catia.CreateDesignTable(ExportCalculationFullFileName, Tooth.PartName + "_" + (_language.CalculationData), _language.FentaNiaName + "-" + (_language.CalculationData) + " " + ExportCalculationFullFileName);
                 }
             }
             catch (Exception ex)
@@ -794,7 +794,7 @@ namespace BusinessLogic.Project.Gear
                 {
                     CreateExportFile(Tooth.ReportFile, ExportManufacturingFullFileName);
 
-                    _catia.CreateConTab(ExportManufacturingFullFileName, Tooth.PartName + "_" + _language.ManufacturingData, _language.FentaNiaName + _language.ManufacturingData + " " + ExportManufacturingFullFileName);
+                    _catia.CreateDesignTable(ExportManufacturingFullFileName, Tooth.PartName + "_" + _language.ManufacturingData, _language.FentaNiaName + _language.ManufacturingData + " " + ExportManufacturingFullFileName);
                 }
                 else
                 {

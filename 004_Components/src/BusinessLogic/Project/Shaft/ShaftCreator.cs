@@ -153,7 +153,7 @@ namespace BusinessLogic.Project.Shaft
                         File.Copy(_shaft.CalculationFile, ExportCalculationFullFileName, overwrite: true);
                     }
 
-                    _catia.CreateConTab(ExportCalculationFullFileName, PartName + "_" + _language.CalculationData, _language.FentaNiaName + "-" + _language.CalculationData + " " + ExportCalculationFullFileName);
+                    _catia.CreateDesignTable(ExportCalculationFullFileName, PartName + "_" + _language.CalculationData, _language.FentaNiaName + "-" + _language.CalculationData + " " + ExportCalculationFullFileName);
                 }
             }
             catch (Exception ex)
