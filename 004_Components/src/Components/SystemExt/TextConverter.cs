@@ -94,7 +94,6 @@ namespace Components.SystemExt
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception e = ex;
                 // Any failure during enumeration returns this fixed text instead of a partial
                 // list.
                 result = "Error generating the list of values.";
@@ -205,7 +204,6 @@ namespace Components.SystemExt
                 catch (ArgumentException ex)
                 {
                     ProjectData.SetProjectError(ex);
-                    ArgumentException ex2 = ex;
                     ProjectData.ClearProjectError();
                 }
             }
@@ -258,7 +256,6 @@ namespace Components.SystemExt
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception e = ex;
                 result = defaultName;
                 ProjectData.ClearProjectError();
             }

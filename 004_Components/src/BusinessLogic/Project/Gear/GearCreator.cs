@@ -314,8 +314,7 @@ namespace BusinessLogic.Project.Gear
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception exception = ex;
-                throw new GearCreatorException("An unexpected error has occurred.", exception);
+                throw new GearCreatorException("An unexpected error has occurred.", ex);
             }
             finally
             {
@@ -354,8 +353,7 @@ namespace BusinessLogic.Project.Gear
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                var exception = ex;
-                throw new GearCreatorException(_language.MessageFailedToCreateBody, exception);
+                throw new GearCreatorException(_language.MessageFailedToCreateBody, ex);
             }
         }
 
@@ -406,8 +404,7 @@ namespace BusinessLogic.Project.Gear
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                var exception = ex;
-                throw new GearCreatorException(_language.MessageCreationOfBodyForToothSystemFailed,exception);
+                throw new GearCreatorException(_language.MessageCreationOfBodyForToothSystemFailed, ex);
             }
         }
 
@@ -428,8 +425,7 @@ namespace BusinessLogic.Project.Gear
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                var exception = ex;
-                throw new GearCreatorException(_language.MessageCreationOfAuxiliary + _language.MessageRotationAxis, exception);
+                throw new GearCreatorException(_language.MessageCreationOfAuxiliary + _language.MessageRotationAxis, ex);
             }
         }
 
@@ -481,8 +477,7 @@ namespace BusinessLogic.Project.Gear
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                var exception = ex;
-                throw new GearCreatorException(_language.MessageCreationOfAuxiliary + " (" + _language.MessageLineOnScaleFace + ")", exception);
+                throw new GearCreatorException(_language.MessageCreationOfAuxiliary + " (" + _language.MessageLineOnScaleFace + ")", ex);
             }
         }
 
@@ -496,8 +491,7 @@ namespace BusinessLogic.Project.Gear
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                var exception = ex;
-                throw new GearCreatorException(_language.MessageCreationOfAuxiliary + " (" + _language.MessageLineOnShell + ")", exception);
+                throw new GearCreatorException(_language.MessageCreationOfAuxiliary + " (" + _language.MessageLineOnShell + ")", ex);
             }
         }
 
@@ -510,8 +504,7 @@ namespace BusinessLogic.Project.Gear
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                var exception = ex;
-                throw new GearCreatorException(_language.MessageCreationOfAuxiliary + " (" + _language.MessageLineOnFace + ")", exception);
+                throw new GearCreatorException(_language.MessageCreationOfAuxiliary + " (" + _language.MessageLineOnFace + ")", ex);
             }
         }
 
@@ -524,8 +517,7 @@ namespace BusinessLogic.Project.Gear
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                var exception = ex;
-                throw new GearCreatorException(_language.MessageCreationOfAuxiliary + " (" + _language.MessagePlaneForSketch + ")", exception);
+                throw new GearCreatorException(_language.MessageCreationOfAuxiliary + " (" + _language.MessagePlaneForSketch + ")", ex);
             }
         }
 
@@ -551,8 +543,7 @@ namespace BusinessLogic.Project.Gear
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                var exception = ex;
-                throw new GearCreatorException(_language.MessageCreationOfAuxiliary + " (" + _language.MessageLineOnShell + ")", exception);
+                throw new GearCreatorException(_language.MessageCreationOfAuxiliary + " (" + _language.MessageLineOnShell + ")", ex);
             }
         }
 
@@ -565,8 +556,7 @@ namespace BusinessLogic.Project.Gear
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                var exception = ex;
-                throw new GearCreatorException(_language.MessageCreationOfAuxiliary + " (" + _language.MessagePointOnFace + ")", exception);
+                throw new GearCreatorException(_language.MessageCreationOfAuxiliary + " (" + _language.MessagePointOnFace + ")", ex);
             }
         }
 
@@ -582,8 +572,7 @@ namespace BusinessLogic.Project.Gear
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                var exception = ex;
-                throw new GearCreatorException(_language.MessageCreationOfAuxiliary + " (" + _language.MessagePlaneForSketch + ")", exception);
+                throw new GearCreatorException(_language.MessageCreationOfAuxiliary + " (" + _language.MessagePlaneForSketch + ")", ex);
             }
         }
 
@@ -596,8 +585,7 @@ namespace BusinessLogic.Project.Gear
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                var exception = ex;
-                throw new GearCreatorException(_language.MessageOpeningSketcherFailed, exception);
+                throw new GearCreatorException(_language.MessageOpeningSketcherFailed, ex);
             }
         }
 
@@ -610,8 +598,7 @@ namespace BusinessLogic.Project.Gear
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                var exception = ex;
-                throw new GearCreatorException(_language.MessageCreationOfToothSystemFailed, exception);
+                throw new GearCreatorException(_language.MessageCreationOfToothSystemFailed, ex);
             }
         }
 
@@ -655,8 +642,7 @@ namespace BusinessLogic.Project.Gear
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                var exception = ex;
-                throw new GearCreatorException(_language.MessageCreationOfAuxiliary + " (" + _language.MessageLineForToothSystemExtractionDirection + ")", exception);
+                throw new GearCreatorException(_language.MessageCreationOfAuxiliary + " (" + _language.MessageLineForToothSystemExtractionDirection + ")", ex);
             }
         }
 
@@ -681,8 +667,7 @@ namespace BusinessLogic.Project.Gear
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                var exception = ex;
-                throw new GearCreatorException(_language.MessageCreatingLoftFailedPossibleReasonTheSelectedShellFaceOrScaleFaceIsNotSelectedFromTheSelectedShaft, exception);
+                throw new GearCreatorException(_language.MessageCreatingLoftFailedPossibleReasonTheSelectedShellFaceOrScaleFaceIsNotSelectedFromTheSelectedShaft, ex);
             }
         }
 
@@ -695,8 +680,7 @@ namespace BusinessLogic.Project.Gear
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                var exception = ex;
-                throw new GearCreatorException(_language.MessageCreatingRibFailedPossibleReasonTheSelectedShellOrFaceIsNotSelectedFromTheSelectedShaft, exception);
+                throw new GearCreatorException(_language.MessageCreatingRibFailedPossibleReasonTheSelectedShellOrFaceIsNotSelectedFromTheSelectedShaft, ex);
             }
         }
 
@@ -723,8 +707,7 @@ namespace BusinessLogic.Project.Gear
                 catch (Exception ex)
                 {
                     ProjectData.SetProjectError(ex);
-                    var exception = ex;
-                    throw new GearCreatorException(_language.MessageCreatingCircularPatternFailed, exception);
+                    throw new GearCreatorException(_language.MessageCreatingCircularPatternFailed, ex);
                 }
             }
         }
@@ -742,8 +725,7 @@ namespace BusinessLogic.Project.Gear
                 catch (Exception ex)
                 {
                     ProjectData.SetProjectError(ex);
-                    var exception = ex;
-                    throw new GearCreatorException(_language.MessageCreatingBooleanOperationFailed, exception);
+                    throw new GearCreatorException(_language.MessageCreatingBooleanOperationFailed, ex);
                 }
             }
         }
@@ -763,8 +745,7 @@ namespace BusinessLogic.Project.Gear
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                var exception = ex;
-                throw new GearCreatorException(_language.MessageExportOfCalculationFileFailed + "", exception);
+                throw new GearCreatorException(_language.MessageExportOfCalculationFileFailed + "", ex);
             }
         }
 
@@ -806,8 +787,7 @@ namespace BusinessLogic.Project.Gear
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                var exception = ex;
-                throw new GearCreatorException(_language.MessageExportOfManufacturingDataFailed + "", exception);
+                throw new GearCreatorException(_language.MessageExportOfManufacturingDataFailed + "", ex);
             }
         }
 
@@ -885,8 +865,7 @@ namespace BusinessLogic.Project.Gear
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                var exception = ex;
-                throw new GearCreatorException(_language.MessageSelectionCanceled, exception);
+                throw new GearCreatorException(_language.MessageSelectionCanceled, ex);
             }
 
             return result;
@@ -913,8 +892,7 @@ namespace BusinessLogic.Project.Gear
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                var exception = ex;
-                throw new GearCreatorException(_language.MessageSelectionCanceled, exception);
+                throw new GearCreatorException(_language.MessageSelectionCanceled, ex);
             }
 
             return result;
@@ -941,8 +919,7 @@ namespace BusinessLogic.Project.Gear
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                var exception = ex;
-                throw new GearCreatorException(_language.MessageSelectionCanceled, exception);
+                throw new GearCreatorException(_language.MessageSelectionCanceled, ex);
             }
 
             return result;
@@ -978,8 +955,7 @@ namespace BusinessLogic.Project.Gear
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                var exception = ex;
-                throw new GearCreatorException(_language.MessageSelectionCanceled, exception);
+                throw new GearCreatorException(_language.MessageSelectionCanceled, ex);
             }
 
             return result;

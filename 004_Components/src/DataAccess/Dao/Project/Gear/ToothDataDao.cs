@@ -319,9 +319,6 @@ namespace DataAccess.Dao.Project.Gear
             }
             catch (Exception ex)
             {
-                string exMessage = ex.Message;
-
-
                 rPath = fullImportLine;
                 // The fallback splits at the first '@' without the extension rule, and applies the
                 // same slash conversion. A missing reference stays null.
