@@ -136,7 +136,7 @@ namespace MainProgram
             try
             {
                 // save info about application unhandled exception
-                ApplicationExceptionStatus.HasUnexpectedNotCatchedErrorOccurred = true;
+                ApplicationExceptionStatus.HasUnexpectedNotCaughtErrorOccurred = true;
 
                 // Built from the raw exception first, so there is text to write even if the
                 // logging service fails.

@@ -51,7 +51,7 @@ namespace Components.SystemExt
         /// MaxLoad" with a space before M and L. Non-ASCII capitals such as Ä are not matched.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string InserSpaceAfterUppercase(string text)
+        public static string InsertSpaceBeforeUppercase(string text)
         {
             // http://www.regular-expressions.info/dotnet.html
             string regExForUpperCaseCharacters = @"[A-Z]";

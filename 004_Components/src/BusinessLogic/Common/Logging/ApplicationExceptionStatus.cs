@@ -6,24 +6,24 @@ namespace BusinessLogic.Common.Logging
         /// Process-wide flag shared by every instance; LoggingService reads and writes it through
         /// its own property.
         /// </summary>
-        static bool _HasUnexpectedNotCatchedErrorOccurred;
+        static bool _HasUnexpectedNotCaughtErrorOccurred;
 
         static ApplicationExceptionStatus()
         {
-            HasUnexpectedNotCatchedErrorOccurred = false;
+            HasUnexpectedNotCaughtErrorOccurred = false;
         }
 
         public ApplicationExceptionStatus() { }
 
-        public static bool HasUnexpectedNotCatchedErrorOccurred
+        public static bool HasUnexpectedNotCaughtErrorOccurred
         {
             get
             {
-                return _HasUnexpectedNotCatchedErrorOccurred;
+                return _HasUnexpectedNotCaughtErrorOccurred;
             }
             set
             {
-                _HasUnexpectedNotCatchedErrorOccurred = value;
+                _HasUnexpectedNotCaughtErrorOccurred = value;
             }
         }
     }

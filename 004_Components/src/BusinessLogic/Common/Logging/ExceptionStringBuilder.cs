@@ -14,7 +14,7 @@ namespace BusinessLogic.Common.Logging
         /// Collects the exception and at most 100 inner exceptions, innermost first, then writes
         /// all messages followed by every message with its stack trace.
         /// </summary>
-        public static string GetFullExcetionText(Exception ex)
+        public static string GetFullExceptionText(Exception ex)
         {
             StringBuilder output = new StringBuilder();
             List<Exception> list = new List<Exception>();

@@ -46,15 +46,15 @@ namespace BusinessLogic.Common.Logging
             }
         }
 
-        public bool HasUnexpectedNotCatchedErrorOccurred
+        public bool HasUnexpectedNotCaughtErrorOccurred
         {
             get
             {
-                return ApplicationExceptionStatus.HasUnexpectedNotCatchedErrorOccurred;
+                return ApplicationExceptionStatus.HasUnexpectedNotCaughtErrorOccurred;
             }
             set
             {
-                ApplicationExceptionStatus.HasUnexpectedNotCatchedErrorOccurred = value;
+                ApplicationExceptionStatus.HasUnexpectedNotCaughtErrorOccurred = value;
             }
         }
 
@@ -108,7 +108,7 @@ namespace BusinessLogic.Common.Logging
         {
             try
             {
-                string textToWrite = ExceptionStringBuilder.GetFullExcetionText(ex);
+                string textToWrite = ExceptionStringBuilder.GetFullExceptionText(ex);
                 WriteLogEntry(textToWrite);
             }
             catch (Exception exLogging)

@@ -26,6 +26,6 @@ namespace Components.ViewModel.Common.Services
 		/// Unlike the other error flags, this one is settable, so callers outside the service can
 		/// mark that an error escaped normal handling.
 		/// </summary>
-		bool HasUnexpectedNotCatchedErrorOccurred { get; set; }
+		bool HasUnexpectedNotCaughtErrorOccurred { get; set; }
 	}
 }
