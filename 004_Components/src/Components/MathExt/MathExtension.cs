@@ -90,8 +90,8 @@ namespace Components.MathExt
 			}
 			else
 			{
-				double num = Math.Pow(10.0, Math.Abs((double)digits));
-				result = Math.Round(value / num, 0, MidpointRounding.AwayFromZero) * num;
+				double factor = Math.Pow(10.0, Math.Abs((double)digits));
+				result = Math.Round(value / factor, 0, MidpointRounding.AwayFromZero) * factor;
 			}
 			return result;
 		}
@@ -158,9 +158,9 @@ namespace Components.MathExt
 			List<double> list = new List<double>();
 			if (rangeStart < rangeEnd && increment > 0.0)
 			{
-				for (double num = rangeStart; num - rangeEnd <= precision; num += increment)
+				for (double rangeValue = rangeStart; rangeValue - rangeEnd <= precision; rangeValue += increment)
 				{
-					list.Add(num);
+					list.Add(rangeValue);
 				}
 			}
 			else
@@ -171,9 +171,9 @@ namespace Components.MathExt
 					{
 						increment *= -1.0;
 					}
-					for (double num2 = rangeStart; rangeEnd - num2 <= precision; num2 += increment)
+					for (double rangeValue = rangeStart; rangeEnd - rangeValue <= precision; rangeValue += increment)
 					{
-						list.Add(num2);
+						list.Add(rangeValue);
 					}
 				}
 			}

@@ -40,9 +40,9 @@ namespace Components.SystemExt
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetVersionWithShortBuildConfigurationPostfix()
 		{
-			string str = ApplicationVersionProvider.AssemblyVersion().ToString();
+			string versionText = ApplicationVersionProvider.AssemblyVersion().ToString();
 			string buildConfigurationPostfixName = ApplicationVersionProvider.GetBuildConfigurationPostfixName();
-			return str + buildConfigurationPostfixName;
+			return versionText + buildConfigurationPostfixName;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

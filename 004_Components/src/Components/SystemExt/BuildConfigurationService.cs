@@ -33,7 +33,7 @@ namespace Components.SystemExt
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining), Conditional("RELEASE")]
-		private static void IsReleaseTestConditional()
+		private static void IsReleaseConditional()
 		{
 			BuildConfigurationService._isRelease = true;
 		}
@@ -52,7 +52,7 @@ namespace Components.SystemExt
 			BuildConfigurationService._isDebug = false;
 			BuildConfigurationService._isRelease = false;
 			BuildConfigurationService.IsDebugConditional();
-			BuildConfigurationService.IsReleaseTestConditional();
+			BuildConfigurationService.IsReleaseConditional();
 		}
 	}
 }

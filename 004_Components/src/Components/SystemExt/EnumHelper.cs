@@ -22,7 +22,7 @@ namespace Components.SystemExt
 			for (int i = 0; i < fields.Length; i = checked(i + 1))
 			{
 				FieldInfo fieldInfo = fields[i];
-				list.Add((T)((object)Enum.Parse(value.GetType(), fieldInfo.Name, false)));
+				list.Add((T)Enum.Parse(value.GetType(), fieldInfo.Name, false));
 			}
 			return list;
 		}
@@ -30,7 +30,7 @@ namespace Components.SystemExt
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static T Parse(string value)
 		{
-			return (T)((object)Enum.Parse(typeof(T), value, true));
+			return (T)Enum.Parse(typeof(T), value, true);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -51,24 +51,23 @@ namespace Components.SystemExt
 		public static string GetDescriptionValue(T value)
 		{
 			FieldInfo fieldInfo = null;
-			if ((object)value != null)
+			if (value != null)
 			{
 				fieldInfo = value.GetType().GetField(value.ToString());
 			}
 			string result;
 			if (fieldInfo != null)
 			{
-				DescriptionAttribute[] array = fieldInfo.GetCustomAttributes(typeof(DescriptionAttribute), false) as DescriptionAttribute[];
-				if (array == null)
+				DescriptionAttribute[] descriptions = fieldInfo.GetCustomAttributes(typeof(DescriptionAttribute), false) as DescriptionAttribute[];
+				if (descriptions == null)
 				{
 					result = string.Empty;
 				}
 				else
 				{
-					int num = array.Length;
-					if (num > 0)
+					if (descriptions.Length > 0)
 					{
-						result = array[0].Description;
+						result = descriptions[0].Description;
 					}
 					else
 					{
@@ -87,7 +86,7 @@ namespace Components.SystemExt
 		public static bool HasAttribute<TAttribute>(T value)
 		{
 			FieldInfo fieldInfo = null;
-			if ((object)value != null)
+			if (value != null)
 			{
 				fieldInfo = value.GetType().GetField(value.ToString());
 			}
@@ -107,7 +106,7 @@ namespace Components.SystemExt
 		public static TAttribute GetAttribute<TAttribute>(T value) where TAttribute : class
 		{
 			FieldInfo fieldInfo = null;
-			if ((object)value != null)
+			if (value != null)
 			{
 				fieldInfo = value.GetType().GetField(value.ToString());
 			}
@@ -115,7 +114,7 @@ namespace Components.SystemExt
 			if (fieldInfo != null)
 			{
 				TAttribute tAttribute = fieldInfo.GetCustomAttribute(typeof(TAttribute), false) as TAttribute;
-				if ((object)tAttribute != null)
+				if (tAttribute != null)
 				{
 					result = tAttribute;
 					return result;
@@ -132,7 +131,7 @@ namespace Components.SystemExt
 			bool result = Enum.IsDefined(typeof(TEnum), enumValue);
 			if (result)
 			{
-				retVal = (TEnum)((object)Enum.ToObject(typeof(TEnum), enumValue));
+				retVal = (TEnum)Enum.ToObject(typeof(TEnum), enumValue);
 			}
 			return result;
 		}

@@ -22,7 +22,7 @@ namespace Components.SystemExt
 			StringBuilder stringBuilder = new StringBuilder();
 			List<Exception> list = new List<Exception>();
 			Exception innerException = ex;
-			int num = 0;
+			int depth = 0;
 			do
 			{
 				list.Insert(0, innerException);
@@ -31,9 +31,9 @@ namespace Components.SystemExt
 					break;
 				}
 				innerException = innerException.InnerException;
-				num = checked(num + 1);
+				depth = checked(depth + 1);
 			}
-			while (num <= 99);
+			while (depth <= 99);
 			foreach (Exception current in list)
 			{
 				stringBuilder.AppendLine(current.Message);
@@ -43,18 +43,18 @@ namespace Components.SystemExt
 			stringBuilder.AppendLine("");
 			stringBuilder.AppendLine("");
 			stringBuilder.AppendLine("Stack Trace");
-			foreach (Exception current2 in list)
+			foreach (Exception current in list)
 			{
-				stringBuilder.AppendLine(current2.Message);
-				stringBuilder.AppendLine(current2.StackTrace);
+				stringBuilder.AppendLine(current.Message);
+				stringBuilder.AppendLine(current.StackTrace);
 				stringBuilder.AppendLine("");
-				if (current2 is SqlException)
+				if (current is SqlException)
 				{
-					stringBuilder.AppendLine(ExceptionTextBuilder.GetErrorSqlException((SqlException)current2));
+					stringBuilder.AppendLine(ExceptionTextBuilder.GetErrorSqlException((SqlException)current));
 				}
-				if (current2 is DBConcurrencyException)
+				if (current is DBConcurrencyException)
 				{
-					stringBuilder.AppendLine(ExceptionTextBuilder.GetErrorDbConcurrencyException((DBConcurrencyException)current2));
+					stringBuilder.AppendLine(ExceptionTextBuilder.GetErrorDbConcurrencyException((DBConcurrencyException)current));
 				}
 				stringBuilder.AppendLine("");
 				stringBuilder.AppendLine("");

@@ -123,11 +123,11 @@ namespace Components.SystemExt
         public static string RemoveInvalidFileNameChars(string text, bool allowSpace)
         {
             StringBuilder result = new StringBuilder(text);
-            char[] array = Path.GetInvalidFileNameChars();
+            char[] invalidChars = Path.GetInvalidFileNameChars();
 
-            for (int index = 0; index < array.Length; index++)
+            for (int index = 0; index < invalidChars.Length; index++)
             {
-                char item = array[index];
+                char item = invalidChars[index];
                 result.Replace(Conversions.ToString(item), "");
             }
 

@@ -115,32 +115,32 @@ namespace Components.ViewModel.Commands
                 {
                     try
                     {
-                        CanExecuteParameter temp;
+                        CanExecuteParameter canExecuteParameter;
                         if (parameter == null)
                         {
                             // A null parameter cannot be cast to a value type, so the default
                             // value is passed instead. For T = int, null becomes 0.
                             if (typeof(T).IsValueType)
                             {
-                                temp = _canExecute.Execute(default(T));
+                                canExecuteParameter = _canExecute.Execute(default(T));
                             }
                             else
                             {
-                                temp = _canExecute.Execute((T)parameter);
+                                canExecuteParameter = _canExecute.Execute((T)parameter);
                             }
                         }
                         else
                         {
-                            temp = _canExecute.Execute((T)parameter);
+                            canExecuteParameter = _canExecute.Execute((T)parameter);
                         }
                         // A null result is treated as an error so the reason text and result stay
                         // consistent.
-                        if (temp == null)
+                        if (canExecuteParameter == null)
                         {
                             throw new InvalidOperationException("CanExecute should not return a null value.");
                         }
-                        CanExecuteInformation = temp.GetCanNotExecuteReason();
-                        CanExecuteResult = temp.GetResult();
+                        CanExecuteInformation = canExecuteParameter.GetCanNotExecuteReason();
+                        CanExecuteResult = canExecuteParameter.GetResult();
                     }
                     catch (Exception ex)
                     {
@@ -340,13 +340,13 @@ namespace Components.ViewModel.Commands
                 {
                     try
                     {
-                        var temp = _canExecute.Execute();
-                        if (temp == null)
+                        var canExecuteParameter = _canExecute.Execute();
+                        if (canExecuteParameter == null)
                         {
                             throw new InvalidOperationException("CanExecute should not return a null value.");
                         }
-                        CanExecuteInformation = temp.GetCanNotExecuteReason();
-                        CanExecuteResult = temp.GetResult();
+                        CanExecuteInformation = canExecuteParameter.GetCanNotExecuteReason();
+                        CanExecuteResult = canExecuteParameter.GetResult();
                     }
                     catch (Exception ex)
                     {
