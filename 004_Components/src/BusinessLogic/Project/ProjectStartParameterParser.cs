@@ -18,42 +18,42 @@ namespace BusinessLogic.Project
     public ProjectStartParameterParser(string[] parameter)
     {
       ProjectType = ProjectTypeEnum.Undefined;
-      int ic = Enumerable.Count((System.Collections.Generic.IEnumerable<string>)parameter) - 1;
-      for (int i = 0; i <= ic; i += 1)
+      int lastIndex = Enumerable.Count(parameter) - 1;
+      for (int i = 0; i <= lastIndex; i += 1)
       {
-        string p = parameter[i];
+        string argument = parameter[i];
         // The value after a switch is simply the next argument, even when it is itself a switch.
-        string n = ""; bool existsNext = i < Enumerable.Count((System.Collections.Generic.IEnumerable<string>)parameter) - 1;
+        string nextArgument = ""; bool existsNext = i < Enumerable.Count(parameter) - 1;
         if (existsNext)
         {
-          n = parameter[i + 1];
+          nextArgument = parameter[i + 1];
         }
 
-        if (string.Equals(p, "-gear", StringComparison.CurrentCultureIgnoreCase))
+        if (string.Equals(argument, "-gear", StringComparison.CurrentCultureIgnoreCase))
         {
           // When both switches appear, the later one decides the type and the file name.
           ProjectType = ProjectTypeEnum.GearProject;
           if (existsNext)
           {
-            DataFullFileName = n;
+            DataFullFileName = nextArgument;
           }
         }
 
-        if (string.Equals(p, "-shaft", StringComparison.CurrentCultureIgnoreCase))
+        if (string.Equals(argument, "-shaft", StringComparison.CurrentCultureIgnoreCase))
         {
           ProjectType = ProjectTypeEnum.ShaftProject;
           if (existsNext)
           {
-            DataFullFileName = n;
+            DataFullFileName = nextArgument;
           }
         }
 
-        if (string.Equals(p, "-kissini", StringComparison.CurrentCultureIgnoreCase))
+        if (string.Equals(argument, "-kissini", StringComparison.CurrentCultureIgnoreCase))
         {
           // A settings path is accepted only if it contains a backslash; otherwise it is ignored.
-          if (existsNext && n.Contains(@"\"))
+          if (existsNext && nextArgument.Contains(@"\"))
           {
-            KissIniFullFileName = n;
+            KissIniFullFileName = nextArgument;
           }
         }
       }

@@ -19,18 +19,18 @@ namespace BusinessLogic.Common.Logging
             StringBuilder output = new StringBuilder();
             List<Exception> list = new List<Exception>();
             {
-                Exception withBlock = ex;
-                int ctr = 0;
+                Exception current = ex;
+                int depth = 0;
                 do
                 {
                     // Inserting at index 0 reverses the chain, so the root cause is printed first.
-                    list.Insert(0, withBlock);
-                    if (withBlock.InnerException == null)
+                    list.Insert(0, current);
+                    if (current.InnerException == null)
                         break;
-                    withBlock = withBlock.InnerException;
-                    ctr += 1;
+                    current = current.InnerException;
+                    depth += 1;
                 }
-                while (ctr <= 99);
+                while (depth <= 99);
             }
             foreach (Exception item in list)
             {

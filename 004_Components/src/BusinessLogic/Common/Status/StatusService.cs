@@ -25,13 +25,13 @@ namespace BusinessLogic.Common.Status
         /// </summary>
         public IDisposableStatusMessage ReportStatusFromBackgroundThread(string message)
         {
-            IDisposableStatusMessage dumyReturn = null;
+            IDisposableStatusMessage statusMessage = null;
             if (_appContext.UiDispatcher != null)
 
-                _appContext.UiDispatcher.Invoke(new Action(() => dumyReturn = SendMessage(message)));
+                _appContext.UiDispatcher.Invoke(new Action(() => statusMessage = SendMessage(message)));
             else
-                dumyReturn = SendMessage(message);
-            return dumyReturn;
+                statusMessage = SendMessage(message);
+            return statusMessage;
         }
 
         private IDisposableStatusMessage SendMessage(string message)

@@ -16,26 +16,26 @@ namespace BusinessLogic.Project.Base
         /// </summary>
         public TSource GetItemFromListOrApplyDefault<TSource>(Guid? currentId, IEnumerable<TSource> validItems, Func<TSource, bool> predicate, bool applyDefaultFirstItem)
         {
-            TSource functionReturnValue;
+            TSource result;
             // Materialized once so the sequence is enumerated only once even when the fallback
             // runs.
             var validItemsList = validItems.ToList();
             if (currentId == null)
             {
-                functionReturnValue = default(TSource);
+                result = default(TSource);
             }
             else
             {
-                functionReturnValue = validItemsList.FirstOrDefault(predicate);
+                result = validItemsList.FirstOrDefault(predicate);
             }
             if (applyDefaultFirstItem == true)
             {
-                if ((functionReturnValue == null))
+                if ((result == null))
                 {
-                    functionReturnValue = validItemsList.FirstOrDefault();
+                    result = validItemsList.FirstOrDefault();
                 }
             }
-            return (functionReturnValue);
+            return (result);
         }
     }
 }

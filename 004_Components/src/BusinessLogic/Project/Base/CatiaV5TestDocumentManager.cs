@@ -16,7 +16,7 @@ namespace BusinessLogic.Project.Base
         /// </summary>
         public bool TryConnectToCatia()
         {
-            bool functionReturnValue = false;
+            bool result = false;
             try
             {
                 // Reset so a successful call leaves no stale error text.
@@ -24,21 +24,21 @@ namespace BusinessLogic.Project.Base
                 _catia = (INFITF.Application)CatiaV5.RunningObjects.GetActiveObject("CATIA.Application");
                 if ((_catia != null))
                 {
-                    functionReturnValue = true;
+                    result = true;
                 }
                 else
                 {
-                    functionReturnValue = false;
+                    result = false;
                 }
             }
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
                 LastConnectionError = "Error: CATIA is not running or CATIA V5 was not correctly registered in windows during installation process." + "\r\n" + ex.ToString();
-                functionReturnValue = false;
+                result = false;
                 ProjectData.ClearProjectError();
             }
-            return functionReturnValue;
+            return result;
         }
 
         public string LastConnectionError
@@ -59,16 +59,16 @@ namespace BusinessLogic.Project.Base
         /// </summary>
         public string GetCurrentDocumentName()
         {
-            string functionReturnValue;
+            string result;
             if (_catia.Documents.Count > 0 && _catia.ActiveDocument != null)
             {
-                functionReturnValue = _catia.ActiveDocument.FullName;
+                result = _catia.ActiveDocument.FullName;
             }
             else
             {
-                functionReturnValue = "";
+                result = "";
             }
-            return functionReturnValue;
+            return result;
         }
 
         /// <summary>
@@ -87,20 +87,20 @@ namespace BusinessLogic.Project.Base
         /// </summary>
         public string GetCatiaVersion()
         {
-            string functionReturnValue;
+            string result;
             string errorInfo = "";
             try
             {
-                functionReturnValue = (_catia.SystemConfiguration.Version) + "." + (_catia.SystemConfiguration.Release) + "." + (_catia.SystemConfiguration.ServicePack) + " (" + _catia.SystemConfiguration.OperatingSystem + ")";
+                result = (_catia.SystemConfiguration.Version) + "." + (_catia.SystemConfiguration.Release) + "." + (_catia.SystemConfiguration.ServicePack) + " (" + _catia.SystemConfiguration.OperatingSystem + ")";
             }
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
                 errorInfo = "Unable to read CATIA version. (" + ex.Message + ")";
                 ProjectData.ClearProjectError();
-                functionReturnValue = errorInfo;
+                result = errorInfo;
             }
-            return functionReturnValue;
+            return result;
         }
     }
 }

@@ -15,40 +15,40 @@ namespace BusinessLogic.Project.Gear
         /// </summary>
         public string GetReferenceName(string edgeRefName)
         {
-            string functionReturnValue;
+            string result;
             string oFaceName = "";
             try
             {
-                var flags = "";
+                var endMarker = "";
                 var prefix = "";
-                var oBase = "";
-                var no1 = "";
-                oBase = "Face";
+                var startMarker = "";
+                var suffix = "";
+                startMarker = "Face";
                 // The end marker depends on whether the input contains AtLeastOneNoSharedIncluded,
                 // compared without regard to case.
                 if (edgeRefName.IndexOf("AtLeastOneNoSharedIncluded", StringComparison.InvariantCultureIgnoreCase) >= 0)
                 {
-                    flags = "AtLeastOneNoSharedIncluded";
+                    endMarker = "AtLeastOneNoSharedIncluded";
                 }
                 else
                 {
-                    flags = "None:();";
+                    endMarker = "None:();";
                 }
                 prefix = "RSur:(";
-                no1 = "None:());WithPermanentBody;WithoutBuildError;WithLastFeatureSupport;MonoFond)";
+                suffix = "None:());WithPermanentBody;WithoutBuildError;WithLastFeatureSupport;MonoFond)";
                 var face = "";
-                face = ExtractString(edgeRefName, oBase, flags);
+                face = ExtractString(edgeRefName, startMarker, endMarker);
                 // ExtractString gives an empty string when a marker is missing.
-                functionReturnValue = face == "" ? "Err" : prefix + face + no1;
+                result = face == "" ? "Err" : prefix + face + suffix;
             }
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
                 oFaceName = "Err";
                 ProjectData.ClearProjectError();
-                functionReturnValue = oFaceName;
+                result = oFaceName;
             }
-            return functionReturnValue;
+            return result;
         }
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace BusinessLogic.Project.Gear
         /// </summary>
         public int GetReportName(string strRefDisName)
         {
-            int functionReturnValue;
+            int result;
             try
             {
                 // Converted to a 1-based position so it can feed the VisualBasic InStr calls; 0
@@ -64,7 +64,7 @@ namespace BusinessLogic.Project.Gear
                 int nLeft = strRefDisName.IndexOf("Sketch.", StringComparison.CurrentCultureIgnoreCase) + 1;
                 if (nLeft == 0)
                 {
-                    functionReturnValue = -1;
+                    result = -1;
                 }
                 else
                 {
@@ -73,16 +73,16 @@ namespace BusinessLogic.Project.Gear
                     int nRight = Strings.InStr(nLeft, strRefDisName, ")");
                     // For "Sketch.3;12)" this yields 12; the length is clamped to the string's
                     // end.
-                    functionReturnValue = Conversions.ToInteger(strRefDisName.Substring(nLeft - 1, Math.Min(nRight - nLeft, strRefDisName.Length - (nLeft - 1))));
+                    result = Conversions.ToInteger(strRefDisName.Substring(nLeft - 1, Math.Min(nRight - nLeft, strRefDisName.Length - (nLeft - 1))));
                 }
             }
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
                 ProjectData.ClearProjectError();
-                functionReturnValue = -1;
+                result = -1;
             }
-            return functionReturnValue;
+            return result;
         }
 
         /// <summary>
@@ -90,22 +90,22 @@ namespace BusinessLogic.Project.Gear
         /// </summary>
         private string ExtractString(string strName, string strStart, string strEnd)
         {
-            string functionReturnValue;
+            string result;
             try
             {
                 int nLeft = strName.IndexOf(strStart, StringComparison.CurrentCultureIgnoreCase) + 1;
                 // If the end marker is missing, InStr gives 0, the length turns negative and
                 // Substring throws, which the catch turns into an empty string.
                 int nRight = Strings.InStr(nLeft, strName, strEnd, CompareMethod.Text);
-                functionReturnValue = strName.Substring(nLeft - 1, Math.Min(nRight - nLeft, strName.Length - (nLeft - 1)));
+                result = strName.Substring(nLeft - 1, Math.Min(nRight - nLeft, strName.Length - (nLeft - 1)));
             }
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
                 ProjectData.ClearProjectError();
-                functionReturnValue = "";
+                result = "";
             }
-            return functionReturnValue;
+            return result;
         }
     }
 }

@@ -64,17 +64,17 @@ namespace BusinessLogic.Project.Gear
     [MethodImpl(MethodImplOptions.NoInlining)]
     public bool IsBevelGear()
     {
-      bool IsBevelGearRet = default;
+      bool result = default;
       if (Tooth.GearType == GearTypeEnum.Bevel)
       {
-        IsBevelGearRet = true;
+        result = true;
       }
       else
       {
-        IsBevelGearRet = false;
+        result = false;
       }
 
-      return IsBevelGearRet;
+      return result;
     }
   }
 }

@@ -58,7 +58,6 @@ namespace BusinessLogic.Project.Gear
 
     private double CalculateFrontSideLength(ref int lengthType, out double[][] outline)
     {
-      double CalculateFrontSideLengthRet = default;
       var length = default(double);
       var innerDiameterLeft = new double[2];
       var innerDiameterRight = new double[2];
@@ -129,8 +128,7 @@ namespace BusinessLogic.Project.Gear
       }
 
       outline = new[] { dedendumDiameter, innerDiameterRight, outerDiameterRight, tipLeft, outerDiameterLeft, innerDiameterLeft };
-      CalculateFrontSideLengthRet = length;
-      return CalculateFrontSideLengthRet;
+      return length;
     }
   }
 }

@@ -19,17 +19,15 @@ namespace BusinessLogic.Project.Gear.GearMath
     [MethodImpl(MethodImplOptions.NoInlining)]
     public double[] VectorSubtractionVar(ref object[] a, ref object[] b)
     {
-      double[] VectorSubtractionVarRet = default;
-      var result = new double[3]; int iir1 = 0; int ic1 = 2;
+      var result = new double[3]; int index = 0; int lastIndex = 2;
       do
       {
-        result[iir1] = Conversions.ToDouble(Operators.SubtractObject(a[iir1], b[iir1])); iir1 += 1;
+        result[index] = Conversions.ToDouble(Operators.SubtractObject(a[index], b[index])); index += 1;
       }
-      while (iir1 <= ic1)
+      while (index <= lastIndex)
         ;
 
-      VectorSubtractionVarRet = result;
-      return VectorSubtractionVarRet;
+      return result;
     }
 
     /// <summary>
@@ -39,9 +37,7 @@ namespace BusinessLogic.Project.Gear.GearMath
     [MethodImpl(MethodImplOptions.NoInlining)]
     public double[] GetVectorDif2D(ref double[] arrVector1, ref double[] arrVector2)
     {
-      double[] GetVectorDif2DRet = default;
-      GetVectorDif2DRet = new[] { arrVector1[0] - arrVector2[0], arrVector1[1] - arrVector2[1] };
-      return GetVectorDif2DRet;
+      return new[] { arrVector1[0] - arrVector2[0], arrVector1[1] - arrVector2[1] };
     }
 
     /// <summary>
@@ -51,9 +47,7 @@ namespace BusinessLogic.Project.Gear.GearMath
     [MethodImpl(MethodImplOptions.NoInlining)]
     public double GetVectorLength(ref double[] arrVector)
     {
-      double GetVectorLengthRet = default;
-      GetVectorLengthRet = Math.Sqrt(Math.Pow(arrVector[0], 2d) + Math.Pow(arrVector[1], 2d) + Math.Pow(arrVector[2], 2d));
-      return GetVectorLengthRet;
+      return Math.Sqrt(Math.Pow(arrVector[0], 2d) + Math.Pow(arrVector[1], 2d) + Math.Pow(arrVector[2], 2d));
     }
 
     /// <summary>
@@ -63,9 +57,7 @@ namespace BusinessLogic.Project.Gear.GearMath
     [MethodImpl(MethodImplOptions.NoInlining)]
     public double[] GetPointOnLine(ref double[] arrOrtsvektor, double dblparam, ref double[] arrRichtungsvector)
     {
-      double[] GetPointOnLineRet = default;
-      GetPointOnLineRet = new[] { arrOrtsvektor[0] + dblparam * arrRichtungsvector[0], arrOrtsvektor[1] + dblparam * arrRichtungsvector[1] };
-      return GetPointOnLineRet;
+      return new[] { arrOrtsvektor[0] + dblparam * arrRichtungsvector[0], arrOrtsvektor[1] + dblparam * arrRichtungsvector[1] };
     }
 
     /// <summary>
@@ -75,17 +67,15 @@ namespace BusinessLogic.Project.Gear.GearMath
     [MethodImpl(MethodImplOptions.NoInlining)]
     public double[] Get3DCoords(ref double[] arr, double lambda, double mue)
     {
-      double[] Get3DCoordsRet = default;
-      var result = new double[3]; int iir1 = 0; int ic1 = 2;
+      var result = new double[3]; int index = 0; int lastIndex = 2;
       do
       {
-        result[iir1] = arr[iir1] + lambda * arr[iir1 + 3] + mue * arr[iir1 + 6]; iir1 += 1;
+        result[index] = arr[index] + lambda * arr[index + 3] + mue * arr[index + 6]; index += 1;
       }
-      while (iir1 <= ic1)
+      while (index <= lastIndex)
         ;
 
-      Get3DCoordsRet = result;
-      return Get3DCoordsRet;
+      return result;
     }
 
     /// <summary>
@@ -94,17 +84,13 @@ namespace BusinessLogic.Project.Gear.GearMath
     [MethodImpl(MethodImplOptions.NoInlining)]
     public double[] GetNormVector3D(ref double[] arrVector)
     {
-      double[] GetNormVector3DRet = default;
-      GetNormVector3DRet = new[] { arrVector[0] / GetVectorLength(ref arrVector), arrVector[1] / GetVectorLength(ref arrVector), arrVector[2] / GetVectorLength(ref arrVector) };
-      return GetNormVector3DRet;
+      return new[] { arrVector[0] / GetVectorLength(ref arrVector), arrVector[1] / GetVectorLength(ref arrVector), arrVector[2] / GetVectorLength(ref arrVector) };
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public double GetScalarProduct(ref double[] a1, ref double[] a2)
     {
-      double GetScalarProductRet = default;
-      GetScalarProductRet = a1[0] * a2[0] + a1[1] * a2[1] + a1[2] * a2[2];
-      return GetScalarProductRet;
+      return a1[0] * a2[0] + a1[1] * a2[1] + a1[2] * a2[2];
     }
 
     /// <summary>
@@ -116,7 +102,6 @@ namespace BusinessLogic.Project.Gear.GearMath
     {
       bool ComparePointVectorRet = default;
       bool result = false;
-      result = false;
       if (p1 is null | p2 is null)
       {
         ComparePointVectorRet = false;
