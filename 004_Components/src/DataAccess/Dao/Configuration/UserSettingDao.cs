@@ -42,14 +42,14 @@ namespace DataAccess.Dao.Configuration {
 
             // The same file name is used in Save. Both must change together, or saved settings
             // will not be found.
-            String settingFileNameFilename = Path.Combine(DaoFactory.DataDirectoryDao.GetLocalSettingsDirectory(),
+            String settingFileFullName = Path.Combine(DaoFactory.DataDirectoryDao.GetLocalSettingsDirectory(),
                                                           "LocalSetting.xml");
             // If no file exists yet, for example on the first run, the defaults from the new
             // entity are returned instead of an error.
-            if (File.Exists(settingFileNameFilename)) {
+            if (File.Exists(settingFileFullName)) {
                 // A file that exists but is corrupt is not caught here. Whatever FileDao does on
                 // bad content reaches the caller.
-                userSetting = DaoFactory.FileDao.GetEntityFromFile<UserSettingEntity>(settingFileNameFilename);
+                userSetting = DaoFactory.FileDao.GetEntityFromFile<UserSettingEntity>(settingFileFullName);
             }
             return userSetting;
         }
@@ -62,9 +62,9 @@ namespace DataAccess.Dao.Configuration {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Save(UserSettingEntity settingEntityItem) {
             // This must point to the same file that GetActiveUserSettings reads.
-            String settingFileNameFilename = Path.Combine(DaoFactory.DataDirectoryDao.GetLocalSettingsDirectory(),
+            String settingFileFullName = Path.Combine(DaoFactory.DataDirectoryDao.GetLocalSettingsDirectory(),
                                                           "LocalSetting.xml");
-            DaoFactory.FileDao.WriteEntityIntoFile(settingFileNameFilename, settingEntityItem);
+            DaoFactory.FileDao.WriteEntityIntoFile(settingFileFullName, settingEntityItem);
             // This runs after the XML write, so it is skipped if the write throws.
             MySettingsProperty.Settings.Save();
         }

@@ -32,7 +32,7 @@ namespace DataAccess.Dao.Project.Gear
             // name with no dot and for a name ending in a dot.
             if (string.Equals(tFileInfo.Extension, "", StringComparison.InvariantCultureIgnoreCase))
             {
-                rEntity = LoadFromCsv(fullFileName);
+                rEntity = LoadFromText(fullFileName);
             }
             else if (string.Equals(tFileInfo.Extension.Replace(".", ""), this.GetXmlExtension(), StringComparison.InvariantCultureIgnoreCase))
             {
@@ -49,7 +49,7 @@ namespace DataAccess.Dao.Project.Gear
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private ToothDataEntity LoadFromCsv(string fullFileName)
+        private ToothDataEntity LoadFromText(string fullFileName)
         {
             ToothDataEntity tRecord = new ToothDataEntity();
             Spline2DEntity tSpline = null;
@@ -136,7 +136,7 @@ namespace DataAccess.Dao.Project.Gear
 
                 if (Operators.CompareString(tLine.Split('=')[0], "FaseB", false) == 0)
                 {
-                    // The chamfer value is floored on read, and SaveToCsv floors it again on
+                    // The chamfer value is floored on read, and SaveToText floors it again on
                     // write, so fractions never survive the text format.
                     tRecord.Fb = Math.Floor(Conversions.ToDouble(tLine.Split('=')[1]));
                 }
@@ -343,7 +343,7 @@ namespace DataAccess.Dao.Project.Gear
 
             if (string.Equals(tFileInfo.Extension, "", StringComparison.InvariantCultureIgnoreCase))
             {
-                this.SaveToCsv(fullFileName, data);
+                this.SaveToText(fullFileName, data);
             }
             else if (string.Equals(tFileInfo.Extension.Replace(".", ""), this.GetXmlExtension(), StringComparison.InvariantCultureIgnoreCase))
             {
@@ -362,7 +362,7 @@ namespace DataAccess.Dao.Project.Gear
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void SaveToCsv(string fullFileName, ToothDataEntity tooth)
+        private void SaveToText(string fullFileName, ToothDataEntity tooth)
         {
             // CreateNew throws IOException if the file already exists, so the caller has to delete
             // or rename any earlier file first.
@@ -416,9 +416,9 @@ namespace DataAccess.Dao.Project.Gear
             streamWriter.WriteLine("y2=" + Conversions.ToString(tooth.Y2));
 
             //Zahnradformdaten
-            int loopTo = tooth.ColZahnFormDaten.Count - 1;
+            int lastIndex = tooth.ColZahnFormDaten.Count - 1;
 
-            for (int p = 0; p <= loopTo; p++)
+            for (int p = 0; p <= lastIndex; p++)
             {
                 GeometryBaseEntity tGeometryBase = tooth.ColZahnFormDaten[p];
 
@@ -453,9 +453,9 @@ namespace DataAccess.Dao.Project.Gear
                         {
                             // The loop counts from 1 and indexes with j - 1, which covers every
                             // node from index 0 to Count-1.
-                            int loopTo1 = tSpline.NodeVectors.Count;
+                            int nodeCount = tSpline.NodeVectors.Count;
 
-                            for (int j = 1; j <= loopTo1; j++)
+                            for (int j = 1; j <= nodeCount; j++)
                             {
                                 streamWriter.WriteLine("SplineNode=" + Conversions.ToString(tSpline.NodeVectors[j - 1].StartPoint.H) + ";" + Conversions.ToString(tSpline.NodeVectors[j - 1].StartPoint.V) + ";" + Conversions.ToString(tSpline.NodeVectors[j - 1].EndPoint.H) + ";" + Conversions.ToString(tSpline.NodeVectors[j - 1].EndPoint.V));
                             }

@@ -29,7 +29,7 @@ namespace DataAccess.Dao.Project.Shaft
 
             if (string.Equals(tFileInfo.Extension, "", StringComparison.InvariantCultureIgnoreCase))
             {
-                rEntity = this.LoadFromCsv(fullFileName);
+                rEntity = this.LoadFromText(fullFileName);
             }
             else if (string.Equals(tFileInfo.Extension.Replace(".", ""), this.GetXmlExtension(), StringComparison.InvariantCultureIgnoreCase))
             {
@@ -44,7 +44,7 @@ namespace DataAccess.Dao.Project.Shaft
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private ShaftDataEntity LoadFromCsv(string fullFileName)
+        private ShaftDataEntity LoadFromText(string fullFileName)
         {
             // The text format carries no shaft data. Loading such a file never reads it and always
             // returns a new empty entity, even if the path does not exist.
@@ -68,7 +68,7 @@ namespace DataAccess.Dao.Project.Shaft
 
             if (string.Equals(tFileInfo.Extension, "", StringComparison.InvariantCultureIgnoreCase))
             {
-                this.SaveToCsv(fullFileName, data);
+                this.SaveToText(fullFileName, data);
             }
             else if (string.Equals(tFileInfo.Extension.Replace(".", ""), this.GetXmlExtension(), StringComparison.InvariantCultureIgnoreCase))
             {
@@ -87,7 +87,7 @@ namespace DataAccess.Dao.Project.Shaft
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void SaveToCsv(string fullFileName, ShaftDataEntity shaft)
+        private void SaveToText(string fullFileName, ShaftDataEntity shaft)
         {
         }
 
