@@ -66,7 +66,7 @@ namespace BusinessLogic.Tests
         /// </summary>
         private static void ConnectToPart(GearCreator creator)
         {
-            Assert.True(creator.TryConnectedToCatia() && creator.HasOpenDocuments() && creator.HasActivePartDocument() && creator.TryConnectedToDocument());
+            Assert.True(creator.TryConnectToCatia() && creator.HasOpenDocuments() && creator.HasActivePartDocument() && creator.TryConnectToDocument());
         }
 
         private StandInPart Part => _cad.Active.PartStandIn;
@@ -102,7 +102,7 @@ namespace BusinessLogic.Tests
         public void CylindricalGear_NewPart_RemovesPatternOfSlotsFromTheBlank(string changes, double pitch, bool isInner)
         {
             var creator = Creator(ConstructionModeEnum.NewPart, changes);
-            Assert.True(creator.TryConnectedToCatia());
+            Assert.True(creator.TryConnectToCatia());
             Assert.Empty(creator.Validate());
 
             creator.CreateGear();
@@ -137,7 +137,7 @@ namespace BusinessLogic.Tests
         public void BevelGear_NewPart_LoftsSketchToItsScaledCopy()
         {
             var creator = Creator(ConstructionModeEnum.NewPart, Bevel);
-            Assert.True(creator.TryConnectedToCatia());
+            Assert.True(creator.TryConnectToCatia());
 
             creator.CreateGear();
 
@@ -236,7 +236,7 @@ namespace BusinessLogic.Tests
         public void NegativeBody_KeepsTheToothGapsAsSeparateBodyAndHidesTheBlank()
         {
             var creator = Creator(ConstructionModeEnum.NegativeBody);
-            Assert.True(creator.TryConnectedToCatia());
+            Assert.True(creator.TryConnectToCatia());
 
             creator.CreateGear();
 
@@ -272,7 +272,7 @@ namespace BusinessLogic.Tests
         {
             // text tooth data carry no report: the manufacturing data are empty
             var creator = Creator(ConstructionModeEnum.NewPart, "", false);
-            Assert.True(creator.TryConnectedToCatia());
+            Assert.True(creator.TryConnectToCatia());
             var folder = Directory.CreateTempSubdirectory().FullName;
             creator.ShouldExportCalculationData = true;
             creator.ExportCalculationFullFileName = Path.Combine(folder, "calculation.txt");
@@ -299,7 +299,7 @@ namespace BusinessLogic.Tests
             Assert.False(manager.TryConnectToCatia());
             Assert.Contains("CATIA is not running", manager.LastConnectionError);
             var creator = Creator(ConstructionModeEnum.NewPart);
-            Assert.False(creator.TryConnectedToCatia());
+            Assert.False(creator.TryConnectToCatia());
             Assert.Equal(_context.ApplicationServices.Language.MessagePleaseStartCATIAV5First, creator.Validate().Single().Message);
             Assert.Throws<GearCreatorException>(() => creator.CreateGear());
         }

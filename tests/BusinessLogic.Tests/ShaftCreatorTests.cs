@@ -38,7 +38,7 @@ namespace BusinessLogic.Tests
         public void CreateShaft_RevolvesTheOutlineInANewPart()
         {
             var creator = CreateCreator(LoadSample());
-            Assert.True(creator.TryConnectedToCatia());
+            Assert.True(creator.TryConnectToCatia());
             creator.PartName = "Shaft_7";
             Assert.Empty(creator.Validate());
 
@@ -82,7 +82,7 @@ namespace BusinessLogic.Tests
                 var language = new LanguageResources(null);
                 var creator = CreateCreator(new ShaftDataEntity());
 
-                Assert.False(creator.TryConnectedToCatia());
+                Assert.False(creator.TryConnectToCatia());
                 var errors = creator.Validate();
                 Assert.Equal(2, errors.Count(x => !x.CanUserIgnoreError));
                 Assert.Equal(language.MessagePleaseStartCATIAV5First, errors[0].Message);

@@ -57,7 +57,7 @@ namespace BusinessLogic.Project.Gear
             }
         }
 
-        public bool TryConnectedToCatia()
+        public bool TryConnectToCatia()
         {
             if (_catia.IsConnectedToCatia())
             {
@@ -85,7 +85,7 @@ namespace BusinessLogic.Project.Gear
             return _catia.HasActivePartDocument();
         }
 
-        public bool TryConnectedToDocument()
+        public bool TryConnectToDocument()
         {
             if (_catia.IsConnectedDocument())
             {

@@ -45,7 +45,7 @@ namespace BusinessLogic.Project.Shaft
             _catia = new GearCatiaProvider(catiaParameter);
         }
 
-        public bool TryConnectedToCatia()
+        public bool TryConnectToCatia()
         {
             if (_catia.IsConnectedToCatia())
             {

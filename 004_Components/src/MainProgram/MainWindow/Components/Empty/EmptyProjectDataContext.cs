@@ -327,15 +327,15 @@ namespace MainProgram.MainWindow.Components.Empty
                 // The user gets up to two prompts to start CATIA. If the third check still fails,
                 // the loop stops and no later gear is built. No exception is raised, so the run
                 // still reports completion.
-                if (!_gearCreator.TryConnectedToCatia())
+                if (!_gearCreator.TryConnectToCatia())
                 {
                     this.WaitForCatiaMessage(this.Language.MessagePleaseStartCATIAV5First);
                     //--2nd Try
-                    if (!_gearCreator.TryConnectedToCatia())
+                    if (!_gearCreator.TryConnectToCatia())
                     {
                         this.WaitForCatiaMessage(this.Language.MessagePleaseStartCATIAV5First);
                     }
-                    if (!_gearCreator.TryConnectedToCatia())
+                    if (!_gearCreator.TryConnectToCatia())
                     {
                         break;
                     }
@@ -364,15 +364,15 @@ namespace MainProgram.MainWindow.Components.Empty
                 _shaftCreator.ShouldExportCalculationData = false;
                 // Same retry rule as for gears: two prompts, then stop the loop on the third
                 // failed check.
-                if (!_shaftCreator.TryConnectedToCatia())
+                if (!_shaftCreator.TryConnectToCatia())
                 {
                     WaitForCatiaMessage(Language.MessagePleaseStartCATIAV5First);
                     //--2nd Try
-                    if (!_shaftCreator.TryConnectedToCatia())
+                    if (!_shaftCreator.TryConnectToCatia())
                     {
                         WaitForCatiaMessage(Language.MessagePleaseStartCATIAV5First);
                     }
-                    if (!_shaftCreator.TryConnectedToCatia())
+                    if (!_shaftCreator.TryConnectToCatia())
                     {
                         break;
                     }

@@ -180,7 +180,7 @@ namespace MainProgram.MainWindow.Components.Gear
         {
             bool result;
 
-            if (_gearCreator.TryConnectedToCatia() == false)
+            if (_gearCreator.TryConnectToCatia() == false)
             {
                 var connected = false;
 
@@ -191,7 +191,7 @@ namespace MainProgram.MainWindow.Components.Gear
 
                 if (msg.Result == MessageBoxResult.OK)
                 {
-                    if (_gearCreator.TryConnectedToCatia() == true)
+                    if (_gearCreator.TryConnectToCatia() == true)
                     {
                         connected = true;
                     }
@@ -224,7 +224,7 @@ namespace MainProgram.MainWindow.Components.Gear
                                 // connection attempt.
                                 register.RegisterCatia();
 
-                                if (_gearCreator.TryConnectedToCatia() == true)
+                                if (_gearCreator.TryConnectToCatia() == true)
                                 {
                                     connected = true;
                                 }
@@ -262,7 +262,7 @@ namespace MainProgram.MainWindow.Components.Gear
         {
             bool result;
 
-            if (_gearCreator.TryConnectedToCatia() == false)
+            if (_gearCreator.TryConnectToCatia() == false)
             {
                 var msg = new ConfirmDialogRequestMessage(Language.MessagePleaseStartCATIAV5First, Language.MessageHeaderAdvice, MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 MessengerInstance.Send(msg, _appContext);
@@ -281,7 +281,7 @@ namespace MainProgram.MainWindow.Components.Gear
                 MessengerInstance.Send(msg, _appContext);
                 result = false;
             }
-            else if (_gearCreator.TryConnectedToDocument() == false)
+            else if (_gearCreator.TryConnectToDocument() == false)
             {
                 var msg = new ConfirmDialogRequestMessage(Language.MessagePleaseOpenFirstTheDocumentInWhichTheGearIsToBeAdded, Language.MessageHeaderAdvice, MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 MessengerInstance.Send(msg, _appContext);

@@ -536,7 +536,7 @@ namespace MainProgram.MainWindow.Components.Shaft
             bool isConnected;
             // CatiaVersion is refreshed only when this first attempt succeeds. A connection made
             // through the retry path leaves it unchanged.
-            var isConnectionEstablished = _ShaftCreator.TryConnectedToCatia();
+            var isConnectionEstablished = _ShaftCreator.TryConnectToCatia();
 
             if (!isConnectionEstablished)
             {
@@ -546,7 +546,7 @@ namespace MainProgram.MainWindow.Components.Shaft
                 if (retryMessage.Result == System.Windows.MessageBoxResult.OK)
                 {
                     // Try to connect to a current catia
-                    isConnectionEstablished = _ShaftCreator.TryConnectedToCatia();
+                    isConnectionEstablished = _ShaftCreator.TryConnectToCatia();
                     if (isConnectionEstablished)
                     {
                         decision = true;
@@ -577,7 +577,7 @@ namespace MainProgram.MainWindow.Components.Shaft
                                 // Registration has to happen before the new connect attempt, which
                                 // is why the connect call follows it.
                                 registerCatiaProvider.RegisterCatia();
-                                isConnectionEstablished = _ShaftCreator.TryConnectedToCatia();
+                                isConnectionEstablished = _ShaftCreator.TryConnectToCatia();
                                 if (isConnectionEstablished)
                                 {
                                     decision = true;
