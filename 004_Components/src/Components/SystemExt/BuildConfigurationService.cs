@@ -42,8 +42,7 @@ namespace Components.SystemExt
 		public static bool IsDxDebugMode()
 		{
 			BuildConfigurationService.IsDebug();
-			bool result = false;
-			return result;
+			return false;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -305,15 +305,15 @@ namespace Components.SystemExt
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetSpellingAlphabetGerman(string input)
         {
-            StringBuilder natoLetters = new StringBuilder();
+            StringBuilder germanWords = new StringBuilder();
 
             foreach (char value in input.ToCharArray())
             {
-                natoLetters.Append(SpellingAlphabet.GetGermanWord(value));
-                natoLetters.Append(" ");
+                germanWords.Append(SpellingAlphabet.GetGermanWord(value));
+                germanWords.Append(" ");
             }
 
-            return natoLetters.ToString();
+            return germanWords.ToString();
         }
     }
 }

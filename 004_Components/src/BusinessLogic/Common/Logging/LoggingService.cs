@@ -136,24 +136,24 @@ namespace BusinessLogic.Common.Logging
         /// </summary>
         public void WriteLogEntry(string text)
         {
-            string tempPath = LogFileTodayDirectory;
-            CreateTempDirectory(tempPath);
-            System.IO.File.AppendAllText(GetDumpPath(tempPath), text);
+            string logDirectory = LogFileTodayDirectory;
+            CreateLogDirectory(logDirectory);
+            System.IO.File.AppendAllText(GetDumpPath(logDirectory), text);
             // Runs after the error file, so the day folder already exists for SystemInfo.txt.
             WriteLogFileGeneralInfo();
         }
 
-        private void CreateTempDirectory(string tempDir)
+        private void CreateLogDirectory(string logDirectory)
         {
-            if ((System.IO.Directory.Exists(tempDir) == false))
+            if ((System.IO.Directory.Exists(logDirectory) == false))
             {
-                System.IO.Directory.CreateDirectory(tempDir);
+                System.IO.Directory.CreateDirectory(logDirectory);
             }
         }
 
-        private string GetDumpPath(string tempDir)
+        private string GetDumpPath(string logDirectory)
         {
-            return System.IO.Path.Combine(tempDir, "Error_" + DateTime.Now.ToString(Components.ApplicationTemplate.ApplicationFormatSettings.DateTimeFileNameFormat) + ".txt");
+            return System.IO.Path.Combine(logDirectory, "Error_" + DateTime.Now.ToString(Components.ApplicationTemplate.ApplicationFormatSettings.DateTimeFileNameFormat) + ".txt");
         }
 
         private void WriteLogFileGeneralInfo()

@@ -119,14 +119,14 @@ namespace DataAccess.Dao.FileIo
             var directories = Directory.GetDirectories(sourceApplicationTemplateDirectory, "*", SearchOption.AllDirectories);
             for (int i = 0; i < directories.Length; i++)
             {
-                var dir = directories[i];
+                var sourceDirectory = directories[i];
                 // GetDirectories and GetFiles return paths that start with the source path, so
                 // Replace swaps that prefix. For example, source\de\a.dotx becomes
                 // target\de\a.dotx. The replace is case-sensitive and changes every occurrence.
-                var start = dir.Replace(sourceApplicationTemplateDirectory, targetApplicationTemplateDirectory);
-                if (Directory.Exists(start) == false)
+                var targetDirectory = sourceDirectory.Replace(sourceApplicationTemplateDirectory, targetApplicationTemplateDirectory);
+                if (Directory.Exists(targetDirectory) == false)
                 {
-                    Directory.CreateDirectory(start);
+                    Directory.CreateDirectory(targetDirectory);
 
                 }
             }

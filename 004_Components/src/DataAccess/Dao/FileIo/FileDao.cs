@@ -52,7 +52,7 @@ namespace DataAccess.Dao.FileIo
                     // as UTF-16. The original file stays unchanged and the copy is left on disk.
                     // If the second Deserialize fails, that exception propagates.
                     var content = CleanInvalidXmlChars(File.ReadAllText(fullName));
-                    File.WriteAllText(fullName + "Fix",content ,Encoding.Unicode );
+                    File.WriteAllText(newFile,content ,Encoding.Unicode );
 
                     using (var file = new StreamReader(newFile ))
                     {
