@@ -100,11 +100,11 @@ namespace BusinessLogic.Project.Gear.GearMath
     [MethodImpl(MethodImplOptions.NoInlining)]
     public bool ComparePointVector(Point2DEntity p1, Point2DEntity p2)
     {
-      bool ComparePointVectorRet = default;
+      bool arePointsEqual = default;
       bool result = false;
       if (p1 is null | p2 is null)
       {
-        ComparePointVectorRet = false;
+        arePointsEqual = false;
       }
       else
       {
@@ -113,10 +113,10 @@ namespace BusinessLogic.Project.Gear.GearMath
           result = true;
         }
 
-        ComparePointVectorRet = result;
+        arePointsEqual = result;
       }
 
-      return ComparePointVectorRet;
+      return arePointsEqual;
     }
   }
 }
