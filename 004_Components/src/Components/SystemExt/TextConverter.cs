@@ -75,18 +75,16 @@ namespace Components.SystemExt
                 {
                     foreach (object current in list)
                     {
-                        object o = RuntimeHelpers.GetObjectValue(current);
-
                         // The flag puts the delimiter only between items, never before the first
                         // one.
                         if (firstItem)
                         {
-                            stringBuilder.Append(RuntimeHelpers.GetObjectValue(o));
+                            stringBuilder.Append(current);
                             firstItem = false;
                         }
                         else
                         {
-                            stringBuilder.Append(delimiter).Append(RuntimeHelpers.GetObjectValue(o));
+                            stringBuilder.Append(delimiter).Append(current);
                         }
                     }
                 }
