@@ -90,7 +90,7 @@ namespace Components.MathExt
 			}
 			else
 			{
-				double factor = Math.Pow(10.0, Math.Abs((double)digits));
+				double factor = Math.Pow(10.0, Math.Abs(digits));
 				result = Math.Round(value / factor, 0, MidpointRounding.AwayFromZero) * factor;
 			}
 			return result;
