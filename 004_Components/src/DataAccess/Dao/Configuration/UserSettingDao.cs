@@ -27,8 +27,7 @@ namespace DataAccess.Dao.Configuration {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public UserSettingEntity GetEmptyUserSettings() {
             // A new entity with only its default values; nothing is read from disk.
-            var localSettings = new UserSettingEntity();
-            return localSettings;
+            return new UserSettingEntity();
         }
 
         /// <summary>

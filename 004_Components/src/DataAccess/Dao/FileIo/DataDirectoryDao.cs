@@ -33,15 +33,13 @@ namespace DataAccess.Dao.FileIo
         /// </summary>
         public string GetLocalOfflineCopyUserRightDatabaseDbFullName()
         {
-            string result = Path.Combine(GetDefaultProgramDataDirectory(), ApplicationDirectoryNames.OfflineCopyUserRightDataDb);
-            return result;
+            return Path.Combine(GetDefaultProgramDataDirectory(), ApplicationDirectoryNames.OfflineCopyUserRightDataDb);
 
         }
 
         public string GetDefaultUserRightDatabaseDbFullName()
         {
-            var filename = Path.Combine(this.GetDefaultProgramDataDirectory(), ApplicationDirectoryNames.UserRightDataDb);
-            return filename;
+            return Path.Combine(this.GetDefaultProgramDataDirectory(), ApplicationDirectoryNames.UserRightDataDb);
         }
 
         public string GetLogfilesDirectoryFullName()
